@@ -1,0 +1,23 @@
+namespace Garrirel.Integration.Framework
+{
+    /// <summary>
+    /// None is zero, so an unset EncryptionOption field means no encryption.
+    /// </summary>
+    public enum EncryptionOption
+    {
+        None = 0, 
+        RSAEncryption
+    }
+
+    /// <summary>
+    /// None is zero, so an unset option means no signature.
+    /// </summary>
+    public enum MessageSignatureOption
+    {
+        None = 0,
+        UsernameToken,
+        DerivedSecurityContextToken
+    }
+
+
+}
