@@ -138,7 +138,7 @@ namespace Garrirel.Integration.Common.AccountingData
 		{
 			lock (PADLOCK)
 			{
-				if (index >= 0 && index < this._list.Count)
+				if (index >= 0 && index <= this._list.Count)
 				{
 					this._list.Insert(index, item);
 				}
@@ -184,7 +184,7 @@ namespace Garrirel.Integration.Common.AccountingData
 		{
 			lock (PADLOCK)
 			{
-				if (index >= 0 && index < this._list.Count)
+				if (index >= 0 && index + this._list.Count <= array.Length)
 				{
 					this._list.CopyTo(array, index);
 				}

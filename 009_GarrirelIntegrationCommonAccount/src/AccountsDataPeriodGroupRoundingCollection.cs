@@ -187,7 +187,7 @@ namespace Garrirel.Integration.Common.AccountingData
 			// Unlike Add, this does not check for a unique Rounding or a single Default.
 			lock (PADLOCK)
 			{
-				if (index >= 0 && index < this._list.Count)
+				if (index >= 0 && index <= this._list.Count)
 				{
 					this._list.Insert(index, item);
 				}
@@ -233,7 +233,7 @@ namespace Garrirel.Integration.Common.AccountingData
 		{
 			lock (PADLOCK)
 			{
-				if (index >= 0 && index < this._list.Count)
+				if (index >= 0 && index + this._list.Count <= array.Length)
 				{
 					this._list.CopyTo(array, index);
 				}

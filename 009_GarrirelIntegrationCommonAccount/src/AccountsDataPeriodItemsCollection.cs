@@ -173,7 +173,7 @@ namespace Garrirel.Integration.Common.AccountingData
 		{
 			lock (PADLOCK)
 			{
-				if (index >= 0 && index < this._list.Count)
+				if (index >= 0 && index <= this._list.Count)
 				{
 					// Unlike Add, this does not check for a duplicate code.
 					this._list.Insert(index, item);
@@ -220,7 +220,7 @@ namespace Garrirel.Integration.Common.AccountingData
 		{
 			lock (PADLOCK)
 			{
-				if (index >= 0 && index < this._list.Count)
+				if (index >= 0 && index + this._list.Count <= array.Length)
 				{
 					this._list.CopyTo(array, index);
 				}

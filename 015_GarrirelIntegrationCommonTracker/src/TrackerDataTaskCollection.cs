@@ -276,7 +276,7 @@ namespace Garrirel.Integration.Common.TrackerData
 		{
 			lock(PADLOCK)
 			{
-				if(index >= 0 && index < _list.Count)
+				if(index >= 0 && index <= _list.Count)
 					_list.Insert(index, item);
 			}
 		}
@@ -346,7 +346,7 @@ namespace Garrirel.Integration.Common.TrackerData
 		{
 			lock(PADLOCK)
 			{
-				if(index >= 0 && index < _list.Count)
+				if(index >= 0 && index + _list.Count <= array.Length)
 					_list.CopyTo(array, index);
 			}
 		}

@@ -217,7 +217,7 @@ namespace Garrirel.Integration.Common.TrackerData
 		{
 			lock(PADLOCK)
 			{
-				if(index >= 0 && index < _list.Count)
+				if(index >= 0 && index <= _list.Count)
 					_list.Insert(index, item);
 			}
 		}
@@ -286,7 +286,7 @@ namespace Garrirel.Integration.Common.TrackerData
 		{
 			lock(PADLOCK)
 			{
-				if(index >= 0 && index < _list.Count)
+				if(index >= 0 && index + _list.Count <= array.Length)
 					_list.CopyTo(array, index);
 			}
 		}

@@ -17,6 +17,25 @@ namespace Garrirel.Integration.Framework
 		CreateObjectFromType,
 		Configuration,
 		Security,
-		Threading
+		Threading,
+		Error,
+		Critical,
+		Unknown,
+		Debug,
+		Warning,
+		Fatal,
+		Exception,
+		Emergency,
+		Alarm,
+		System,
+		Standard,
+		StopPoint,
+		BreakPoint,
+		ServiceProvider,
+		ErrorClient,
+		WarningClient,
+		InvalidMessageReceived,
+		SynchronizationDataProblem,
+		ArgumentNullException
 	}
 }

@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using System.Xml.Serialization;
+
+
+namespace Garrirel.Integration.Common.AccountingData.Interfaces
+{
+	/// <summary>
+	/// A collection of roundings.
+	/// </summary>
+	public interface IAccountsDataPeriodGroupRoundingCollection : IList
+	{
+		/// <summary>
+		/// Gets the rounding with the smallest value, or null when empty.
+		/// </summary>
+		IAccountsDataPeriodGroupRounding GetFinest();
+
+
+		/// <summary>
+		/// Gets the rounding with the given value, or null.
+		/// </summary>
+		IAccountsDataPeriodGroupRounding GetRounding(Decimal rounding);
+
+
+		/// <summary>
+		/// Gets the default rounding, or null.
+		/// </summary>
+		IAccountsDataPeriodGroupRounding GetDefault();
+
+
+		/// <summary>
+		/// AccountsDataPeriodGroupRoundingCollection keeps Rounding values unique: for a value already
+		/// present it returns the existing entry's index without adding.
+		/// </summary>
+		int Add(IAccountsDataPeriodGroupRounding item);
+		/// <summary>
+		/// A read-only typed view, hidden from XML.
+		/// </summary>
+		[XmlIgnore()] IAccountsDataPeriodGroupRounding this[int index] { get; }
+	} //interface
+} //ns
