@@ -28,6 +28,8 @@ public class StorageTests
 
 			AutoResetEvent modified = new AutoResetEvent(false);
 			first.DataModified += delegate { modified.Set(); };
+			// Changes within 250 ms of this instance's own write are taken as its own.
+			Thread.Sleep(500);
 			using(StorageFile second = new StorageFile(path, typeof(Settings)))
 			{
 				Assert.Equal(5, ((Settings)second.Get()).N);
