@@ -13,7 +13,7 @@ namespace CoTaxProMaintain
         IProductInfo _ProductInfo;
         System.Diagnostics.FileVersionInfo _FileVersionInfo;
         DBMaintain.Engine _MaintainEngine = new DBMaintain.Engine();
-        string _Create = "CoTaxSAMaintain.Engine";
+        string _Create = "CoTaxProMaintain.Engine";
 
         public Engine()
         {

@@ -88,7 +88,7 @@ namespace Garrirel.Common.ZipLib
 
 				do
 				{
-					string filename = Path.ChangeExtension(compressedFile.Filename, (partNumbers == 1 ? Options.CompressedExtension : Options.CompressedExtension_FileParts + partNumbers));
+					string filename = Path.ChangeExtension(Path.GetFullPath(compressedFile.Filename), (partNumbers == 1 ? Options.CompressedExtension : Options.CompressedExtension_FileParts + partNumbers));
 
 					currentFilePosition = 0;
 
@@ -250,13 +250,15 @@ namespace Garrirel.Common.ZipLib
 
                     FileStream fsReadFrom = new FileStream(filename, FileMode.Open, FileAccess.Read);
 
-					byte[] data = new byte[blockSize];
+					byte[] data = new byte[blockSize + EndOfFileMarker.Length];
 
 					int readLength = 0;
 
 					long position = 0;
 
-					while((readLength = fsReadFrom.Read(data, 0, blockSize)) > 0)
+					// A rest of up to blockSize plus the marker length is read as one block, so the
+					// final block of a part holds the whole marker.
+					while((readLength = fsReadFrom.Read(data, 0, (fsReadFrom.Length - position <= data.Length ? (int)(fsReadFrom.Length - position) : blockSize))) > 0)
 					{
 						position += readLength;
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Xml;
 
 
@@ -130,7 +130,7 @@ namespace Garrirel.Common.ZipLib
 
 						actualSize += size;
 
-						crc.Update(buffer, 0, size);
+						crc.Update(new ArraySegment<byte>(buffer, 0, size));
 
 						s.Write(buffer, 0, size);
 

@@ -157,8 +157,13 @@ namespace Garrirel.Common.ZipLib
                 ZipInputStream compressedDataStream = new ZipInputStream(System.IO.File.OpenRead(compressedFile.Filename));
 
 				// This consumes the first entry, so GetNextEntry below yields the first packed
-				// file. It relies on header.xml being written first.
-				ReadHeaderInformation(compressedFile, compressedDataStream);
+				// file. When that entry is not header.xml, the archive is opened again to keep it.
+				if(ReadHeaderInformation(compressedFile, compressedDataStream) < 0)
+				{
+					compressedDataStream.Close();
+
+					compressedDataStream = new ZipInputStream(System.IO.File.OpenRead(compressedFile.Filename));
+				}
 
 				byte[] data = new byte[65536];
 
@@ -241,6 +246,7 @@ namespace Garrirel.Common.ZipLib
 
 		/// <summary>
 		/// Stream variant: header.xml must be the very first entry, and it is read to its end.
+		/// Returns -1 when the first entry is another one (it is consumed all the same).
 		/// </summary>
 		private static long ReadHeaderInformation(CompressedFile compressedFile, ZipInputStream compressedDataStream)
 		{
@@ -279,7 +285,7 @@ namespace Garrirel.Common.ZipLib
 
             }
 
-			return entry.Size;
+			return entry.Name == "header.xml" ? entry.Size : -1;
 		}
 	}
 }

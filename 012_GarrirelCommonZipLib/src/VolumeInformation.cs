@@ -1,18 +1,43 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Garrirel.Common.ZipLib
 {
 	/// <summary>
-	/// Drive queries through kernel32.
+	/// Drive queries through the framework's managed drive information (System.IO.DriveInfo).
 	/// </summary>
 	internal class VolumeInformation
 	{
-		[DllImport("kernel32.dll", CharSet=CharSet.Auto, SetLastError=true)]
-		private static extern long GetDriveType(string PathName);
+		/// <summary>
+		/// Win32 drive type code of a root, which System.IO.DriveType shares (Removable 2, Fixed 3,
+		/// Network 4, CDRom 5, Ram 6). A UNC root is a network drive.
+		/// </summary>
+		private static long GetDriveType(string PathName)
+		{
+			if(PathName.StartsWith(@"\\")) return (long)System.IO.DriveType.Network;
 
-		[DllImport("kernel32.dll", CharSet=CharSet.Auto, SetLastError=true)]
-		private static extern bool GetDiskFreeSpaceEx(string lpDirectoryName, out ulong lpFreeBytesAvailable,out ulong lpTotalNumberOfBytes, out ulong lpTotalNumberOfFreeBytes);
+			return (long)Drive(PathName).DriveType;
+		}
+
+		private static bool GetDiskFreeSpaceEx(string lpDirectoryName, out ulong lpFreeBytesAvailable,out ulong lpTotalNumberOfBytes, out ulong lpTotalNumberOfFreeBytes)
+		{
+			DriveInfo drive = Drive(lpDirectoryName);
+
+			lpFreeBytesAvailable = (ulong)drive.AvailableFreeSpace;
+			lpTotalNumberOfBytes = (ulong)drive.TotalSize;
+			lpTotalNumberOfFreeBytes = (ulong)drive.TotalFreeSpace;
+
+			return true;
+		}
+
+		/// <summary>
+		/// The drive holding a root. An empty root (a relative file name) means the current drive.
+		/// </summary>
+		private static DriveInfo Drive(string root)
+		{
+			return new DriveInfo(Path.GetPathRoot(Path.GetFullPath(root.Length == 0 ? "." : root)));
+		}
 
 		
 
@@ -34,7 +59,7 @@ namespace Garrirel.Common.ZipLib
 		internal static DriveType GetDiskType(string driveLetter)
 		{
 			// A bare letter such as "E" becomes "E:\". Other strings pass unchanged.
-			if(!driveLetter.EndsWith(@":\") && driveLetter.Length == 1)
+			if(!driveLetter.EndsWith(@":\") && driveLetter.Length == 1 && char.IsLetter(driveLetter[0]))
 			{
 				driveLetter = driveLetter + @":\";
 			}
@@ -47,7 +72,7 @@ namespace Garrirel.Common.ZipLib
 
 		internal static ulong FreeSpace(string driveLetter)
 		{
-			if(!driveLetter.EndsWith(@":\") && driveLetter.Length == 1)
+			if(!driveLetter.EndsWith(@":\") && driveLetter.Length == 1 && char.IsLetter(driveLetter[0]))
 			{
 				driveLetter = driveLetter + @":\";
 			}

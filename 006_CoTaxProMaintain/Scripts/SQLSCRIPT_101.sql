@@ -1,0 +1,4 @@
+CREATE TABLE Version (MajorVersion int NOT NULL DEFAULT 0, MinorVersion int NOT NULL DEFAULT 0, SpecialVersion int NOT NULL DEFAULT 0, Build int NOT NULL DEFAULT 0)
+GO
+INSERT INTO Version DEFAULT VALUES
+GO
