@@ -23,7 +23,7 @@ namespace Garrirel.Integration.Common.Metadata
 
 		/// <summary>
 		/// True when there are new changes, or when modifies are still in PreviouslyModified state.
-		/// Items marked NotRelevant never count, because GetChanges leaves them out.
+		/// Items with Relevance.None never count, because GetChanges leaves them out.
 		/// </summary>
 		[XmlIgnore]
 		public bool HasChanges
@@ -92,7 +92,7 @@ namespace Garrirel.Integration.Common.Metadata
 
 
 		/// <summary>
-		/// Items marked NotRelevant are never returned. When nothing matches, the result is a
+		/// Items with Relevance.None are never returned. When nothing matches, the result is a
 		/// zero-length array, never null.
 		/// </summary>
 		public IChangeListItem[] GetChanges( UsageChangedState changedState )
@@ -100,7 +100,7 @@ namespace Garrirel.Integration.Common.Metadata
 			ArrayList changedItems = new ArrayList();
 			foreach ( IChangeListItem item in this )
 			{
-				if ( ( item.UsageChange == changedState ) && ( item.Relevance != MetadataRelevance.NotRelevant ) )
+				if ( ( item.UsageChange == changedState ) && ( item.Relevance != Relevance.None ) )
 				{
 					changedItems.Add( item );
 				}
@@ -115,7 +115,7 @@ namespace Garrirel.Integration.Common.Metadata
 			ArrayList changedItems = new ArrayList();
 			foreach ( IChangeListItem item in this )
 			{
-				if ( ( item.DataChange == changedState ) && ( item.Relevance != MetadataRelevance.NotRelevant ) )
+				if ( ( item.DataChange == changedState ) && ( item.Relevance != Relevance.None ) )
 				{
 					changedItems.Add( item );
 				}
@@ -130,7 +130,7 @@ namespace Garrirel.Integration.Common.Metadata
 			ArrayList changedItems = new ArrayList();
 			foreach ( IChangeListItem item in this )
 			{
-				if ( ( item.DataChange == changedState ) && ( item.Succeeded == successState ) && ( item.Relevance != MetadataRelevance.NotRelevant ) )
+				if ( ( item.DataChange == changedState ) && ( item.Succeeded == successState ) && ( item.Relevance != Relevance.None ) )
 				{
 					changedItems.Add( item );
 				}
@@ -145,7 +145,7 @@ namespace Garrirel.Integration.Common.Metadata
 			ArrayList changedItems = new ArrayList();
 			foreach ( IChangeListItem item in this )
 			{
-				if ( ( item.Succeeded == successState ) && ( item.Relevance != MetadataRelevance.NotRelevant ) )
+				if ( ( item.Succeeded == successState ) && ( item.Relevance != Relevance.None ) )
 				{
 					changedItems.Add( item );
 				}

@@ -75,9 +75,9 @@ namespace Garrirel.Integration.Common.Metadata
 		{
 			return Strings.Append( new string [] 
 			{
-				base.ToString(),", ", 
+				base.ToString(),
 				", ", LocalId, 
-				", ", EntityType.ToString(), EntityId, 
+				", ", EntityType.ToString(), " ", EntityId, 
 				", ", RemoteContext.ToString(), 
 				", ", IsShared.ToString(),
 				", ", LastModified.ToShortDateString(), " ", LastModified.ToShortTimeString(),

@@ -3,6 +3,7 @@ using System.Diagnostics;
 
 using Garrirel.Integration.Common.Xps.DomainModel;
 using Garrirel.Integration.Framework;
+using Garrirel.Integration.Framework.Functions;
 
 namespace Garrirel.Integration.Common.Metadata
 {
@@ -314,7 +315,7 @@ namespace Garrirel.Integration.Common.Metadata
             IMetadataItem item;
             for (int ii = 0; ii < metadata.Items.Count; ii++)
             {
-                item = metadata.Items[ii];
+                item = (IMetadataItem)metadata.Items[ii];
 
                 bool foundRelationship = false;
 

@@ -105,7 +105,7 @@ namespace Garrirel.Integration.Common.Metadata
 		}
 		public Boolean Contains(IEntityIdentifier id)
 		{
-			return m_Hash.Contains(id);
+			return m_Hash.Contains(new EntityIdentifier(id.EntityType, id.EntityId));
 		}
 
 		#endregion

@@ -111,6 +111,7 @@ namespace Garrirel.Integration.Common.Metadata
 			Usage = item.Usage;
             Value = item.Value;
 		    Relevance = item.Relevance;
+		    LastModifiedAsSubject = item.LastModifiedAsSubject;
 		}
 		#endregion
 

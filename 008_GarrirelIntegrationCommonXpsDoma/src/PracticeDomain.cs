@@ -40,7 +40,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel
 		public new PracticeDataSet DomainDataSet
 		{
 			get { return (PracticeDataSet) base.DomainDataSet; }
-			set { this.DomainDataSet = value; }
+			set { base.DomainDataSet = value; }
 		}
 		
 		
@@ -427,7 +427,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel
 		public IShareCapital CreateShareCapital()
 		{
 			ShareCapital shareCapital =  new ShareCapital( this );
-			this.ShareCapitals.Add( shareCapital );
+			((IEntityCollection) this.ShareCapitals).Add( shareCapital );
 			return shareCapital;
 		}
 

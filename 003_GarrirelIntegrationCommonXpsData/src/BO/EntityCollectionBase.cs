@@ -82,11 +82,9 @@ namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
             {
                 if (entityRowType == null)
                 {
-                    // Reads the row type from a throwaway instance. EntityType therefore needs a
-                    // parameterless constructor that sets EntityRow. The result is cached after
-                    // the first use.
-                    object entityBase = Activator.CreateInstance(this.EntityType);
-                    entityRowType = ((EntityBase)entityBase).EntityRow.GetType();
+                    // Reads the row type from a new row of the table that is never added to it.
+                    // The result is cached after the first use.
+                    entityRowType = this.EntityCollectionTable.NewRow().GetType();
                 }
                 return entityRowType;
             }

@@ -25,7 +25,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
         /// <param name="parentActivity">Parent activity.</param>
         /// <param name="childEntityTableRelationName">Name of the child entity to parent entity table relation.</param>
         /// <param name="beneficiaryDataTable">The beneficiary data table.</param>
-		public BeneficiaryCollection(IActivity parentActivity, string childEntityTableRelationName, PracticeDataSet.BeneficiaryDataTable beneficiaryDataTable) : base(parentActivity, beneficiaryDataTable, childEntityTableRelationName)
+		public BeneficiaryCollection(IActivity parentActivity, string childEntityTableRelationName, PracticeDataSet.BeneficiaryDataTable beneficiaryDataTable) : base((EntityBase)parentActivity, beneficiaryDataTable, childEntityTableRelationName)
 		{
 		}
 		

@@ -6,6 +6,7 @@ using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Partnership;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.SoleTrade;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
+using Utility = Garrirel.Integration.Common.Xps.DataSetFramework.Utility;
 
 namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 {

@@ -198,7 +198,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 
         public DomainEntityType DomainEntityType
         {
-            get { return DomainEntityType.Activity; }
+            get { return DomainEntityType.Estate; }
         }
 
         #endregion

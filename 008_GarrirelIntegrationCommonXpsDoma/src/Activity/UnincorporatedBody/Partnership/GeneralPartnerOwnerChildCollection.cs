@@ -87,9 +87,12 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
             PracticeDomain domain =
                 new PracticeDomain((PracticeDataSet)this.EntityCollectionTable.DataSet);
             IGeneralPartner generalPartner = domain.CreateGeneralPartner();
-            // The parent must be an ILegalEntity or this cast throws. The new row's LegalEntity
-            // column receives the parent's id.
-            generalPartner.Owner = (ILegalEntity)this.ParentEntity;
+            // A non-legal parent's id goes into the NonLegalEntity column, a legal parent's into
+            // LegalEntity.
+            if (this.ParentEntity is INonLegalEntity)
+                generalPartner.NonLegalOwner = (INonLegalEntity)this.ParentEntity;
+            else
+                generalPartner.Owner = (ILegalEntity)this.ParentEntity;
             // Zero leaves the PercentageOwned column null rather than storing 0. Both read back as
             // 0 through the getter.
             if (percentageOwned != new decimal(0))
@@ -100,9 +103,12 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 
         public void Add(IGeneralPartner generalPartner)
         {
-            // Creates no row. It re-points an existing partner's LegalEntity at this parent, with
-            // the same ILegalEntity cast requirement.
-            generalPartner.Owner = (ILegalEntity)this.ParentEntity;
+            // Creates no row. It re-points an existing partner's owner column at this parent, in
+            // the same way.
+            if (this.ParentEntity is INonLegalEntity)
+                generalPartner.NonLegalOwner = (INonLegalEntity)this.ParentEntity;
+            else
+                generalPartner.Owner = (ILegalEntity)this.ParentEntity;
         }
         #endregion
         #region IEnumerable Members

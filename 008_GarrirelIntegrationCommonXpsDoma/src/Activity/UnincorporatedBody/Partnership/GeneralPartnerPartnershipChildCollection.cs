@@ -24,7 +24,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
         /// <param name="parentPartnership">Parent partnership.</param>
         /// <param name="childEntityTableRelationName">Name of the child entity to parent entity table relation.</param>
         /// <param name="generalPartnerDataTable">The general partner data table.</param>
-		public GeneralPartnerPartnershipChildCollection(IPartnership parentPartnership, string childEntityTableRelationName, PracticeDataSet.GeneralPartnerDataTable generalPartnerDataTable) : base(parentPartnership, generalPartnerDataTable, childEntityTableRelationName)
+		public GeneralPartnerPartnershipChildCollection(IPartnership parentPartnership, string childEntityTableRelationName, PracticeDataSet.GeneralPartnerDataTable generalPartnerDataTable) : base((EntityBase)parentPartnership, generalPartnerDataTable, childEntityTableRelationName)
 		{
 		}
 		

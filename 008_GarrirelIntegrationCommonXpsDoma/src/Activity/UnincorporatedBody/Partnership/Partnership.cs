@@ -390,7 +390,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 		{
 			get
 			{
-				return DomainEntityType.Unincorporated_Partnership;
+				return DomainEntityType.Partnership;
 			}
 		}
 		#endregion

@@ -643,7 +643,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 		{
 			get
 			{
-				return DomainEntityType.Unincorporated_SoleTrade;
+				return DomainEntityType.SoleTrade;
 			}
 		}
 		#endregion

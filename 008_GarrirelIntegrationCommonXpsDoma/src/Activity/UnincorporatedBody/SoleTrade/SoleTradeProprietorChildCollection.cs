@@ -25,7 +25,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
         /// <param name="parentOwner">Parent owner.</param>
         /// <param name="childEntityTableRelationName">Name of the child entity to parent entity table relation.</param>
         /// <param name="soleTradeDataTable">The sole trade data table.</param>
-		public SoleTradeProprietorChildCollection(Garrirel.Integration.Common.Xps.DomainModel.IOwner parentOwner, string childEntityTableRelationName, PracticeDataSet.SoleTradeDataTable soleTradeDataTable) : base(parentOwner, soleTradeDataTable, childEntityTableRelationName)
+		public SoleTradeProprietorChildCollection(Garrirel.Integration.Common.Xps.DomainModel.IOwner parentOwner, string childEntityTableRelationName, PracticeDataSet.SoleTradeDataTable soleTradeDataTable) : base((EntityBase)parentOwner, soleTradeDataTable, childEntityTableRelationName)
 		{
 		}
 		

@@ -582,7 +582,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
         {
             get
             {
-                return new ActivityParentUndertakingChildCollection(this, "FinancialInstitution_ParentUndertaking");
+                return new ActivityParentUndertakingChildCollection(this, "FinancialInstitution_ParentOwner");
             }
         }
 
