@@ -41,12 +41,12 @@ namespace Garrirel.Integration.Common.Messages
 		{
 			get
 			{
-				// A missing EntityType is stored as EntityType.None on first read, so even a get
+				// A missing EntityType is stored as EntityType.Null on first read, so even a get
 				// writes to the property store.
 				object v = Get("EntityType");
 				if (v == null)
 				{
-					v = EntityType.None;
+					v = EntityType.Null;
 					Set("EntityType", v);
 				}
 				return (EntityType) v;

@@ -108,11 +108,11 @@ namespace Garrirel.Integration.Common.Messages
 		{
 			get
 			{
-				// A missing EntityType is stored as EntityType.None on first read.
+				// A missing EntityType is stored as EntityType.Null on first read.
 				object v = Get("EntityType");
 				if (v == null)
 				{
-					v = EntityType.None;
+					v = EntityType.Null;
 					Set("EntityType", v);
 				}
 				return (EntityType) v;

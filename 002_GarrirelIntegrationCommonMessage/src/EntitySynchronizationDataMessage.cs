@@ -259,8 +259,8 @@ namespace Garrirel.Integration.Common.Messages
 					else
 					{
 						ChangeList.Add(item, item.LastModified, 
-							DataChangedState.LocalAdded, 
-							UsageChangedState.LocalAdded,
+							DataChangedState.New, 
+							UsageChangedState.Added,
 							SuccessState.Success,
 							null);
 					}
@@ -275,11 +275,11 @@ namespace Garrirel.Integration.Common.Messages
 					//look for existing items.
 					IMetadataItem tmpDryRunItem = null;
 					// Items present in both bundles are compared. Items missing from the dry run
-					// are recorded as LocalDeleted.
+					// are recorded as Removed.
 					if ((tmpDryRunItem = dryrun.GetMetadataItem(items)) != null)
 					{
-						DataChangedState tmpDataResolution = DataChangedState.NotSet;
-						UsageChangedState tmpUsageResolution = UsageChangedState.NoUsageChange;
+						DataChangedState tmpDataResolution = DataChangedState.Unchecked;
+						UsageChangedState tmpUsageResolution = UsageChangedState.NoChange;
 						// For a shared item, its times are overwritten from the related subject
 						// item in the same bundle before comparing. This changes the bundle's
 						// items in place. If no subject item is found, the error is only logged
@@ -320,21 +320,21 @@ namespace Garrirel.Integration.Common.Messages
 						// Only the subject item is compared against LastModifiedAsSubject; all
 						// other items are compared against LastModified.
 						tmpDataResolution = _GetDataState(tmpDryRunItem, items, items == MetadataBundle.SubjectItem);
-						// Same relevance on both sides means no usage change. Locally NotRelevant
-						// but Candidate on the server means ServerModifiedLocalAdded. Any other
-						// difference is a conflict.
+						// Same relevance on both sides means no usage change. Locally None
+						// but Normal on the server means NowUsed. Any other
+						// difference is NoLongerUsed.
 						if (items.Relevance == tmpDryRunItem.Relevance)
 						{
-							tmpUsageResolution = UsageChangedState.NoUsageChange;
+							tmpUsageResolution = UsageChangedState.NoChange;
 						}																  
-						else if (items.Relevance == Relevance.NotRelevant 
-							&& tmpDryRunItem.Relevance == Relevance.Candidate)
+						else if (items.Relevance == Relevance.None 
+							&& tmpDryRunItem.Relevance == Relevance.Normal)
 						{
-							tmpUsageResolution = UsageChangedState.ServerModifiedLocalAdded;
+							tmpUsageResolution = UsageChangedState.NowUsed;
 						}																
 						else
 						{
-							tmpUsageResolution = UsageChangedState.UsageConflict;
+							tmpUsageResolution = UsageChangedState.NoLongerUsed;
 						}							
 						// The change is recorded with the dry run's LastModified, not the local
 						// one.
@@ -347,8 +347,8 @@ namespace Garrirel.Integration.Common.Messages
 					else
 					{
 						ChangeList.Add(items, items.LastModified, 
-							DataChangedState.NotSet, 
-							UsageChangedState.LocalDeleted,
+							DataChangedState.Unchecked, 
+							UsageChangedState.Removed,
 							SuccessState.Success,
 							null);
 					}
@@ -370,8 +370,8 @@ namespace Garrirel.Integration.Common.Messages
 						else
 						{
 							ChangeList.Add(items, items.LastModified, 
-								DataChangedState.LocalAdded, 
-								UsageChangedState.LocalAdded,
+								DataChangedState.New, 
+								UsageChangedState.Added,
 								SuccessState.Success,
 								null);
 						}
@@ -386,13 +386,13 @@ namespace Garrirel.Integration.Common.Messages
 				FindMatchingEntitiesEventArgs args = new FindMatchingEntitiesEventArgs(this.MatchedEntities);
 				foreach(ImportingEntity entity in args.MatchedEntities.ImportingEntities)
 				{
-					// An entity that cannot be managed gets NoResolution on all its changes and is
+					// An entity that cannot be managed gets OK on all its changes and is
 					// no longer treated as shared.
 					if (!entity.CanManage)
 					{
 						foreach (ChangeListItem item in ChangeList.GetChanges(entity.EntityType, entity.EntityId))
 						{
-							item.Resolution = EntityResolution.NoResolution;
+							item.Resolution = EntityResolution.OK;
 							item.IsShared = false;
 						}
 					}
@@ -401,18 +401,18 @@ namespace Garrirel.Integration.Common.Messages
 						//This signifies a new entity that can be created on the local client.
 						foreach (ChangeListItem item in ChangeList.GetChanges(entity.EntityType, entity.EntityId))
 						{
-							item.Resolution = EntityResolution.Create;
+							item.Resolution = EntityResolution.Resolve;
 						}
 					}
 					else //an existing, manageable entity.  Need to guess change resolution.
 					{
 						foreach (ChangeListItem item in ChangeList.GetChanges(entity.EntityType, entity.EntityId))
 						{
-							// For an existing local match, only Candidate changes are set to
-							// Update; the other changes are left as they are.
-							if (item.Relevance == Relevance.Candidate)
+							// For an existing local match, only Normal changes are set to
+							// Resolve; the other changes are left as they are.
+							if (item.Relevance == Relevance.Normal)
 							{
-								item.Resolution = EntityResolution.Update;
+								item.Resolution = EntityResolution.Resolve;
 							}
 						}
 					}
@@ -427,10 +427,10 @@ namespace Garrirel.Integration.Common.Messages
 		/// <param name="bundle">The metadatabundle associated with the entity</param>
 		private void _ManageAdditionalEntity(IMetadataItem entity, IMetadataBundle bundle)
 		{
-			// Both states default to LocalAdded, which is what gets recorded when no stored
+			// Both states default to New and Added, which is what gets recorded when no stored
 			// metadata is found.
-			DataChangedState tmpDataResolution = DataChangedState.LocalAdded;
-			UsageChangedState tmpUsageResolution = UsageChangedState.LocalAdded;
+			DataChangedState tmpDataResolution = DataChangedState.New;
+			UsageChangedState tmpUsageResolution = UsageChangedState.Added;
 			IMetadata tmpFoundMeta = null;
 			// If the bundle has no subject item for this entity, the error is logged and the
 			// entity is recorded as locally added without being queued for matching.
@@ -483,8 +483,8 @@ namespace Garrirel.Integration.Common.Messages
 			if ((serverItem != null) && (tmpFoundMeta != null))
 			{
 				// With stored metadata, the data state compares the server item with the stored
-				// subject item, while usage stays LocalAdded. Every change for the entity,
-				// including any added earlier, is then set to NoResolution.
+				// subject item, while usage stays Added. Every change for the entity,
+				// including any added earlier, is then set to OK.
 				tmpDataResolution = _GetDataState(serverItem, tmpFoundMeta.SubjectItem, serverItem == MetadataBundle.SubjectItem);
 				ChangeList.Add(entity, entity.LastModified, 
 					tmpDataResolution,
@@ -494,7 +494,7 @@ namespace Garrirel.Integration.Common.Messages
 		
 				foreach(ChangeListItem item in ChangeList.GetChanges(entity.EntityType, entity.EntityId))
 				{
-					item.Resolution = EntityResolution.NoResolution;
+					item.Resolution = EntityResolution.OK;
 				}
 			}
 			else
@@ -516,30 +516,30 @@ namespace Garrirel.Integration.Common.Messages
 		/// <returns></returns>
 		private DataChangedState _GetDataState(IMetadataItem newitem, IMetadataItem existing, bool subject)
 		{
-			DataChangedState tmpResolution = DataChangedState.NotSet;
+			DataChangedState tmpResolution = DataChangedState.Unchecked;
 			// The first matching rule wins. For example, take existing LastModified 10:00,
 			// LastModifiedAsSubject 09:00, LastKnown 08:00, with subject true. A new time of 09:00
-			// gives NoDataChange, 10:00 gives ServerChanged, 08:00 gives LocalChanged, and
-			// anything else gives DataConflict.
+			// gives Unchanged, 10:00 gives Modified, 08:00 gives PreviouslyModified, and
+			// anything else gives Modified.
 			DateTime tmpComparisonTime = subject ? existing.LastModifiedAsSubject : existing.LastModified;
 			if (newitem.LastModified == tmpComparisonTime)
 			{
-				tmpResolution = DataChangedState.NoDataChange;
+				tmpResolution = DataChangedState.Unchanged;
 			}
 			else if (newitem.LastModified == existing.LastModified)
 			{
-				tmpResolution = DataChangedState.ServerChanged;
+				tmpResolution = DataChangedState.Modified;
 			}
 			else if(existing.LastKnown == newitem.LastModified)
 			{
-				tmpResolution = DataChangedState.LocalChanged;
+				tmpResolution = DataChangedState.PreviouslyModified;
 			}
 			else
 			{   
 				//would happen if one client without metadata application syncs to 
 				//server, then another client syncs with metadata application without
 				//having synced first.
-				tmpResolution = DataChangedState.DataConflict;
+				tmpResolution = DataChangedState.Modified;
 			}
 			return tmpResolution;
 		}

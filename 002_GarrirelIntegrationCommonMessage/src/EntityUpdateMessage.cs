@@ -43,8 +43,8 @@ namespace Garrirel.Integration.Common.Messages
                 object value = Get("EntityType");
                 if (value == null)
                 {
-                    // EntityType.Entity is the type used when none has been set.
-                    value = EntityType.Entity;
+                    // EntityType.Null is the type used when none has been set.
+                    value = EntityType.Null;
                     Set("EntityType", value);
                 }
                 return (EntityType)value;

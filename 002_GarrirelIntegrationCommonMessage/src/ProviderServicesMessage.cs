@@ -1,9 +1,7 @@
 using System;
 using System.Xml.Serialization;
-using Garrirel.Integration.Framework.EventHandling;
 using Garrirel.Integration.Framework.Base;
 using Garrirel.Integration.Framework.Base.Messages;
-using Garrirel.Integration.Common.Provider;
 
 namespace Garrirel.Integration.Common.Messages
 {

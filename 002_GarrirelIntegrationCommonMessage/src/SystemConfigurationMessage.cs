@@ -1,8 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Garrirel.Integration.Framework.EventHandling;
-using Garrirel.Integration.Common.SynchronizationConfigurator;
-using Garrirel.Integration.Common.Client;
 using Garrirel.Integration.Framework.Base.Messages;
 using Garrirel.Integration.Framework.Base;
 

@@ -15,8 +15,6 @@ using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Pa
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.SoleTrade;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Trust;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
-using Garrirel.Integration.Common.Xps.DomainModel.Implementation;
-using Garrirel.Integration.Common.Xps.DomainModel.Interfaces;
 using Garrirel.Integration.Common.Xps.DomainModel.People;
 using Garrirel.Integration.Framework;
 using Garrirel.Integration.Framework.Base.Messages;
@@ -51,7 +49,7 @@ namespace Garrirel.Integration.Common.Messages {
 			switch ((EntityType)message.Get("EntityType")) {
 
 				case
-					EntityType.POSTALCONTACT:
+					EntityType.Address:
 					IDomainEntity[] postalContacts = pd.PostalContacts.GetDomainEntity(entityId);
 					// In every case, more than one match throws, exactly one is returned, and none
 					// returns null.
@@ -61,9 +59,9 @@ namespace Garrirel.Integration.Common.Messages {
 						return postalContacts[0];
 					return null;
 
-				// FINANCIALINSTITUTION is looked up in Companies, not in a separate collection.
-				case EntityType.COMPANY:
-				case EntityType.FINANCIALINSTITUTION:
+				// FinancialInstitution is looked up in Companies, not in a separate collection.
+				case EntityType.LimitedCompany:
+				case EntityType.FinancialInstitution:
 					IDomainEntity[] companies = pd.Companies.GetDomainEntity(entityId);
 					if (companies.Length > 1)
 						throw new Exception("More than one entity was found with the EntityId " + entityId);
@@ -71,7 +69,7 @@ namespace Garrirel.Integration.Common.Messages {
 						return companies[0];
 					return null;
 
-				case EntityType.PERSON:
+				case EntityType.Person:
 					IDomainEntity[] persons = pd.People.GetDomainEntity(entityId);
 					if (persons.Length > 1)
 						throw new Exception("More than one entity was found with the EntityId " + entityId);
@@ -82,7 +80,7 @@ namespace Garrirel.Integration.Common.Messages {
 				// A client is searched in Companies, then SoleTrades, then Partnerships, and the
 				// first single match is returned. A duplicate in an earlier collection throws,
 				// even if a later collection holds a unique match.
-				case EntityType.CLIENT:
+				case EntityType.Client:
 					IDomainEntity[] clients = null;
 
 					clients = pd.Companies.GetDomainEntity(entityId);
@@ -104,7 +102,7 @@ namespace Garrirel.Integration.Common.Messages {
 						return clients[0];
 					return null;
 
-				case EntityType.TRADE:
+				case EntityType.SoleTrade:
 					IDomainEntity[] trades = pd.SoleTrades.GetDomainEntity(entityId);
 					if (trades.Length > 1)
 						throw new Exception("More than one entity was found with the EntityId " + entityId);
@@ -112,7 +110,7 @@ namespace Garrirel.Integration.Common.Messages {
 						return trades[0];
 					return null;
 
-				case EntityType.PARTNERSHIP:
+				case EntityType.UnincorporatedPartnership:
 					IDomainEntity[] partnerships = pd.Partnerships.GetDomainEntity(entityId);
 					if (partnerships.Length > 1)
 						throw new Exception("More than one entity was found with the EntityId " + entityId);
@@ -120,9 +118,9 @@ namespace Garrirel.Integration.Common.Messages {
 						return partnerships[0];
 					return null;
 
-				case EntityType.TRUST:
-				// SETTLOR is looked up in Trusts.
-				case EntityType.SETTLOR:
+				case EntityType.Trust:
+				// Settlor is looked up in Trusts.
+				case EntityType.Settlor:
 					IDomainEntity[] trusts = pd.Trusts.GetDomainEntity(entityId);
 					if (trusts.Length > 1)
 						throw new Exception("More than one entity was found with the EntityId " + entityId);
@@ -130,7 +128,7 @@ namespace Garrirel.Integration.Common.Messages {
 						return trusts[0];
 					return null;
 
-				case EntityType.ESTATE:
+				case EntityType.Estate:
 					IDomainEntity[] estates = pd.Estates.GetDomainEntity(entityId);
 					if (estates.Length > 1)
 						throw new Exception("More than one entity was found with the EntityId " + entityId);
@@ -138,7 +136,7 @@ namespace Garrirel.Integration.Common.Messages {
 						return estates[0];
 					return null;
 
-				// Every EntityType not listed above lands here, not just NONE. All of them are
+				// Every EntityType not listed above lands here, not just Null. All of them are
 				// logged as None and return null.
 				default:
 					Log.Warning(message, "", EventType.SynchronizationDataProblem, "EntityType was set to None.");
@@ -157,28 +155,28 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="entityType">Enumeration from the Common.Xps DomainModel project.</param>
 		/// <returns>Corresponding enumeration value from the global define.</returns>
 		public static EntityType ConvertEntityType(DomainEntityType entityType) {
-			// FinancialInstitution and the email, telephone and URI contacts map to NONE. Any
+			// FinancialInstitution and the email, telephone and URI contacts map to Null. Any
 			// other unlisted value throws ArgumentOutOfRangeException.
 			switch (entityType) {
 				case DomainEntityType.Company:
-					return EntityType.COMPANY;
+					return EntityType.LimitedCompany;
 				case DomainEntityType.Person:
-					return EntityType.PERSON;
+					return EntityType.Person;
 				case DomainEntityType.PostalContact:
-					return EntityType.POSTALCONTACT;
+					return EntityType.Address;
 				case DomainEntityType.SoleTrade:
-					return EntityType.TRADE;
+					return EntityType.SoleTrade;
 				case DomainEntityType.Partnership:
-					return EntityType.PARTNERSHIP;
+					return EntityType.UnincorporatedPartnership;
 				case DomainEntityType.Trust:
-					return EntityType.TRUST;
+					return EntityType.Trust;
 				case DomainEntityType.Estate:
-					return EntityType.ESTATE;
+					return EntityType.Estate;
 				case DomainEntityType.FinancialInstitution:
 				case DomainEntityType.EmailContact:
 				case DomainEntityType.TelephoneContact:
 				case DomainEntityType.URIContact:
-					return EntityType.NONE;
+					return EntityType.Null;
 				default:
 					string msg = "This synchronization entity type cannot be converted to a valid import entity type";
 					throw new ArgumentOutOfRangeException("entityType", entityType, msg);
@@ -196,22 +194,22 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="entityType">Enumeration value from the global define.</param>
 		/// <returns>Corresponding enumeration from the Common.Xps DomainModel project.</returns>
 		public static DomainEntityType ConvertEntityType(EntityType entityType) {
-			// This direction never throws. FINANCIALINSTITUTION, CLIENT, SETTLOR, NONE and every
+			// This direction never throws. FinancialInstitution, Client, Settlor, Null and every
 			// other unlisted value map to DomainEntityType.None.
 			switch (entityType) {
-				case EntityType.COMPANY:
+				case EntityType.LimitedCompany:
 					return DomainEntityType.Company;
-				case EntityType.PERSON:
+				case EntityType.Person:
 					return DomainEntityType.Person;
-				case EntityType.POSTALCONTACT:
+				case EntityType.Address:
 					return DomainEntityType.PostalContact;
-				case EntityType.TRADE:
+				case EntityType.SoleTrade:
 					return DomainEntityType.SoleTrade;
-				case EntityType.PARTNERSHIP:
+				case EntityType.UnincorporatedPartnership:
 					return DomainEntityType.Partnership;
-				case EntityType.TRUST:
+				case EntityType.Trust:
 					return DomainEntityType.Trust;
-				case EntityType.ESTATE:
+				case EntityType.Estate:
 					return DomainEntityType.Estate;
 				default:
 					return DomainEntityType.None;
@@ -258,7 +256,7 @@ namespace Garrirel.Integration.Common.Messages {
 					// They are looked up in AdditionalEntities by EntityId, each with that
 					// entity's own PracticeDomain. No match adds nothing, and several matches add
 					// the item once per match.
-					if (item.RelationshipType == EntityRelationship.NONE) {
+					if (item.RelationshipType == EntityRelationship.None) {
 
 						foreach (IEntityData entityData in syncMessage.AdditionalEntities)
 							if (entityData.EntityId == item.EntityId) {
@@ -285,11 +283,11 @@ namespace Garrirel.Integration.Common.Messages {
 
 			#region parameter checking
 
-			// A null collection cannot be searched. The item is logged and reported as FAILED, so
+			// A null collection cannot be searched. The item is logged and reported as Failed, so
 			// it still appears in the change list.
 			if (collection == null) {
 				Log.Exception(null, "AddItemChange", EventType.ArgumentNullException, String.Format("{0} DomainEntityCollection was null", item.EntityType), null, null);
-				syncMessage.ChangeList.Add(item, item.LastModified, DataChangedState.CHANGED, UsageChangedState.CHANGED, SuccessState.FAILED, "Data was invalid");
+				syncMessage.ChangeList.Add(item, item.LastModified, DataChangedState.Modified, UsageChangedState.NowUsed, SuccessState.Failed, "Data was invalid");
 				return;
 			}
 
@@ -302,12 +300,12 @@ namespace Garrirel.Integration.Common.Messages {
 			// 1. If entity does not exist
 			// ---------------------------------------------------------------
 			IDomainEntity[] domainEntities = collection.GetDomainEntity(item.EntityId);
-			// A null result and more than one match each produce a FAILED entry. Exactly one match
+			// A null result and more than one match each produce a Failed entry. Exactly one match
 			// is compared by date. No match at all falls through to the final else branch.
 			if (domainEntities == null) {
-				syncMessage.ChangeList.Add(item, item.LastModified, DataChangedState.CHANGED, UsageChangedState.CHANGED, SuccessState.FAILED, String.Format("Search on entity of type {0} and identifier {1} returned null array", item.EntityType, item.EntityId));
+				syncMessage.ChangeList.Add(item, item.LastModified, DataChangedState.Modified, UsageChangedState.NowUsed, SuccessState.Failed, String.Format("Search on entity of type {0} and identifier {1} returned null array", item.EntityType, item.EntityId));
 			} else if (domainEntities.Length > 1) {
-				syncMessage.ChangeList.Add(item, item.LastModified, DataChangedState.CHANGED, UsageChangedState.CHANGED, SuccessState.FAILED, String.Format("Entity of type {0} and identifier {1} is not unique", item.EntityType, item.EntityId));
+				syncMessage.ChangeList.Add(item, item.LastModified, DataChangedState.Modified, UsageChangedState.NowUsed, SuccessState.Failed, String.Format("Entity of type {0} and identifier {1} is not unique", item.EntityType, item.EntityId));
 			} else if (domainEntities.Length == 1) {
 
 				// ---------------------------------------------------------------
@@ -330,10 +328,10 @@ namespace Garrirel.Integration.Common.Messages {
 
 				if (remoteContextEntity != null) {
 					// If the matched entity is not related to the remote context entity under this
-					// relationship type, the item is reported as CHANGED/NEW. The date checks are
+					// relationship type, the item is reported as Modified/Added. The date checks are
 					// then skipped.
 					if (IsRelation(remoteContextEntity, columbo, item.RelationshipType) == false) {
-						syncMessage.ChangeList.Add(item, DataChangedState.CHANGED, UsageChangedState.NEW);
+						syncMessage.ChangeList.Add(item, DataChangedState.Modified, UsageChangedState.Added);
 						return;
 					}
 				}
@@ -364,7 +362,7 @@ namespace Garrirel.Integration.Common.Messages {
 
 						// A blank LocalId means there is no local record yet. The entity is
 						// registered in MatchedEntities and its data is copied into the reply
-						// dataset. It is then reported as NEW with the service provider's
+						// dataset. It is then reported as New with the service provider's
 						// DateModified, and no date comparison is made.
 						syncMessage.MatchedEntities.Add(new ImportingEntity(item.EntityId, item.EntityType));
 						CreateMatchedEntitiesDomainEntity(ref syncMessage, columbo);
@@ -377,8 +375,8 @@ namespace Garrirel.Integration.Common.Messages {
 							// the change list already carries the flag.
 							item.IsShared = true;
 						}
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.NEW,
-							UsageChangedState.UNCHANGED, SuccessState.SUCCESS, "");
+						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.New,
+							UsageChangedState.NoChange, SuccessState.Success, "");
 
 						return;
 					}
@@ -389,10 +387,10 @@ namespace Garrirel.Integration.Common.Messages {
 					IMetadataItem related = syncMessage.MetadataBundle.GetRelatedEntitySubjectItem(item);
 					// A shared item that has already been imported takes its LK and LMCR from the
 					// related entity's subject item. Without that metadata, the item is reported
-					// as FAILED and no dates are compared.
+					// as Failed and no dates are compared.
 					if (null == related) {
 						string msg = String.Format("Could not find related entity metadata for entity type = '{0}', id = '{1}' in the metadata bundle", item.EntityType, item.EntityId);
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.CHANGED, UsageChangedState.CHANGED, SuccessState.FAILED, msg);
+						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified, UsageChangedState.NowUsed, SuccessState.Failed, msg);
 						return;
 					}
 
@@ -406,8 +404,8 @@ namespace Garrirel.Integration.Common.Messages {
 					if (related.LastModified == DateTime.MinValue) {
 						string.Format("Related entity SubjectItem type = '{0}', id = '{1}' has LastModified = DateTime.MinValue",
 							related.EntityType, related.EntityId);
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.CHANGED,
-							UsageChangedState.CHANGED, SuccessState.FAILED, "");
+						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified,
+							UsageChangedState.NowUsed, SuccessState.Failed, "");
 						return;
 					}
 
@@ -416,15 +414,15 @@ namespace Garrirel.Integration.Common.Messages {
 					LK = related.LastKnown;
 					LMCR = (isSubjectItem ? related.LastModifiedAsSubject : related.LastModified);
 
-				} //  if (item.IsShared && item.Relationship == NONE)
+				} //  if (item.IsShared && item.Relationship == None)
 
 					// covers the case where item is new ie nothing for main entity and no metadata entry
 				// exists (cannot be shared)
 				else if (item.LastModified == DateTime.MinValue) {
 					// A non-shared item with no LastModified has never been stored locally for
-					// this client. It is reported as NEW and the date checks are skipped.
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.NEW,
-						UsageChangedState.UNCHANGED, SuccessState.SUCCESS, String.Empty);
+					// this client. It is reported as New and the date checks are skipped.
+					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.New,
+						UsageChangedState.NoChange, SuccessState.Success, String.Empty);
 					return;
 				}
 
@@ -435,11 +433,11 @@ namespace Garrirel.Integration.Common.Messages {
 
 
 				// When LK is set, it must not be earlier than LMCR. For example, LK 10:00 with
-				// LMCR 11:00 is FAILED. DateTime.MinValue means the value was never recorded, so
+				// LMCR 11:00 is Failed. DateTime.MinValue means the value was never recorded, so
 				// this check is skipped.
 				if (LK != DateTime.MinValue && LK < LMCR) {
 					string msg = String.Format("Invalid state: IMetadataItem.LastKnown = {0} is earlier than IMetadataItem.LastModified = {1}", LK, LMCR);
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.NONE, UsageChangedState.CHANGED, SuccessState.FAILED, msg);
+					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged, UsageChangedState.NowUsed, SuccessState.Failed, msg);
 					return;
 				}
 
@@ -450,13 +448,13 @@ namespace Garrirel.Integration.Common.Messages {
 
 
 				// LK may not be later than the service provider's DateModified. For example, LK
-				// 12:00 against DateModified 11:00 is FAILED. Together with the previous check,
+				// 12:00 against DateModified 11:00 is Failed. Together with the previous check,
 				// every set LK that passes lies between LMCR and DateModified.
 				if (LK > columbo.DateModified) {
 					string msg = String.Format(
 						"IMetadataItem.LastKnown = {0} is later than the service provider's date in IDomainEntity.DateModified = {1}",
 						LK, columbo.DateModified);
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.NONE, UsageChangedState.CHANGED, SuccessState.FAILED, msg);
+					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged, UsageChangedState.NowUsed, SuccessState.Failed, msg);
 					return;
 				}
 
@@ -474,15 +472,15 @@ namespace Garrirel.Integration.Common.Messages {
 
 					// Here the service provider changed the entity after the local modification.
 					// If LK is unset, or LK equals the provider's date, the change is reported as
-					// UNACCEPTED. An older LK reports it as ACCEPTED. For example, with LMCR 09:00
-					// and DateModified 12:00, an LK of MinValue or 12:00 gives UNACCEPTED and an
-					// LK of 10:00 gives ACCEPTED.
+					// PreviouslyModified (not yet accepted). An older LK reports it as Modified. For example, with LMCR 09:00
+					// and DateModified 12:00, an LK of MinValue or 12:00 gives PreviouslyModified and an
+					// LK of 10:00 gives Modified.
 					if (LK == DateTime.MinValue || columbo.DateModified == LK)
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.UNACCEPTED,
-							UsageChangedState.CHANGED, SuccessState.SUCCESS, String.Empty);
+						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.PreviouslyModified,
+							UsageChangedState.NowUsed, SuccessState.Success, String.Empty);
 					else
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.ACCEPTED,
-							UsageChangedState.CHANGED, SuccessState.SUCCESS, String.Empty);
+						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified,
+							UsageChangedState.NowUsed, SuccessState.Success, String.Empty);
 					return;
 				}
 
@@ -493,10 +491,10 @@ namespace Garrirel.Integration.Common.Messages {
 
 
 				// Equal dates mean neither side has changed the data since the local modification.
-				// The entry is SUCCESS with DataChangedState.NONE.
+				// The entry is Success with DataChangedState.Unchanged.
 				if (columbo.DateModified == LMCR) {
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.NONE,
-						UsageChangedState.CHANGED, SuccessState.SUCCESS, String.Empty);
+					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged,
+						UsageChangedState.NowUsed, SuccessState.Success, String.Empty);
 					return;
 				}
 
@@ -505,18 +503,18 @@ namespace Garrirel.Integration.Common.Messages {
 				// Only one case is left here: the service provider's DateModified is earlier than
 				// LMCR. This can only happen when LK is DateTime.MinValue, because a set LK has
 				// already been checked to satisfy LMCR <= LK <= DateModified. For example,
-				// DateModified 08:00 and LMCR 09:00 is reported as FAILED.
+				// DateModified 08:00 and LMCR 09:00 is reported as Failed.
 				string msg1 =
 					String.Format(
 						"Modified date in service provider IDomainEntity.DateModified = {0} is earlier local modified date IMetadataItem.LastModified = {1}",
 						columbo.DateModified, LMCR);
-				syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.NONE,
-					UsageChangedState.CHANGED, SuccessState.FAILED, msg1);
+				syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged,
+					UsageChangedState.NowUsed, SuccessState.Failed, msg1);
 				return;
 			} else {
 				// The service provider has no entity with this id in the chosen collection, so the
-				// item is reported as CHANGED/NEW and no date checks are made.
-				syncMessage.ChangeList.Add(item, DataChangedState.CHANGED, UsageChangedState.NEW);
+				// item is reported as Modified/Added and no date checks are made.
+				syncMessage.ChangeList.Add(item, DataChangedState.Modified, UsageChangedState.Added);
 				return;
 			}
 
@@ -532,10 +530,10 @@ namespace Garrirel.Integration.Common.Messages {
 			// Don't bother if the item change already exists
 			IChangeListItem testChangedItem = syncMessage.ChangeList[item.EntityType, item.EntityId];
 
-			// Only an existing entry whose DataChange is CHANGED stops the item being evaluated
+			// Only an existing entry whose DataChange is Modified stops the item being evaluated
 			// again. An entry in any other state is evaluated and added once more.
 			if (testChangedItem != null) {
-				if (testChangedItem.DataChange == DataChangedState.CHANGED) {
+				if (testChangedItem.DataChange == DataChangedState.Modified) {
 					return;
 				}
 			}
@@ -587,19 +585,19 @@ namespace Garrirel.Integration.Common.Messages {
 
 			// For a relationship item, the remote context entity is looked up in the same practice
 			// domain. That entity is passed on so the relation can be checked.
-			if (item.RelationshipType != EntityRelationship.NONE) {
+			if (item.RelationshipType != EntityRelationship.None) {
 
 				if (item.RemoteContext != null && item.RemoteContext.EntityId != null && item.RemoteContext.EntityId != string.Empty) {
 					IDomainEntity subject = pd.GetDomainEntity(item.RemoteContext.EntityType, item.RemoteContext.EntityId);
 					// only necessary if a bug has occured in a previous record - missing metadata item
 					if (subject != null) {
 						// A remote context id that does not resolve to an entity makes the item
-						// CHANGED/NEW without any date comparison.
+						// Modified/Added without any date comparison.
 						AddItemChange(ref syncMessage, collection, item, isSubjectItem, subject);
 					} else {
 						// naughty hack - but this will stop erroneous results appearing in the database
 						// and only ever be a problem for a bad import- which already has a bug.
-						syncMessage.ChangeList.Add(item, DataChangedState.CHANGED, UsageChangedState.NEW);
+						syncMessage.ChangeList.Add(item, DataChangedState.Modified, UsageChangedState.Added);
 						return;
 					}
 				} else {
@@ -618,13 +616,13 @@ namespace Garrirel.Integration.Common.Messages {
 		#region Relations
 
 		/// <summary>
-		/// Returns the advisors only for ACTIVITYADVISORY on an IActivity. Any other combination
+		/// Returns the advisors only for Advisors on an IActivity. Any other combination
 		/// returns null.
 		/// </summary>
 		private static ICollection GetRelations(IDomainEntity entity, EntityRelationship relationship) {
 
 			switch (relationship) {
-				case EntityRelationship.ACTIVITYADVISORY:
+				case EntityRelationship.Advisors:
 					if (entity is IActivity) {
 						return ((IActivity)entity).Advisors;
 					}
@@ -795,11 +793,11 @@ namespace Garrirel.Integration.Common.Messages {
 						md.SubjectItem.IsShared,
 						DateTime.MinValue,
 						DateTime.MinValue,
-						"This is a new entity for this client which is already used elsewhere in this product.", "(unknown)", Metadata.Relevance.MATCHES),
+						"This is a new entity for this client which is already used elsewhere in this product.", "(unknown)", Metadata.Relevance.Normal),
 					DateTime.Now,
-					DataChangedState.NEW,
-					UsageChangedState.UNCHANGED,
-					SuccessState.SUCCESS,
+					DataChangedState.New,
+					UsageChangedState.NoChange,
+					SuccessState.Success,
 					"New entity",
 					entity.ToString()
 				);
@@ -820,11 +818,11 @@ namespace Garrirel.Integration.Common.Messages {
 						true,
 						DateTime.MinValue,
 						DateTime.MinValue,
-						"This is a new entity.", "(unknown)", Metadata.Relevance.MATCHES),
+						"This is a new entity.", "(unknown)", Metadata.Relevance.Normal),
 					DateTime.Now,
-					DataChangedState.NEW,
-					UsageChangedState.UNCHANGED,
-					SuccessState.SUCCESS,
+					DataChangedState.New,
+					UsageChangedState.NoChange,
+					SuccessState.Success,
 					"New entity",
 					entity.ToString()
 				);
@@ -1241,18 +1239,17 @@ namespace Garrirel.Integration.Common.Messages {
 
 		// Collection of Company Officers
 		internal static void CheckCollectionItems(ref EntitySynchronizationDataMessage message, IOfficershipOfficerChildCollection col, IMetadataRelationship rel) {
-			// The foreach casts each element to ICompany. An element of another type throws
-			// InvalidCastException. The same applies to the partnership, trade, sole trade and
-			// person loops below.
-			foreach (ICompany o in col) {
-				UpdateChangeList(ref message, DomainEntityType.Company, o.EntityID, rel, o);
+			// The items are the officerships the entity holds; each reports the company it is for.
+			foreach (IOfficership o in col) {
+				UpdateChangeList(ref message, DomainEntityType.Company, o.Company.EntityID, rel, o.Company);
 			}
 		}
 
 		// Collection of Partnershop General Partners
 		internal static void CheckCollectionItems(ref EntitySynchronizationDataMessage message, IGeneralPartnerOwnerCollection col, IMetadataRelationship rel) {
-			foreach (IPartnership o in col) {
-				UpdateChangeList(ref message, DomainEntityType.Partnership, o.EntityID, rel, o);
+			// The items are the general partner links of the owner; each reports its partnership.
+			foreach (IGeneralPartner o in col) {
+				UpdateChangeList(ref message, DomainEntityType.Partnership, o.Partnership.EntityID, rel, o.Partnership);
 			}
 		}
 
@@ -1307,33 +1304,33 @@ namespace Garrirel.Integration.Common.Messages {
 		#region Activities
 
 		/// <summary>
-		/// COMPANYBANKACCOUNTING and COMPANYBANKTRACKER both walk BankAccounts. Relationship types
+		/// BankAccounts and Banks both walk BankAccounts. Relationship types
 		/// not listed add nothing.
 		/// </summary>
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, ICompany entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.ACTIVITYADVISORY:
+				case EntityRelationship.Advisors:
 					CheckCollectionItems(ref message, entity.Advisors, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.OFFICER:
+				case EntityRelationship.Officers:
 					CheckCollectionItems(ref message, entity.Officers, relationship);
 					break;
-				case EntityRelationship.OFFICERFOR:
+				case EntityRelationship.Officerships:
 					CheckCollectionItems(ref message, entity.Officerships, relationship);
 					break;
-				case EntityRelationship.PARTNERFOR:
+				case EntityRelationship.Partnerships:
 					CheckCollectionItems(ref message, entity.Partnerships, relationship);
 					break;
-				case EntityRelationship.ACTIVITYTRADE:
+				case EntityRelationship.Trades:
 					CheckCollectionItems(ref message, entity.Trades, relationship);
 					break;
 				default:
@@ -1349,28 +1346,28 @@ namespace Garrirel.Integration.Common.Messages {
 
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, IFinancialInstitution entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.ACTIVITYADVISORY:
+				case EntityRelationship.Advisors:
 					CheckCollectionItems(ref message, entity.Advisors, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.OFFICER:
+				case EntityRelationship.Officers:
 					CheckCollectionItems(ref message, entity.Officers, relationship);
 					break;
-				case EntityRelationship.OFFICERFOR:
+				case EntityRelationship.Officerships:
 					CheckCollectionItems(ref message, entity.Officerships, relationship);
 					break;
-				case EntityRelationship.PARTNERFOR:
+				case EntityRelationship.Partnerships:
 					CheckCollectionItems(ref message, entity.Partnerships, relationship);
 					break;
-				case EntityRelationship.ACTIVITYTRADE:
+				case EntityRelationship.Trades:
 					CheckCollectionItems(ref message, entity.Trades, relationship);
 					break;
 				default:
@@ -1383,19 +1380,19 @@ namespace Garrirel.Integration.Common.Messages {
 		/// </summary>
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, IPerson entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.INTERPERSONRELATIONSHIP:
+				case EntityRelationship.Relationships:
 					CheckCollectionItems(ref message, entity.Relationships, relationship);
 					break;
-				case EntityRelationship.PRINCIPALFOR:
+				case EntityRelationship.SoleTrades:
 					CheckCollectionItems(ref message, entity.SoleTrades, relationship);
 					break;
 			}
@@ -1403,22 +1400,22 @@ namespace Garrirel.Integration.Common.Messages {
 
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, ITrust entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.TRUSTEES:
+				case EntityRelationship.Trustees:
 					CheckCollectionItems(ref message, entity.Trustees, relationship);
 					break;
-				case EntityRelationship.BENEFICIARIES:
+				case EntityRelationship.Beneficiaries:
 					CheckCollectionItems(ref message, entity.Beneficiaries, relationship);
 					break;
-				case EntityRelationship.TRUSTSETTLORS:
+				case EntityRelationship.Settlors:
 					CheckCollectionItems(ref message, entity.Settlors, relationship);
 					break;
 			}
@@ -1426,19 +1423,19 @@ namespace Garrirel.Integration.Common.Messages {
 
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, IEstate entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.BENEFICIARIES:
+				case EntityRelationship.Beneficiaries:
 					CheckCollectionItems(ref message, entity.Beneficiaries, relationship);
 					break;
-				case EntityRelationship.EXECUTORS:
+				case EntityRelationship.Executors:
 					CheckCollectionItems(ref message, entity.Executors, relationship);
 					break;
 			}
@@ -1449,22 +1446,22 @@ namespace Garrirel.Integration.Common.Messages {
 
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, ISoleTrade entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.ACTIVITYADVISORY:
+				case EntityRelationship.Advisors:
 					CheckCollectionItems(ref message, entity.Advisors, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.TRADEPROPRIETOR:
+				case EntityRelationship.Proprietor:
 					CheckCollectionItems(ref message, entity.Proprietor, relationship);
 					break;
-				case EntityRelationship.ACTIVITYTRADE:
+				case EntityRelationship.Trades:
 					CheckCollectionItems(ref message, entity.Trades, relationship);
 					break;
 			}
@@ -1478,22 +1475,22 @@ namespace Garrirel.Integration.Common.Messages {
 
 		internal static void CheckCollection(ref EntitySynchronizationDataMessage message, IPartnership entity, IMetadataRelationship relationship) {
 			switch (relationship.RelationshipType) {
-				case EntityRelationship.ACTIVITYADVISORY:
+				case EntityRelationship.Advisors:
 					CheckCollectionItems(ref message, entity.Advisors, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKACCOUNTING:
+				case EntityRelationship.BankAccounts:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.COMPANYBANKTRACKER:
+				case EntityRelationship.Banks:
 					CheckCollectionItems(ref message, entity.BankAccounts, relationship);
 					break;
-				case EntityRelationship.ACTIVITYCONTACT:
+				case EntityRelationship.ActivityContacts:
 					CheckCollectionItems(ref message, entity.Contacts, relationship);
 					break;
-				case EntityRelationship.PARTNER:
+				case EntityRelationship.Partners:
 					CheckCollectionItems(ref message, entity.Partners, relationship);
 					break;
-				case EntityRelationship.ACTIVITYTRADE:
+				case EntityRelationship.Trades:
 					CheckCollectionItems(ref message, entity.Trades, relationship);
 					break;
 			}

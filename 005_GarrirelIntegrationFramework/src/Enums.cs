@@ -20,6 +20,12 @@ namespace Garrirel.Integration.Framework
         Trust = 6,
         Estate = 7,
         Practice = 8,
+        FinancialInstitution = 9,
+        /// <summary>
+        /// A client of the practice of any kind: a company, sole trade or partnership.
+        /// </summary>
+        Client = 10,
+        Settlor = 11,
         UnincorporatedCharity = 99,
         IncorporatedCharity = 100
     }
@@ -31,7 +37,11 @@ namespace Garrirel.Integration.Framework
         CommonEntityBroker = 2,
         AccountsData = 3,
         DocumentData = 4,
-        Tracker = 5
+        Tracker = 5,
+        /// <summary>
+        /// Served in-process by the common entity broker.
+        /// </summary>
+        XbrlRendering = 6
     }
 
     /// <summary>
@@ -72,7 +82,24 @@ namespace Garrirel.Integration.Framework
         InvalidParams = 5,
         AuthenticationFailure = 6,
         Failure = 7,
-        Cancelled = 8
+        UserCancelation = 8,
+        Error = 9,
+        OperationFailed = 10,
+        Exception = 11,
+        /// <summary>
+        /// Accepted for later processing; configuration providers treat it like Success.
+        /// </summary>
+        Queued = 12,
+        /// <summary>
+        /// Several providers answered; the others are in "AdditionalResponses".
+        /// </summary>
+        MultipleResult = 13,
+        Selected = 14,
+        LookupInOwner = 15,
+        LookupAndInOwner = 16,
+        HandleAutomaticallyAndProcess = 17,
+        ServiceNotSupported = 18,
+        NotLoggedIn = 19
     }
 
     public enum RelatedEntities
@@ -109,8 +136,9 @@ namespace Garrirel.Integration.Framework
     public enum Steps
     {
         /// <summary>
-        /// Starts at 1, so default(Steps) is not a named step.
+        /// Zero, so default(Steps) means no step reached yet.
         /// </summary>
+        None = 0,
         Step1 = 1,
         Step2 = 2,
         Step3 = 3,
@@ -150,6 +178,7 @@ namespace Garrirel.Integration.Framework
         InProc = 1,
         SoapTcp = 2,
         Remoting = 3,
-        MessageQueue = 4
+        MessageQueue = 4,
+        Internal = 5
     }
 }

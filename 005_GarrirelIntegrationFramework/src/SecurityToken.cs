@@ -6,7 +6,15 @@ namespace Garrirel.Integration.Framework
     public enum EncryptionOption
     {
         None = 0, 
-        RSAEncryption
+        RSAEncryption,
+        /// <summary>
+        /// A username token is sent with each request.
+        /// </summary>
+        Username,
+        /// <summary>
+        /// A token is fetched from the security token service first.
+        /// </summary>
+        TokenService
     }
 
     /// <summary>

@@ -35,6 +35,16 @@ namespace Garrirel.Integration.Framework.Localization
         PermissionDenied,
         PermissionToAccessDataDenied,
         PermissionToPerformActionDenied,
+
+        // Message processing
+        MessageLost,
+        NotLoggedIn,
+        NoUserCredentialsIssued,
+        CanNotAuthenticateWithMasterService,
+        EntityNotImported,
+        FileNotFoundGeneralMessage,
+        CouldNotFindEntityOrConnect,
+        CouldNotPerformRequest,
     }
     /// <summary>
     /// Each name is looked up as the message key plus ".Expanded". None is treated the same way, as
@@ -83,6 +93,16 @@ namespace Garrirel.Integration.Framework.Localization
 
         PermissionDenied,
         PermissionToAccessDataDenied,
-        PermissionToPerformActionDenied
+        PermissionToPerformActionDenied,
+
+        // Message processing
+        MessageLost,
+        NoUserCredentialsIssued,
+        CanNotAuthenticateWithMasterService,
+        AuthenticationFailed,
+        EntityNotImported,
+        FileNotFoundGeneralMessage,
+        CouldNotFindEntityOrConnect,
+        CouldNotPerformRequest
     }
 }

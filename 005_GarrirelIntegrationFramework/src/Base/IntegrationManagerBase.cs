@@ -5,14 +5,9 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using Garrirel.Integration.Framework.Base.Messages;
-using Garrirel.Integration.Framework.Cls;
-using Garrirel.Integration.Framework.Dialogs;
-using Garrirel.Integration.Framework.Enumerations;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Interfaces;
 using Garrirel.Integration.Framework.Interfaces.Services;
-using Garrirel.Integration.Framework.Log;
-using Garrirel.Integration.Framework.Localization;
 using Garrirel.Integration.Framework.Storage;
 
 namespace Garrirel.Integration.Framework.Base

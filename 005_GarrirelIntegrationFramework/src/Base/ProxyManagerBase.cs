@@ -4,10 +4,8 @@ using System.Windows.Forms;
 
 using Garrirel.Integration.Framework.Base;
 using Garrirel.Integration.Framework.Base.Messages;
-using Garrirel.Integration.Framework.Enumerations;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Interfaces;
-using Garrirel.Integration.Framework.Log;
 
 namespace Garrirel.Integration.Framework.Base
 {

@@ -55,8 +55,7 @@ namespace Garrirel.Integration.Framework.Interfaces
         bool HasChanges { get; }
 
         /// <summary>
-        /// Records the step the client-side process has reached. Steps has no zero member, so an
-        /// unset value is not a named step.
+        /// Records the step the client-side process has reached; Steps.None until a step is reached.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         Steps ClientProcessStatus { get; set; }

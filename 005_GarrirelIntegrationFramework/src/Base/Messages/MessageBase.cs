@@ -12,11 +12,16 @@ namespace Garrirel.Integration.Framework.Base.Messages
 	public class MessageBase
     {
         /// <summary>
+        /// The XML namespace of every message (the XmlRoot namespace of the message classes).
+        /// </summary>
+        public const string MESSAGE_NAMESPACE = "http://www.garrirel.com/Integration/";
+
+        /// <summary>
         /// Holds child XML elements the serializer cannot map to a member. They are folded into the
         /// property bag on the first Get.
         /// </summary>
         [XmlAnyElement]
-        private XmlElement[] XElements;
+        public XmlElement[] XElements;
 
         /// <summary>
         /// All named values live here. Typed properties read and write this bag by key.
