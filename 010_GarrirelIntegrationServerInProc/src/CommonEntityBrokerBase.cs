@@ -11,7 +11,6 @@ using Garrirel.Integration.Framework.Base.Messages;
 using Garrirel.Integration.Framework.Interfaces.Facades;
 using Garrirel.Integration.Framework.Interfaces.Services;
 using Garrirel.Integration.Framework.Localization;
-using Garrirel.Integration.Server.Core;
 
 namespace Garrirel.Integration.Server.InProc
 {
@@ -21,6 +20,111 @@ namespace Garrirel.Integration.Server.InProc
 	/// </summary>
 	public abstract class CommonEntityBrokerBase : InProcBase, ICommonEntityBrokerService, IDocumentDataService
 	{
+		/// <summary>
+		/// Gets an entity from the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public CommonEntityBrokerMessageBase GetEntity(CommonEntityBrokerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				CommonEntityBrokerBusinessActionsBase cebba = new CommonEntityBrokerBusinessActions((ICommonEntityBrokerFacade)_provider.BusinessFacade);
+				return cebba.GetEntity(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Gets the list of entities of the requested types from the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public CommonEntityBrokerMessageBase GetEntityList(CommonEntityBrokerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				CommonEntityBrokerBusinessActionsBase cebba = new CommonEntityBrokerBusinessActions((ICommonEntityBrokerFacade)_provider.BusinessFacade);
+				return cebba.GetEntityList(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Creates an entity in the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public CommonEntityBrokerMessageBase Create(CommonEntityBrokerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				CommonEntityBrokerBusinessActionsBase cebba = new CommonEntityBrokerBusinessActions((ICommonEntityBrokerFacade)_provider.BusinessFacade);
+				return cebba.Create(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Edits an entity in the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public CommonEntityBrokerMessageBase Edit(CommonEntityBrokerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				CommonEntityBrokerBusinessActionsBase cebba = new CommonEntityBrokerBusinessActions((ICommonEntityBrokerFacade)_provider.BusinessFacade);
+				return cebba.Edit(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Updates an entity in the product with the data sent.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public EntityUpdateMessageBase Update(EntityUpdateMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				CommonEntityBrokerBusinessActionsBase cebba = new CommonEntityBrokerBusinessActions((ICommonEntityBrokerFacade)_provider.BusinessFacade);
+				return cebba.Update(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
 		/// <summary>
 		/// Gets entities from the product.
 		/// </summary>

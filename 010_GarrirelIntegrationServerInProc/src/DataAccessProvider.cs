@@ -3,15 +3,124 @@ using Garrirel.Integration.Framework;
 using Garrirel.Integration.Framework.Interfaces;
 using Garrirel.Integration.Framework.Base;
 using Garrirel.Integration.Framework.Base.Messages;
-using Garrirel.Integration.Framework.Configuration;
 using Garrirel.Integration.Framework.Interfaces.Facades;
 using Garrirel.Integration.Framework.Interfaces.Services;
-using Garrirel.Integration.Framework.BusinessActions;
+using Garrirel.Integration.Framework.Base.BusinessActions;
 using Garrirel.Integration.Framework.Localization;
 
 namespace Garrirel.Integration.Server.InProc
 {
-	public abstract class TrackerBase : InProcBase, ITrackerService {}
+	/// <summary>
+	/// A class wrapping the Tracker business actions
+	/// layer for the in-proc impl of ITrackerService.
+	/// </summary>
+	public abstract class TrackerBase : InProcBase, ITrackerService
+	{
+		/// <summary>
+		/// Gets the tasks from the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public TrackerMessageBase GetTasks(TrackerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				TrackerBusinessActionsBase tba = new TrackerBusinessActions((ITrackerFacade)_provider.BusinessFacade);
+				return tba.GetTasks(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Gets the task templates from the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public TrackerMessageBase GetTemplates(TrackerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				TrackerBusinessActionsBase tba = new TrackerBusinessActions((ITrackerFacade)_provider.BusinessFacade);
+				return tba.GetTemplates(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Creates a task in the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public TrackerMessageBase CreateTask(TrackerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				TrackerBusinessActionsBase tba = new TrackerBusinessActions((ITrackerFacade)_provider.BusinessFacade);
+				return tba.CreateTask(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Edits a task in the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public TrackerMessageBase EditTask(TrackerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				TrackerBusinessActionsBase tba = new TrackerBusinessActions((ITrackerFacade)_provider.BusinessFacade);
+				return tba.EditTask(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+
+		/// <summary>
+		/// Inserts a task after another in the product.
+		/// </summary>
+		/// <param name="message">the message defining the request</param>
+		/// <returns>the reply of the product, or the request with any not-logged-in result</returns>
+		public TrackerMessageBase InsertTask(TrackerMessageBase message)
+		{
+			RequestContext.Message = message;
+
+			_provider = GetProviderInstance(message);
+
+			if(_provider != null && Authenticated(_provider.AuthenticationProvider))
+			{
+				TrackerBusinessActionsBase tba = new TrackerBusinessActions((ITrackerFacade)_provider.BusinessFacade);
+				return tba.InsertTask(message);
+			}
+
+			message.ServerTimeStamp = DateTime.Now;
+			return message;
+		}
+	}
 
 	public abstract class InProcBase : IService, IAuthenticate, IIntegrationService, IDisposable
 	{

@@ -10,7 +10,6 @@ using Garrirel.Integration.Framework.Interfaces.Services;
 using Garrirel.Integration.Client.WebServices;
 
 using Garrirel.Integration.Framework.Storage;
-using Garrirel.Integration.Framework.Log;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Localization;
 
@@ -59,7 +58,7 @@ namespace Garrirel.Integration.Core {
                 ProviderServicesMessage centralServices = _centralservices.Get() as ProviderServicesMessage;
                 if (centralServices != null) {
                     ProviderServiceList providerServices = centralServices.Providers as ProviderServiceList;
-                    if (providerServices.IndexOf(IntegrationService.Configuration) > -1) {
+                    if (providerServices.IndexOf(IntegrationService.SystemConfiguration) > -1) {
                         return true;
                     }
                 }
@@ -104,7 +103,7 @@ namespace Garrirel.Integration.Core {
                 ProviderServicesMessage centralServices = _centralservices.Get() as ProviderServicesMessage;
                 if (centralServices != null) {
                     ProviderServiceList providerServices = centralServices.Providers as ProviderServiceList;
-                    int index = providerServices.IndexOf(IntegrationService.Configuration);
+                    int index = providerServices.IndexOf(IntegrationService.SystemConfiguration);
                     if (index > -1) {
                         ProviderServiceBase providerService = providerServices[index];
                         SystemConfigurationMessage configuration = (IntegrationManager.Instance.CreateProxyManager(providerService) as ISystemConfigurationService).GetSystemConfigurationSettings(null) as SystemConfigurationMessage;
@@ -133,7 +132,7 @@ namespace Garrirel.Integration.Core {
                 ProviderServicesMessage centralServices = _centralservices.Get() as ProviderServicesMessage;
                 if (centralServices != null) {
                     ProviderServiceList providerServices = centralServices.Providers as ProviderServiceList;
-                    int index = providerServices.IndexOf(IntegrationService.Configuration);
+                    int index = providerServices.IndexOf(IntegrationService.SystemConfiguration);
                     if (index > -1) {
                         ProviderServiceBase providerService = providerServices[index];
                         SystemConfigurationMessage configuration = (IntegrationManager.Instance.CreateProxyManager(providerService) as ISystemConfigurationService).SetSystemConfigurationSettings(systemConfiguration) as SystemConfigurationMessage;

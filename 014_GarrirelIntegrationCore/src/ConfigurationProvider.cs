@@ -4,7 +4,6 @@ using Garrirel.Integration.Common.Messages;
 using Garrirel.Integration.Framework;
 using Garrirel.Integration.Framework.Base;
 
-using Garrirel.Integration.Framework.Log;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Localization;
 
@@ -171,6 +170,8 @@ namespace Garrirel.Integration.Core {
                         _providerServices = (ProviderServiceList)providerServices;
                         ProviderServicesMessage message = new ProviderServicesMessage();
                         message.Providers = _providerServices;
+                        // Marked Success so that the list is accepted when the file is read back.
+                        message.Result = MessageResult.Success;
                         _setProviderServices(message);
                     } else {
                         _wrappedConfigurationProvider.SetProviderServices(providerServices);

@@ -10,7 +10,6 @@ using Garrirel.Integration.Framework.Base.Messages;
 using Garrirel.Integration.Framework.Interfaces;
 using Garrirel.Integration.Framework.Interfaces.ServiceManagers;
 using Garrirel.Integration.Framework.Functions;
-using Garrirel.Integration.Framework.Log;
 using Garrirel.Integration.Framework.Localization;
 
 using Garrirel.Integration.Core.ServiceManagers;
@@ -199,13 +198,13 @@ namespace Garrirel.Integration.Core {
             switch (serviceMessage) {
                 case IntegrationService.Tracker:
                     return new TrackerMessage();
-                case IntegrationService.Accounts:
+                case IntegrationService.AccountsData:
                     return new AccountsDataMessage();
-                case IntegrationService.DataExchange:
+                case IntegrationService.CommonEntityBroker:
                     return new CommonEntityBrokerMessage();
                 case IntegrationService.ProviderServices:
                     return new ProviderServicesMessage();
-                case IntegrationService.Configuration:
+                case IntegrationService.SystemConfiguration:
                     return new SystemConfigurationMessage();
             }
             Log.Warning(this, "CreateMessage", EventType.Emergency, "Attempting to create message for an unknown service '" + serviceMessage.ToString() + "'.", serviceMessage);

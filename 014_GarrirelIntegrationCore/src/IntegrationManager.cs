@@ -11,10 +11,8 @@ using Garrirel.Integration.Framework.Base.Messages;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Localization;
 using Garrirel.Integration.Framework.Storage;
-using Garrirel.Integration.Client.Log;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using Garrirel.Integration.Common.Xps.DomainModel.Interfaces;
 
 namespace Garrirel.Integration.Core
 {
@@ -92,7 +90,7 @@ namespace Garrirel.Integration.Core
                 // (logged as an exception).
                 switch (providerService.Transport)
                 {
-                    case Transport.WebServices:
+                    case Transport.WebService:
                         switch (providerService.Service)
                         {
                             case IntegrationService.Tracker:
@@ -117,12 +115,12 @@ namespace Garrirel.Integration.Core
                                 commonEntity.UserContextProvider = _userContextProvider;
                                 _proxyManagerCache.Add(commonEntity);
                                 return GetProxyManager(providerService);
-                            case IntegrationService.SystemConfig:
+                            case IntegrationService.SystemConfiguration:
                                 Client.WebServices.SystemConfigurationProxyManager sysConfig = new Client.WebServices.SystemConfigurationProxyManager(providerService);
                                 sysConfig.UserContextProvider = _userContextProvider;
                                 _proxyManagerCache.Add(sysConfig);
                                 return GetProxyManager(providerService);
-                            case IntegrationService.ProviderService:
+                            case IntegrationService.ProviderServices:
                                 Client.WebServices.ProviderServiceProxyManager providerServiceProxyManager = new Client.WebServices.ProviderServiceProxyManager(providerService);
                                 providerServiceProxyManager.UserContextProvider = _userContextProvider;
                                 _proxyManagerCache.Add(providerServiceProxyManager);
@@ -151,12 +149,12 @@ namespace Garrirel.Integration.Core
                                 commonEntity.UserContextProvider = _userContextProvider;
                                 _proxyManagerCache.Add(commonEntity);
                                 return GetProxyManager(providerService);
-                            case IntegrationService.SystemConfig:
+                            case IntegrationService.SystemConfiguration:
                                 Client.InProc.SystemConfigurationProxyManager sysConfig = new Client.InProc.SystemConfigurationProxyManager(providerService);
                                 sysConfig.UserContextProvider = _userContextProvider;
                                 _proxyManagerCache.Add(sysConfig);
                                 return GetProxyManager(providerService);
-                            case IntegrationService.ProviderService:
+                            case IntegrationService.ProviderServices:
                                 Client.InProc.ProviderServiceProxyManager providerServiceProxyManager = new Client.InProc.ProviderServiceProxyManager(providerService);
                                 providerServiceProxyManager.UserContextProvider = _userContextProvider;
                                 _proxyManagerCache.Add(providerServiceProxyManager);

@@ -6,7 +6,6 @@ using Garrirel.Integration.Common.Messages;
 using Garrirel.Integration.Framework;
 using Garrirel.Integration.Framework.Base;
 using Garrirel.Integration.Framework.Storage;
-using Garrirel.Integration.Framework.Log;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Localization;
 

@@ -54,7 +54,7 @@ namespace Garrirel.Integration.Core
                 case MessageResult.Success:
                     return DialogResult.OK;
 
-                case MessageResult.NotLoggedOn:
+                case MessageResult.NotLoggedIn:
                     // MessageService throws when the message has no "Service" entry, and that
                     // exception is not caught here. The provider id comes from the
                     // "ServiceProviderId" entry.
@@ -64,7 +64,7 @@ namespace Garrirel.Integration.Core
                     {
                         // No dialog is shown for a missing proxy manager. The message is rewritten
                         // as a ServiceNotInstalled failure and Abort is returned.
-                        message.Result = MessageResult.Failed;
+                        message.Result = MessageResult.Failure;
                         message.ResultData = "ServiceNotInstalled";
                         message.ResultDetails = Language.GetLocalizedMessageString("ServiceNotInstalled");
                         return DialogResult.Abort;
@@ -83,7 +83,7 @@ namespace Garrirel.Integration.Core
                             {
                                 // Credentials are stored on the proxy manager, not on the message.
                                 // Cancelling the logon returns Cancel and leaves Result as
-                                // NotLoggedOn.
+                                // NotLoggedIn.
                                 UserToken user = LogonForm.GetLogonDetails(pm, owner);
                                 if (user != null)
                                 {
@@ -103,15 +103,15 @@ namespace Garrirel.Integration.Core
                             }
 
                         case "RestrictedData":
-                            MoreDetailsMessageBox.Show(owner, MessageBoxText.RestrictedDataAccess, MessageBoxExpandedText.RestrictedDataAccess, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
+                            MoreDetailsMessageBox.Show(owner, MessageBoxText.PermissionToAccessDataDenied, MessageBoxExpandedText.PermissionToAccessDataDenied, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
                             return DialogResult.Abort;
 
                         case "RestrictedAction":
-                            MoreDetailsMessageBox.Show(owner, MessageBoxText.RestrictedSystemAccess, MessageBoxExpandedText.RestrictedSystemAccess, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
+                            MoreDetailsMessageBox.Show(owner, MessageBoxText.PermissionToPerformActionDenied, MessageBoxExpandedText.PermissionToPerformActionDenied, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
                             return DialogResult.Abort;
 
                         default:
-                            MoreDetailsMessageBox.Show(owner, MessageBoxText.FailedToAuthenticate, MessageBoxExpandedText.FailedToAuthenticate, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
+                            MoreDetailsMessageBox.Show(owner, MessageBoxText.AuthenticationFailed, MessageBoxExpandedText.AuthenticationFailed, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
                             return DialogResult.Abort;
                     }
 
@@ -151,7 +151,7 @@ namespace Garrirel.Integration.Core
                     // The EntityId and entity-not-found branches all end in Abort.
                     return DialogResult.Abort;
 
-                case MessageResult.Failed:
+                case MessageResult.Failure:
                     // for display, primarily due to incompatibility
                     if (((string)message.ResultData) == "Incompatible")
                     {

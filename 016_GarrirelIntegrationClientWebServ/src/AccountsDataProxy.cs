@@ -19,6 +19,7 @@ namespace Garrirel.Integration.Client.WebServices {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="IntegrationSoap", Namespace="http://www.garrirel.com/Integration/")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(AccountsDataMessage))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(IntegrationMessage))]
     public class AccountsDataProxy : Microsoft.Web.Services2.WebServicesClientProtocol, IAccountsDataService, IIntegrationService {
         public AccountsDataProxy(System.Uri uri) {
             // AbsoluteUri throws for a relative URI, and a null uri fails here, so the manager

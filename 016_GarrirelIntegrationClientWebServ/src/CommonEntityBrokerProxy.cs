@@ -19,6 +19,9 @@ namespace Garrirel.Integration.Client.WebServices {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="IntegrationSoap", Namespace="http://www.garrirel.com/Integration/")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CommonEntityBrokerMessage))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(IntegrationMessage))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(EntitySynchronizationMessage))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(EntityUpdateMessage))]
     public class CommonEntityBrokerProxy : Microsoft.Web.Services2.WebServicesClientProtocol, ICommonEntityBrokerService, IDocumentDataService, IIntegrationService {
         public CommonEntityBrokerProxy(System.Uri uri) {
             // AbsoluteUri throws for a relative URI, and a null uri fails here, so the service

@@ -19,7 +19,8 @@ namespace Garrirel.Integration.Client.WebServices
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="IntegrationSoap", Namespace="http://www.garrirel.com/Integration/")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Garrirel.Integration.Common.Messages.ProviderServicesMessage))]
-    public class ProviderServicesProxy : Microsoft.Web.Services2.WebServicesClientProtocol, IProviderServicesService
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(Garrirel.Integration.Common.Messages.IntegrationMessage))]
+    public class ProviderServicesProxy : Microsoft.Web.Services2.WebServicesClientProtocol, IProviderServicesService, IIntegrationService
     {
         public ProviderServicesProxy(Uri uri)
         {

@@ -22,7 +22,8 @@ namespace Garrirel.Integration.Client.WebServices
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="IntegrationSoap", Namespace="http://www.garrirel.com/Integration/")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Garrirel.Integration.Common.Messages.SystemConfigurationMessage))]
-    public class SystemConfigurationProxy : Microsoft.Web.Services2.WebServicesClientProtocol, ISystemConfigurationService
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(Garrirel.Integration.Common.Messages.IntegrationMessage))]
+    public class SystemConfigurationProxy : Microsoft.Web.Services2.WebServicesClientProtocol, ISystemConfigurationService, IIntegrationService
     {
         public SystemConfigurationProxy(Uri uri)
         {

@@ -29,14 +29,23 @@ namespace Garrirel.Integration.Client.WebServices
 
         protected WebServiceProxyManager(ProviderServiceBase providerService) : base (providerService)
         {            
+            // Credentials travel as a WS-Security username token unless another option is set.
+            _encryption = EncryptionOption.Username;
         }
 
         protected override bool _configureProxy(ref MessageBase message)
         {
+            // The capabilities are asked first, because whether a guest may call depends on them.
+            if (_proxy == null)
+            {
+                _proxy = _createProxy();
+                _serviceCapabilities = GetCapabilities(new IntegrationMessage());
+            }
             if (UserCredentials == null)
             {
+                // The field, not the property: setting the property would drop the proxy just made.
                 if (_noAuthentication)
-                    UserCredentials = new UserToken(null, null, true, false); 
+                    _userCredentials = new UserToken(null, null, true, false); 
             }
             if (_userCredentials == null)
             {
@@ -44,11 +53,6 @@ namespace Garrirel.Integration.Client.WebServices
                 message.ResultData = "Authentication";
                 message.ResultDetails = Localization.Language.GetLocalizedMessageString(Localization.MessageBoxText.AuthenticationFailed);
                 return false;
-            }
-            if (_proxy == null)
-            {
-                _proxy = _createProxy();
-                _serviceCapabilities = GetCapabilities(new IntegrationMessage());
             }
             switch (Encryption)
             {

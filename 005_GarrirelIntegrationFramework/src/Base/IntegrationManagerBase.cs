@@ -199,9 +199,12 @@ namespace Garrirel.Integration.Framework.Base
         {
             // SetConfigurationProvider must have been called first. A null argument is ignored,
             // and an already registered provider is not added again.
-            if (providerService != null && !_configurationProvider.GetProviderServices().Contains(providerService))
+            ProviderServiceListBase providerServices = _configurationProvider.GetProviderServices();
+            if (providerService != null && !providerServices.Contains(providerService))
             {
-                _configurationProvider.GetProviderServices().Add(providerService);
+                // GetProviderServices returns a copy, so the extended list is stored back.
+                providerServices.Add(providerService);
+                _configurationProvider.SetProviderServices(providerServices);
 
                 // re-discover providers if we added a ProviderServices provider..
                 if (providerService.Service == IntegrationService.ProviderServices)

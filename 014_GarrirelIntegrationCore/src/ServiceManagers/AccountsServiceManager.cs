@@ -12,7 +12,6 @@ using Garrirel.Integration.Framework.Base.Messages;
 using Garrirel.Integration.Framework.Interfaces;
 using Garrirel.Integration.Framework.Interfaces.Services;
 using Garrirel.Integration.Framework.Interfaces.ServiceManagers;
-using Garrirel.Integration.Framework.Interfaces.Configuration;
 
 
 namespace Garrirel.Integration.Core.ServiceManagers
@@ -122,8 +121,8 @@ namespace Garrirel.Integration.Core.ServiceManagers
             ProviderServiceBase[] providerServices;
             // A non-blank original id queries only that provider. A blank one queries every
             // installed Accounts provider.
-            if (!string.IsNullOrWhiteSpace(message["OriginalServiceProviderId"] as string)) providerServices = new ProviderServiceBase[] { IntegrationManager.Instance.GetProviderService(IntegrationService.Accounts, message["OriginalServiceProviderId"] as string) };
-            else providerServices = IntegrationManager.Instance.GetProviderServices(IntegrationService.Accounts);
+            if (!string.IsNullOrWhiteSpace(message["OriginalServiceProviderId"] as string)) providerServices = new ProviderServiceBase[] { IntegrationManager.Instance.GetProviderService(IntegrationService.AccountsData, message["OriginalServiceProviderId"] as string) };
+            else providerServices = IntegrationManager.Instance.GetProviderServices(IntegrationService.AccountsData);
 
             // This covers two cases: nothing is installed, or the pinned id matched no provider,
             // which gives a single null entry. The caller's own message is marked
@@ -132,7 +131,7 @@ namespace Garrirel.Integration.Core.ServiceManagers
             {
                 message.Result = MessageResult.ServiceNotSupported;
                 message.ResultData = "ServiceNotInstalled";
-                message.ResultDetails = Language.GetLocalizedMessageString(MessageBoxText.AccountsNotConfiguredText);
+                message.ResultDetails = Language.GetLocalizedMessageString(MessageBoxText.AccountsDataServiceNotInstalled);
                 return new EntityAccountsDataMessage(message);
             }
 
@@ -198,7 +197,7 @@ namespace Garrirel.Integration.Core.ServiceManagers
 
                 // A response counts as usable when it is OK and has at least one period. Periods
                 // must implement ICollection, or this cast throws.
-                List<IEntityAccountsData> succeedingMessagesWithData = accountsData.FindAll(delegate(IEntityAccountsData x) { return x.Result == MessageResult.OK && x.AccountsData != null && ((ICollection)x.AccountsData.Periods).Count > 0; });
+                List<IEntityAccountsData> succeedingMessagesWithData = accountsData.FindAll(delegate(IEntityAccountsData x) { return x.Result == MessageResult.Success && x.AccountsData != null && ((ICollection)x.AccountsData.Periods).Count > 0; });
                 // If no response is usable, the first response in provider order is returned, with
                 // the rest attached.
                 if (succeedingMessagesWithData.Count == 0)
@@ -220,9 +219,9 @@ namespace Garrirel.Integration.Core.ServiceManagers
                 IEntityAccountsData firstMessageWithData = succeedingMessagesWithData[0];
 
                 ProviderListBase masters = IntegrationManager.Instance.GetConfigurationProvider().GetSystemConfiguration().Synchronization.SynchronizationMasters.PrimaryServiceProviders;
-                if (masters.Contains(IntegrationService.Accounts))
+                if (masters.Contains(IntegrationService.AccountsData))
                 {
-                    IEntityAccountsData masterProviderMessage = succeedingMessagesWithData.Find(delegate(IEntityAccountsData x) { return x.ServiceProviderId == masters[masters.IndexOf(IntegrationService.Accounts)].InstanceIdentifier; });
+                    IEntityAccountsData masterProviderMessage = succeedingMessagesWithData.Find(delegate(IEntityAccountsData x) { return x.ServiceProviderId == masters[masters.IndexOf(IntegrationService.AccountsData)].InstanceIdentifier; });
                     if (masterProviderMessage != null)
                     {
                         firstMessageWithData = masterProviderMessage;
@@ -290,7 +289,7 @@ namespace Garrirel.Integration.Core.ServiceManagers
 
                     // The MultipleResult marker is cleared, so the chosen message reads as OK if
                     // it is processed again.
-                    message["Result"] = MessageResult.OK;
+                    message["Result"] = MessageResult.Success;
                     message["ResultData"] = null;
                     message["ResultDetails"] = null;
 

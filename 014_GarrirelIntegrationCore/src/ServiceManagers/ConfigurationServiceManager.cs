@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using Garrirel.Integration.Client.UI;
 using Garrirel.Integration.Framework;
 using Garrirel.Integration.Framework.Base;
-using Garrirel.Integration.Common.Configurations;
 using Garrirel.Integration.Framework.Localization;
 using Garrirel.Integration.Framework.Interfaces;
-using Garrirel.Integration.Framework.Interfaces.Configuration;
 using Garrirel.Integration.Framework.Interfaces.ServiceManagers;
 
 namespace Garrirel.Integration.Core.ServiceManagers
@@ -109,7 +107,7 @@ namespace Garrirel.Integration.Core.ServiceManagers
         public SynchronizationBehaviour SynchronizationBehaviour(SynchronizationType synchronizationEvent)
         {
             // If the configuration, the synchronisation section or the requested event is missing,
-            // a warning is logged and Ask is returned. Callers therefore always receive a
+            // a warning is logged and Prompt is returned. Callers therefore always receive a
             // behaviour.
             if (GetConfigurationProvider() != null && GetConfigurationProvider().GetSystemConfiguration() != null)
             {
@@ -121,8 +119,8 @@ namespace Garrirel.Integration.Core.ServiceManagers
                 }
             }
 
-            Log.Exception(this, "SynchronizationBehaviour", EventType.Warning, "Synchronization Behaviour not defined or configuration not available", null);
-            return Garrirel.Integration.Framework.SynchronizationBehaviour.Ask;
+            Log.Exception(this, "SynchronizationBehaviour", EventType.Warning, "Synchronization Behaviour not defined or configuration not available", (Exception)null);
+            return Garrirel.Integration.Framework.SynchronizationBehaviour.Prompt;
         }
 
         /// <summary></summary>

@@ -201,7 +201,7 @@ namespace Garrirel.Integration.Core.ServiceManagers
             {
                 message.Result = MessageResult.ServiceNotSupported;
                 message.ResultData = "ServiceNotInstalled";
-                message.ResultDetails = Language.GetLocalizedMessageString(MessageBoxText.ServiceNotInstalledText);
+                message.ResultDetails = Language.GetLocalizedMessageString(MessageBoxText.TrackerServiceNotInstalled);
                 return null;
             }
 

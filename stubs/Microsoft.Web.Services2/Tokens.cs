@@ -1,0 +1,112 @@
+// Stand-in for WSE 2.0 (Microsoft.Web.Services2, served by no registry), written from the calls of
+// 004_GarrirelIntegrationServerWebServ and 016_GarrirelIntegrationClientWebServ: the security tokens.
+using System;
+using System.Collections;
+using System.Xml;
+using Microsoft.Web.Services2.Security;
+
+namespace Microsoft.Web.Services2.Security.Tokens
+{
+	/// <summary>
+	/// How the password of a user name token goes on the wire; only plain text is written.
+	/// </summary>
+	public enum PasswordOption
+	{
+		SendNone,
+		SendHashed,
+		SendPlainText
+	}
+
+	/// <summary>
+	/// A token carried in the wsse:Security header.
+	/// </summary>
+	public abstract class SecurityToken
+	{
+		/// <summary>
+		/// Writes the token as a child of the wsse:Security header.
+		/// </summary>
+		internal abstract void WriteTo(XmlElement security);
+	}
+
+	/// <summary>
+	/// wsse:UsernameToken with the user name and the plain-text password.
+	/// </summary>
+	public class UsernameToken : SecurityToken
+	{
+		public UsernameToken(string username, string password, PasswordOption passwordOption)
+		{
+			Username = username;
+			Password = password;
+			PasswordOption = passwordOption;
+		}
+
+		public string Username { get; private set; }
+
+		public string Password { get; private set; }
+
+		public PasswordOption PasswordOption { get; private set; }
+
+		internal override void WriteTo(XmlElement security)
+		{
+			var doc = security.OwnerDocument;
+			var token = (XmlElement)security.AppendChild(doc.CreateElement("wsse", "UsernameToken", WSSecurity.NamespaceUri));
+			token.SetAttribute("Id", WSSecurity.UtilityNamespaceUri, "SecurityToken-" + Guid.NewGuid().ToString("D"));
+			token.AppendChild(doc.CreateElement("wsse", "Username", WSSecurity.NamespaceUri)).InnerText = Username ?? "";
+			if (PasswordOption == PasswordOption.SendPlainText)
+			{
+				var password = (XmlElement)token.AppendChild(doc.CreateElement("wsse", "Password", WSSecurity.NamespaceUri));
+				password.SetAttribute("Type", WSSecurity.PasswordTextType);
+				password.InnerText = Password ?? "";
+			}
+		}
+
+		/// <summary>
+		/// Reads a wsse:UsernameToken element.
+		/// </summary>
+		internal static UsernameToken Read(XmlElement element)
+		{
+			var username = element["Username", WSSecurity.NamespaceUri];
+			var password = element["Password", WSSecurity.NamespaceUri];
+			return new UsernameToken(username == null ? null : username.InnerText,
+				password == null ? null : password.InnerText,
+				password == null ? PasswordOption.SendNone : PasswordOption.SendPlainText);
+		}
+	}
+
+	/// <summary>
+	/// A Kerberos ticket token; the server refuses it. Never read from the wire here.
+	/// </summary>
+	public class KerberosToken : SecurityToken
+	{
+		public SecurityToken BaseToken { get; set; }
+
+		internal override void WriteTo(XmlElement security)
+		{
+			throw new NotSupportedException("Kerberos tokens are not written by this stand-in.");
+		}
+	}
+
+	/// <summary>
+	/// A token issued by a security token service over a base token. Never read from the wire here.
+	/// </summary>
+	public class SecurityContextToken : SecurityToken
+	{
+		public SecurityToken BaseToken { get; set; }
+
+		internal override void WriteTo(XmlElement security)
+		{
+			throw new NotSupportedException("Security context tokens are not written by this stand-in.");
+		}
+	}
+
+	/// <summary>
+	/// The tokens of a message.
+	/// </summary>
+	public class SecurityTokenCollection : CollectionBase
+	{
+		public void Add(SecurityToken token)
+		{
+			List.Add(token);
+		}
+	}
+}
