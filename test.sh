@@ -5,4 +5,9 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Garrirel.slnx -nologo -v q -clp:ErrorsOnly
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-mono "$RUNNER" tests/*/bin/Debug/net48/*.Tests.dll -noappdomain
+# The Windows Forms dialogs' tests need a display: a virtual one when there is none.
+XVFB=""
+if [ -z "$DISPLAY" ] && command -v xvfb-run >/dev/null; then
+	XVFB="xvfb-run -a -s -screen\ 0\ 1024x768x24"
+fi
+$XVFB mono "$RUNNER" tests/*/bin/Debug/net48/*.Tests.dll -noappdomain
