@@ -8,6 +8,6 @@ RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 # The Windows Forms dialogs' tests need a display: a virtual one when there is none.
 XVFB=""
 if [ -z "$DISPLAY" ] && command -v xvfb-run >/dev/null; then
-	XVFB="xvfb-run -a -s -screen\ 0\ 1024x768x24"
+	XVFB="xvfb-run -a"
 fi
 $XVFB mono "$RUNNER" tests/*/bin/Debug/net48/*.Tests.dll -noappdomain

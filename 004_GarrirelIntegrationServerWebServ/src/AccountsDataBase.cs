@@ -2,14 +2,10 @@ namespace Garrirel.Integration.Server.WebServices
 {
     using System.Web.Services;
     using System.Xml.Serialization;
-    using Garrirel.Integration.Common.BusinessRules;
     using Garrirel.Integration.Common.Messages;
     using Garrirel.Integration.Framework.Base;
     using Garrirel.Integration.Framework.Base.BusinessActions;
-    using Garrirel.Integration.Framework.Base.DataAccess;
     using Garrirel.Integration.Framework.Base.Messages;
-    using Garrirel.Integration.Framework.Base.Presentation;
-    using Garrirel.Integration.Framework.Exceptions;
     using Garrirel.Integration.Framework.Interfaces.Facades;
     using Garrirel.Integration.Framework.Interfaces.Services;
     using Garrirel.Integration.Server;
@@ -37,8 +33,8 @@ using Microsoft.Web.Services2.Security.Tokens;
             RequestContext.Message = message;
 
             // If there is no provider or the login fails, the business call is skipped. The caller
-            // gets its own message back with only the timestamp changed, and no error result is
-            // set here.
+            // gets its own message back with the timestamp changed; a failed login also sets the
+            // not-logged-in result (in Authenticated).
             using (var provider = this.GetProviderInstance(message))
             {
                 if (provider != null)
@@ -75,8 +71,8 @@ using Microsoft.Web.Services2.Security.Tokens;
                 {
                     if (Authenticated(provider.AuthenticationProvider))
                     {
-                        // This follows the same flow as GetAccountsData: no provider or a failed
-                        // login returns the request unchanged apart from the timestamp.
+                        // This follows the same flow as GetAccountsData: no provider returns the
+                        // request unchanged apart from the timestamp, a failed login adds its result.
                         var businessActions = new AccountsDataBusinessActions((IAccountsDataFacade)provider.BusinessFacade);
                         message = businessActions.GetAccountingPeriods(message);
                     }

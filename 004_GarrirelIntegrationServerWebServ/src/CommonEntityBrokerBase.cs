@@ -2,17 +2,10 @@ namespace Garrirel.Integration.Server.WebServices
 {
     using System.Web.Services;
     using System.Xml.Serialization;
-    using Garrirel.Integration.Common.BusinessRules;
     using Garrirel.Integration.Common.Messages;
-    using Garrirel.Integration.Common.Messages.DataContracts;
-    using Garrirel.Integration.Common.Messages.DataContracts.Entity;
-    using Garrirel.Integration.Common.Messages.DataContracts.List;
     using Garrirel.Integration.Framework;
     using Garrirel.Integration.Framework.Base.BusinessActions;
     using Garrirel.Integration.Framework.Base.Messages;
-    using Garrirel.Integration.Framework.DataContracts;
-    using Garrirel.Integration.Framework.DataContracts.List;
-    using Garrirel.Integration.Framework.Exceptions;
     using Garrirel.Integration.Framework.Interfaces.Facades;
     using Garrirel.Integration.Framework.Interfaces.Services;
     using Garrirel.Integration.Framework.Localization;
@@ -64,7 +57,8 @@ namespace Garrirel.Integration.Server.WebServices
                 }
 
                 // This is reached even when no provider was found or the login failed. In that
-                // case the untouched request is sent back with no result set by this method.
+                // case the request is sent back, with only the not-logged-in result of a failed
+                // login set (by Authenticated).
                 message.ServerTimeStamp = System.DateTime.Now;
                 return message;
             }
@@ -114,7 +108,7 @@ namespace Garrirel.Integration.Server.WebServices
         public CommonEntityBrokerMessageBase Create(CommonEntityBrokerMessageBase message)
         {
             // Same flow as GetEntity. If no provider is found or authentication fails, nothing is
-            // created and the request comes back only timestamped.
+            // created and the request comes back timestamped.
             RequestContext.Message = message;
 
             using (var provider = this.GetProviderInstance(message))
@@ -144,7 +138,7 @@ namespace Garrirel.Integration.Server.WebServices
         public CommonEntityBrokerMessageBase Edit(CommonEntityBrokerMessageBase message)
         {
             // Same flow as GetEntity. If no provider is found or authentication fails, no edit is
-            // made and the request is returned only timestamped.
+            // made and the request is returned timestamped.
             RequestContext.Message = message;
             
             using (var provider = this.GetProviderInstance(message))
@@ -215,8 +209,8 @@ namespace Garrirel.Integration.Server.WebServices
         public EntitySynchronizationMessageBase GetEntities(EntitySynchronizationMessageBase message)
         {
             // This uses the EntitySynchronizationMessageBase type. Otherwise the flow matches
-            // GetEntity: no provider or a failed login returns the request unchanged apart from
-            // the timestamp.
+            // GetEntity: no provider or a failed login returns the request with the timestamp
+            // (and the not-logged-in result of a failed login).
             RequestContext.Message = message;
             
             using (var provider = this.GetProviderInstance(message))
@@ -244,10 +238,9 @@ namespace Garrirel.Integration.Server.WebServices
         /// </summary>
         /// <param name="message"> The data message.</param>
         /// <returns> Document binary data.</returns>
+        [WebMethod]
         public MessageBase GetDocumentData(MessageBase message)
         {
-            // This method has no WebMethod attribute, so ASMX does not publish it as an operation.
-            // It is called through IDocumentDataService.
             RequestContext.Message = message;
             using (var provider = this.GetProviderInstance(message))
             {
@@ -272,8 +265,8 @@ namespace Garrirel.Integration.Server.WebServices
                     // validation or login.
                     if (foundInterface)
                     {
-                        // If authentication fails, no result is set and the request is returned
-                        // with only the timestamp.
+                        // If authentication fails, the request is returned with the
+                        // not-logged-in result and the timestamp.
                         if (this.Authenticated(provider.AuthenticationProvider))
                         {
                             var businessActions = new DocumentDataBusinessActions((IDocumentDataFacade)provider.BusinessFacade);

@@ -4,13 +4,10 @@ namespace Garrirel.Integration.Server.WebServices
 	using System.Web.Services.Protocols;
 	using System.Xml.Serialization;
 
-    using Garrirel.Integration.Common.BusinessRules;
     using Garrirel.Integration.Common.Messages;
     using Garrirel.Integration.Framework.Base;
     using Garrirel.Integration.Framework.Base.BusinessActions;
-	using Garrirel.Integration.Framework.Base.DataAccess;
 	using Garrirel.Integration.Framework.Base.Messages;
-	using Garrirel.Integration.Framework.Base.Presentation;
 	using Garrirel.Integration.Framework.Interfaces.Facades;
 	using Garrirel.Integration.Framework.Interfaces.Services;
 	using Garrirel.Integration.Server;
@@ -95,7 +92,7 @@ namespace Garrirel.Integration.Server.WebServices
         [XmlInclude(typeof(TrackerMessage))]
         public TrackerMessageBase GetTemplates(TrackerMessageBase message)
         {
-            // Same flow as GetTasks. A missing provider or a failed login returns the request only
+            // Same flow as GetTasks. A missing provider or a failed login returns the request
             // timestamped.
             RequestContext.Message = message;
             
@@ -124,8 +121,8 @@ namespace Garrirel.Integration.Server.WebServices
         [XmlInclude(typeof(TrackerMessage))]
         public TrackerMessageBase CreateTask(TrackerMessageBase message)
         {
-            // Same flow as GetTasks. Without a provider or a successful login, no task is created
-            // and no error result is set here.
+            // Same flow as GetTasks. Without a provider or a successful login, no task is created;
+            // only a failed login sets a result (in Authenticated).
             RequestContext.Message = message;
 
             using (var provider = this.GetProviderInstance(message))
@@ -154,7 +151,7 @@ namespace Garrirel.Integration.Server.WebServices
         public TrackerMessageBase EditTask(TrackerMessageBase message)
         {
             // Same flow as GetTasks. Without a provider or a successful login, the task is left
-            // unedited and the request is returned with only the timestamp.
+            // unedited and the request is returned timestamped.
             RequestContext.Message = message;
 
             using (var provider = this.GetProviderInstance(message))

@@ -3,17 +3,15 @@ namespace Garrirel.Integration.Server.WebServices
 	using System;
 	using System.Security.Cryptography.X509Certificates;
 	using System.Web.Services;
+	using System.Xml.Serialization;
+    using Garrirel.Integration.Common.Messages;
     using Garrirel.Integration.Framework;
     using Garrirel.Integration.Framework.Base;
-    using Garrirel.Integration.Framework.Base.DataAccess;
 	using Garrirel.Integration.Framework.Base.Messages;
-    using Garrirel.Integration.Framework.Base.Presentation;
-    using Garrirel.Integration.Framework.Exceptions;
     using Garrirel.Integration.Framework.Interfaces;
     using Garrirel.Integration.Framework.Interfaces.Services;
+    using Garrirel.Integration.Framework.Localization;
     using Garrirel.Integration.Server;
-    using Garrirel.Integration.Server.Auditing;
-    using Garrirel.Integration.Server.ClientMessages.Integration;
 	using Microsoft.Web.Services2;
 	using Microsoft.Web.Services2.Security;
 	using Microsoft.Web.Services2.Security.Tokens;
@@ -40,9 +38,35 @@ namespace Garrirel.Integration.Server.WebServices
 		internal SecurityContextToken EncryptedAuthenticationToken;
 		internal KerberosToken WindowsAuthenticationToken;
 
+		/// <summary>
+		/// ASP.NET creates a service instance for each request, on the thread that serves it, so the
+		/// per-thread context is made new here.
+		/// </summary>
+		protected WebServiceBase()
+		{
+			RequestContext = new RequestContext();
+		}
+
 		public abstract IServiceProviderInstance GetProviderInstance(MessageBase message);
 
+		/// <summary>
+		/// Checks the request's headers and logs on; a refused request gets the not-logged-in result
+		/// on the current message, as the in-process server gives it.
+		/// </summary>
 		public bool Authenticated(AuthenticationProviderBase authentication)
+		{
+			if (_authenticated(authentication))
+			{
+				return true;
+			}
+
+			RequestContext.Message.Result = MessageResult.NotLoggedIn;
+			RequestContext.Message.ResultData = "NotLoggedIn";
+			RequestContext.Message.ResultDetails = Language.GetLocalizedMessageString(MessageBoxText.NotLoggedIn);
+			return false;
+		}
+
+		private bool _authenticated(AuthenticationProviderBase authentication)
 		{
 			// This throws ApplicationException, rather than returning false, when a required SOAP
 			// or WS-Addressing header is missing.
@@ -76,6 +100,7 @@ namespace Garrirel.Integration.Server.WebServices
         /// <returns> Data containing capabilities and the result of the operation.
         ///     </returns>
         [WebMethod]
+        [XmlInclude(typeof(IntegrationMessage))]
         public virtual MessageBase GetCapabilities(MessageBase message)
         {
             // This answers without resolving a provider or authenticating. Only the local server
@@ -90,6 +115,7 @@ namespace Garrirel.Integration.Server.WebServices
 		/// <param name="message"> MessageBase containing the capabilities required.</param>
 		/// <returns> MessageBase containing the result of the ping.</returns>
 		[WebMethod]
+		[XmlInclude(typeof(IntegrationMessage))]
 		public virtual MessageBase Ping(MessageBase message)
 		{
 			RequestContext.Message = message;
@@ -181,9 +207,10 @@ namespace Garrirel.Integration.Server.WebServices
 				}
 			}
 
-			// There must be exactly one token, and it must yield a username token either directly
-			// or as the base token of a Kerberos or security context token. For example, a
-			// username token plus a second token fails.
+			// A request without tokens goes on as a guest. Otherwise there must be exactly one
+			// token, and it must yield a username token either directly or as the base token of a
+			// Kerberos or security context token. For example, a username token plus a second
+			// token fails.
 			if (tokens == 1 && AuthenticationToken != null)
 			{
 				// encrypt response message
@@ -195,7 +222,7 @@ namespace Garrirel.Integration.Server.WebServices
 					ResponseSoapContext.Current.Security.Elements.Add(new EncryptedData(EncryptedAuthenticationToken));
 				}
 			}
-			else
+			else if (tokens != 0)
 			{
 				return false;
 			}
