@@ -143,7 +143,6 @@ namespace DBMaintain
 		public enum ELevel
 		{
 			Debug,
-			Info,
 			Warning,
 			Error,
 			eFatal

@@ -13,7 +13,6 @@ namespace Microsoft.Web.Services2.Security.Tokens
 	public enum PasswordOption
 	{
 		SendNone,
-		SendHashed,
 		SendPlainText
 	}
 

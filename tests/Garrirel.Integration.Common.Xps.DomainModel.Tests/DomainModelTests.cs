@@ -192,10 +192,10 @@ public class DomainModelTests
 		Assert.Equal(new object[] { office, ann, "Director", company }, new object[] { activityContact.Contact, activityContact.Person, activityContact.Position, activityContact.Activity });
 
 		ActivityAdvisorCollection advisors = (ActivityAdvisorCollection)company.Advisors;
-		advisors.Add(activityContact, AdvisorType.Solicitor);
+		advisors.Add(activityContact, (AdvisorType)1);
 		advisors.Add(activityContact);
 		Assert.Equal(2, advisors.Count);
-		Assert.Equal(ann, advisors.GetAdvisors(AdvisorType.Solicitor).Single().Person);
+		Assert.Equal(ann, advisors.GetAdvisors((AdvisorType)1).Single().Person);
 
 		IEstate estate = domain.CreateEstate();
 		estate.ActivityName = "Estate of Bob";

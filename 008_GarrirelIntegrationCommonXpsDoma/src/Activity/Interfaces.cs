@@ -102,10 +102,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 	/// </summary>
 	public enum AdvisorType
 	{
-		Unknown = 0,
-		Accountant,
-		Solicitor,
-		Banker
 	}
 
 	public enum BranchLocationType

@@ -47,8 +47,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 	/// </summary>
 	public enum OfficerType
 	{
-		Director,
-		Secretary
 	}
 
 	public enum BusinessStatusType
