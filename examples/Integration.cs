@@ -12,7 +12,6 @@ using Garrirel.Integration.Core;
 using Garrirel.Integration.Framework;
 using Garrirel.Integration.Framework.Base;
 using Garrirel.Integration.Framework.Base.Messages;
-using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Interfaces;
 using Garrirel.Integration.Framework.Interfaces.Facades;
 using Garrirel.Integration.Framework.Interfaces.Services;
@@ -171,7 +170,6 @@ namespace Examples
 			public static readonly Dictionary<string, string> Passwords = new Dictionary<string, string>() { { "alice", "secret" } };
 			private readonly TrackerData _tracker = new TrackerData();
 			private readonly Dictionary<string, DataSet> _entities = new Dictionary<string, DataSet>();
-			private string _configuration;
 
 			private static T Done<T>(T message) where T : MessageBase
 			{
@@ -304,28 +302,18 @@ namespace Examples
 
 			#region Central configuration and provider services
 			/// <summary>
-			/// The central configuration: accept changes to entities. Kept as XML, so every caller gets
-			/// its own copy.
+			/// The central configuration: accept changes to entities.
 			/// </summary>
 			public SystemConfigurationMessageBase GetSystemConfigurationSettings(SystemConfigurationMessageBase message)
 			{
-				if(_configuration == null)
-				{
-					SystemConfiguration central = new SystemConfiguration();
-					central.Synchronization.Behaviour.SynchronizationEvents.Add(new SynchronizationEvent(SynchronizationType.EntityModified, SynchronizationBehaviour.Accept));
-					_configuration = Serialization.Serialize(Formatters.ToSystemConfigurationMessage(central));
-				}
-				SystemConfigurationMessage stored = (SystemConfigurationMessage)Serialization.Deserialize(typeof(SystemConfigurationMessage), _configuration);
-				message.Synchronization = stored.Synchronization;
-				message.General = stored.General;
+				SystemConfiguration central = new SystemConfiguration();
+				central.Synchronization.Behaviour.SynchronizationEvents.Add(new SynchronizationEvent(SynchronizationType.EntityModified, SynchronizationBehaviour.Accept));
+				message.Synchronization = central.Synchronization;
+				message.General = central.General;
 				return Done(message);
 			}
 
-			public SystemConfigurationMessageBase SetSystemConfigurationSettings(SystemConfigurationMessageBase message)
-			{
-				_configuration = Serialization.Serialize(message);
-				return Done(message);
-			}
+			public SystemConfigurationMessageBase SetSystemConfigurationSettings(SystemConfigurationMessageBase message) { return Done(message); }
 
 			/// <summary>
 			/// The central list adds the payroll accounts provider.

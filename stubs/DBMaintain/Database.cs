@@ -48,7 +48,6 @@ namespace DBMaintain
 			catch (SqliteException e)
 			{
 				LastError = $"{e.Message} in batch:\n{sql}";
-				Server.Engine.Log.Log(Log.ELevel.Debug, GetType().FullName, LastError);
 				return false;
 			}
 		}

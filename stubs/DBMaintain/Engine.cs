@@ -122,18 +122,16 @@ namespace DBMaintain
 	}
 
 	/// <summary>
-	/// Writes entries at or above Level to Writer. The method sits in a base class because a C# class cannot
+	/// Writes entries from Warning up to Writer. The method sits in a base class because a C# class cannot
 	/// declare a member named like itself.
 	/// </summary>
 	public abstract class LogBase
 	{
-		public DBMaintain.Log.ELevel Level { get; set; } = DBMaintain.Log.ELevel.Warning;
-
 		public TextWriter Writer { get; set; } = Console.Error;
 
 		public void Log(DBMaintain.Log.ELevel level, string source, string message)
 		{
-			if (level >= Level)
+			if (level >= DBMaintain.Log.ELevel.Warning)
 				Writer.WriteLine($"{level} {source}: {message}");
 		}
 	}

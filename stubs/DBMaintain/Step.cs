@@ -59,22 +59,21 @@ namespace DBMaintain
 
 		public bool ExecutePre(Database database, Log log)
 		{
-			return Run(database, log, "ExecutePre", _Pre);
+			return Run(database, _Pre);
 		}
 
 		public bool Execute(Database database, Log log)
 		{
-			return Run(database, log, "ExecuteBody", _Body);
+			return Run(database, _Body);
 		}
 
 		public bool ExecutePost(Database database, Log log)
 		{
-			return Run(database, log, "ExecutePost", _Post);
+			return Run(database, _Post);
 		}
 
-		bool Run(Database database, Log log, string phase, byte[] script)
+		bool Run(Database database, byte[] script)
 		{
-			log.Log(Log.ELevel.Debug, GetType().FullName + "." + phase, script == null ? "Nothing to do" : "Running script from resource");
 			if (script == null)
 				return true;
 			string[] batches = database.Server.Engine.Replace(new UTF8Encoding().GetString(script)).Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries);

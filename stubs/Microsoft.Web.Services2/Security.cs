@@ -93,10 +93,7 @@ namespace Microsoft.Web.Services2.Security
 	{
 		public EncryptedData(SecurityToken token)
 		{
-			Token = token;
 		}
-
-		public SecurityToken Token { get; private set; }
 	}
 
 	/// <summary>

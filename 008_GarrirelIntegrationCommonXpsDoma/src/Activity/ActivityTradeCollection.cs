@@ -48,18 +48,5 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 				throw new Exception("Unhandled relation for IActivity type: " + ParentEntity.GetType().ToString());
 			}
 		}
-
-		/// <summary>
-		/// This only points the trade's Activity at this parent.
-		/// </summary>
-		public void Add(ITrade trade)
-		{
-			trade.Activity = (IActivity)ParentEntity;
-		}
-
-		public new Trade[] ToArray()
-		{
-			return (Trade[])base.ToArray();
-		}
 	}
 }

@@ -70,11 +70,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 		public IPerson Person { get { return ActivityContact == null ? null : ActivityContact.Person; } set { ActivityContact.Person = value; } }
 		public ContactType ContactType { get { return ActivityContact == null ? new ContactType() : ActivityContact.ContactType; } set { ActivityContact.ContactType = value; } }
 		public string Position { get { return ActivityContact == null ? string.Empty : ActivityContact.Position; } set { ActivityContact.Position = value; } }
-
-		public override string ToString()
-		{
-			return AdvisorType + ": " + ActivityContact;
-		}
 	}
 
 	public class AdvisorDomainCollection : EntityCollectionBase
@@ -82,7 +77,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 		public AdvisorDomainCollection(PracticeDataSet.AdvisorDataTable advisorDataTable) : base(advisorDataTable) { }
 
 		public override string DefaultSortOrder { get { return "Activity, AdvisorType"; } }
-		public new Advisor[] Select(string whereClause) { return (Advisor[])base.Select(whereClause); }
 		protected override Type EntityType { get { return typeof(Advisor); } }
 	}
 }

@@ -67,14 +67,11 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.People
 
 	public class PersonDomainCollection : DomainEntityCollection
 	{
-		public PersonDomainCollection() : this(new PracticeDataSet().Person) { }
 		public PersonDomainCollection(PracticeDataSet.PersonDataTable personDataTable) : base(personDataTable) { }
 
 		public new Person[] GetDomainEntity(string entityID) { return (Person[])base.GetDomainEntity(entityID); }
 		public new Person this[string DataSetID] { get { return (Person)base[DataSetID]; } }
 		public override string DefaultSortOrder { get { return "FamilyName, GivenNames"; } }
-		public new Person[] Select(string whereClause) { return (Person[])base.Select(whereClause); }
-		public new Person[] Select(string whereClause, string orderBy) { return (Person[])base.Select(whereClause, orderBy); }
 		protected override Type EntityType { get { return typeof(Person); } }
 	}
 }

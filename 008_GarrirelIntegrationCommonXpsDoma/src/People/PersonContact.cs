@@ -76,7 +76,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.People
 		public PersonContactCollection(PracticeDataSet.PersonContactDataTable personContactDataTable) : base(personContactDataTable) { }
 
 		public override string DefaultSortOrder { get { return "Person"; } }
-		public new PersonContact[] Select(string whereClause) { return (PersonContact[])base.Select(whereClause); }
 		protected override Type EntityType { get { return typeof(PersonContact); } }
 	}
 }

@@ -17,18 +17,6 @@ namespace Garrirel.Integration.Common.AccountingData.Interfaces
 
 
 		/// <summary>
-		/// Gets the first period ending on the given date, or null.
-		/// </summary>
-		IAccountsDataPeriod GetPeriodEnding(DateTime endDate);
-
-
-		/// <summary>
-		/// Gets the first period starting on the given date, or null.
-		/// </summary>
-		IAccountsDataPeriod GetPeriodStarting(DateTime startDate);
-
-
-		/// <summary>
 		/// Adds the period and returns its index.
 		/// </summary>
 		int Add(IAccountsDataPeriod item);

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Xml.Serialization;
 
-using Garrirel.Integration.Common.Accounts;
-
 
 namespace Garrirel.Integration.Common.AccountingData.Interfaces
 {
@@ -15,12 +13,6 @@ namespace Garrirel.Integration.Common.AccountingData.Interfaces
 		/// Gets the first group with the given name, or null.
 		/// </summary>
 		IAccountsDataPeriodGroup GetByName(string groupName);
-
-
-		/// <summary>
-		/// Gets the first group named after the given <see cref="Group"/>, or null.
-		/// </summary>
-		IAccountsDataPeriodGroup GetByName(Group groupName);
 
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Xml.Serialization;
 
@@ -10,18 +9,6 @@ namespace Garrirel.Integration.Common.AccountingData.Interfaces
 	/// </summary>
 	public interface IAccountsDataPeriodGroupRoundingCollection : IList
 	{
-		/// <summary>
-		/// Gets the rounding with the smallest value, or null when empty.
-		/// </summary>
-		IAccountsDataPeriodGroupRounding GetFinest();
-
-
-		/// <summary>
-		/// Gets the rounding with the given value, or null.
-		/// </summary>
-		IAccountsDataPeriodGroupRounding GetRounding(Decimal rounding);
-
-
 		/// <summary>
 		/// Gets the default rounding, or null.
 		/// </summary>

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Xml.Serialization;
 
@@ -17,22 +16,9 @@ namespace Garrirel.Integration.Common.AccountingData.Interfaces
 
 
 		/// <summary>
-		/// Gets the item whose code is the enum member's name, or null.
-		/// </summary>
-		IAccountsDataPeriodItem GetItemByCode(Enum code);
-
-
-		/// <summary>
 		/// Gets the item with the given code, searching sub items too when recurse is set.
 		/// </summary>
 		IAccountsDataPeriodItem GetItemByCode(string code, bool recurse);
-
-
-		/// <summary>
-		/// Gets the item whose code is the enum member's name, searching sub items too when
-		/// recurse is set.
-		/// </summary>
-		IAccountsDataPeriodItem GetItemByCode(Enum code, bool recurse);
 
 
 		/// <summary>

@@ -119,20 +119,19 @@ namespace Garrirel.Integration.Client.UI
 				return box.ShowDialog(owner);
 			}
 		}
-
-		/// <summary>
-		/// Shows or hides the details.
-		/// </summary>
-		public void ShowDetails(bool show)
-		{
-			_details.Visible = show;
-			ClientSize = new Size(ClientSize.Width, show ? ExpandedHeight : CollapsedHeight);
-			if (_moreDetails != null)
-				_moreDetails.Text = Language.GetLocalizedFormString(show ? "MoreDetailsMessageBox.LessDetails" : "MoreDetailsMessageBox.MoreDetails");
-		}
 		#endregion
 
 		#region Private Methods
+		/// <summary>
+		/// Shows or hides the details.
+		/// </summary>
+		private void ShowDetails(bool show)
+		{
+			_details.Visible = show;
+			ClientSize = new Size(ClientSize.Width, show ? ExpandedHeight : CollapsedHeight);
+			_moreDetails.Text = Language.GetLocalizedFormString(show ? "MoreDetailsMessageBox.LessDetails" : "MoreDetailsMessageBox.MoreDetails");
+		}
+
 		/// <summary>
 		/// Fills the service name, product and version into a text through the integration manager,
 		/// or into the message's result details. Without a manager the text stays as it is.

@@ -103,15 +103,9 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 
 	public class CompanyDomainCollection : PeriodDomainEntityCollection
 	{
-		public CompanyDomainCollection() : this(new PracticeDataSet().Company) { }
 		public CompanyDomainCollection(PracticeDataSet.CompanyDataTable companyDataTable) : base(companyDataTable) { }
 
-		public new Company[] GetDomainEntity(string entityID) { return (Company[])base.GetDomainEntity(entityID); }
-		public new Company this[string DataSetID] { get { return (Company)base[DataSetID]; } }
 		public override string DefaultSortOrder { get { return "ActivityName"; } }
-		public new Company[] Select(string whereClause) { return (Company[])base.Select(whereClause); }
-		public new Company[] Select(string whereClause, string orderBy) { return (Company[])base.Select(whereClause, orderBy); }
-		public new Company[] GetIntersection(DateTime date) { return (Company[])base.GetIntersection(date); }
 		protected override Type EntityType { get { return typeof(Company); } }
 	}
 }

@@ -9,7 +9,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 		public OfficershipDomainCollection(PracticeDataSet.CompanyOfficerDataTable companyOfficerDataTable) : base(companyOfficerDataTable) { }
 
 		public override string DefaultSortOrder { get { return "Company"; } }
-		public new Officership[] Select(string whereClause) { return (Officership[])base.Select(whereClause); }
 		protected override Type EntityType { get { return typeof(Officership); } }
 	}
 
@@ -35,11 +34,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 			officership.Officer = officer;
 			return officership;
 		}
-
-		public new Officership[] ToArray()
-		{
-			return (Officership[])base.ToArray();
-		}
 	}
 
 	/// <summary>
@@ -53,11 +47,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 		}
 
 		protected override Type EntityType { get { return typeof(Officership); } }
-
-		public new Officership[] ToArray()
-		{
-			return (Officership[])base.ToArray();
-		}
 	}
 
 	/// <summary>

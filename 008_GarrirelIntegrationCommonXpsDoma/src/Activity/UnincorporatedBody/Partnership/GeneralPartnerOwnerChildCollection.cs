@@ -87,12 +87,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
             PracticeDomain domain =
                 new PracticeDomain((PracticeDataSet)this.EntityCollectionTable.DataSet);
             IGeneralPartner generalPartner = domain.CreateGeneralPartner();
-            // A non-legal parent's id goes into the NonLegalEntity column, a legal parent's into
-            // LegalEntity.
-            if (this.ParentEntity is INonLegalEntity)
-                generalPartner.NonLegalOwner = (INonLegalEntity)this.ParentEntity;
-            else
-                generalPartner.Owner = (ILegalEntity)this.ParentEntity;
+            this.Add(generalPartner);
             // Zero leaves the PercentageOwned column null rather than storing 0. Both read back as
             // 0 through the getter.
             if (percentageOwned != new decimal(0))
@@ -103,8 +98,8 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 
         public void Add(IGeneralPartner generalPartner)
         {
-            // Creates no row. It re-points an existing partner's owner column at this parent, in
-            // the same way.
+            // Creates no row. It re-points an existing partner at this parent: a non-legal parent's
+            // id goes into the NonLegalEntity column, a legal parent's into LegalEntity.
             if (this.ParentEntity is INonLegalEntity)
                 generalPartner.NonLegalOwner = (INonLegalEntity)this.ParentEntity;
             else

@@ -47,11 +47,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 				return institutions.Length > 0 ? institutions[0] : null;
 			}
 		}
-
-		public override string ToString()
-		{
-			return SortCode.ToString();
-		}
 	}
 
 	public class BankAccountDomainCollection : EntityCollectionBase
@@ -81,11 +76,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
 		public void Add(IBankAccount bankAccount)
 		{
 			((EntityBase)bankAccount).EntityRow[ForeignKey] = ParentEntity.EntityRow[PrimaryKey];
-		}
-
-		public new BankAccount[] ToArray()
-		{
-			return (BankAccount[])base.ToArray();
 		}
 	}
 }
