@@ -20,6 +20,7 @@ using Garrirel.Integration.Framework.Interfaces.Services;
 using Garrirel.Integration.Framework.Localization;
 using Garrirel.Integration.Framework.Storage;
 using Microsoft.Web.Services2;
+using Microsoft.Web.Services2.Security;
 using Core = Garrirel.Integration.Core;
 using Web = Garrirel.Integration.Server.WebServices;
 
@@ -32,8 +33,10 @@ namespace Examples
 	/// them with transport WebService, copies Configuration.xml from the folder, starts integration,
 	/// logs on to the three services with the user name and password (sent as WS-Security user
 	/// name tokens), creates and lists the tasks, reads accounts data, creates, gets and updates the
-	/// person, and shows a call whose password is wrong. The services below stand in for the
-	/// calling product; their facade is the integration example's store.
+	/// person, shows a call whose password is wrong, and lists the tasks again with a security context
+	/// token from security.ashx (the token-service option), first with the wrong password. The
+	/// services below stand in for the calling product; their facade is the integration example's
+	/// store.
 	/// </summary>
 	public static class WebServices
 	{
@@ -47,7 +50,7 @@ namespace Examples
 			{
 				{ "Tracker.asmx", typeof(TrackerService) }, { "AccountsData.asmx", typeof(AccountsDataService) },
 				{ "CommonEntityBroker.asmx", typeof(EntityService) }, { "Configuration.asmx", typeof(ConfigurationService) },
-				{ "ProviderServices.asmx", typeof(ProviderServicesService) }
+				{ "ProviderServices.asmx", typeof(ProviderServicesService) }, { "security.ashx", typeof(SecurityContextTokenIssuer) }
 			};
 			using(AsmxServer server = AsmxServer.Start(prefix, services, typeof(WebServicesExtension)))
 			{
@@ -104,6 +107,10 @@ namespace Examples
 
 				tracker.UserCredentials = new UserToken(user, args[2] + "-wrong", false, false);
 				Print("GetTasks as " + user + " with a wrong password", integration.TrackerServiceManager.GetTasks(new TrackerMessage()));
+				((WebServiceProxyManagerBase)tracker).Encryption = EncryptionOption.TokenService;
+				Print("GetTasks with a token from security.ashx and a wrong password", integration.TrackerServiceManager.GetTasks(new TrackerMessage()));
+				tracker.UserCredentials = new UserToken(user, args[2], false, false);
+				Print("GetTasks with a token from security.ashx", integration.TrackerServiceManager.GetTasks(new TrackerMessage()));
 				integration.Dispose();
 			}
 		}

@@ -1,18 +1,21 @@
 using System;
 using Garrirel.Integration.Framework.Interfaces;
+using Microsoft.Web.Services2;
+using Microsoft.Web.Services2.Security;
+using Microsoft.Web.Services2.Security.Tokens;
 
 namespace Garrirel.Integration.Common.Security.WebServices
 {
     /// <summary>
     /// Client of the security token service (security.ashx beside a web service) that
     /// <see cref="Garrirel.Integration.Client.WebServices.WebServiceProxyManager"/> uses for
-    /// <c>EncryptionOption.TokenService</c>. No token service is part of this build, so asking for a
-    /// token fails with <see cref="NotSupportedException"/>, which the proxy manager reports as an
-    /// authentication error.
+    /// <c>EncryptionOption.TokenService</c>: gets a security context token for the user name and
+    /// password and sends it with the proxy's requests.
     /// </summary>
     public class TokenClient : ISecureConversationClient
     {
         private readonly Uri _securityUri;
+        private SecurityContextToken _token;
 
         public TokenClient(Uri securityUri)
         {
@@ -25,12 +28,14 @@ namespace Garrirel.Integration.Common.Security.WebServices
 
         public bool GetSecurityToken()
         {
-            throw new NotSupportedException("No security token service is available at " + _securityUri + ".");
+            _token = new SecurityContextTokenClient(_securityUri).RequestToken(new UsernameToken(Username, Password, PasswordOption.SendPlainText));
+            return _token != null;
         }
 
         public void ConfigureProxy(object proxy)
         {
-            throw new NotSupportedException("No security token service is available at " + _securityUri + ".");
+            ((WebServicesClientProtocol)proxy).RequestSoapContext.Security.Tokens.Clear();
+            ((WebServicesClientProtocol)proxy).RequestSoapContext.Security.Tokens.Add(_token);
         }
     }
 }

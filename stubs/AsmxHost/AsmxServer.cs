@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Web;
 using System.Web.Hosting;
 
 namespace AsmxHost
@@ -53,19 +54,25 @@ namespace AsmxHost
 
 		/// <summary>
 		/// Writes an application folder for web service classes (file name such as "Tracker.asmx" to class)
-		/// into a new temporary folder, with a web.config that installs the given SOAP extension types,
-		/// and serves it.
+		/// into a new temporary folder, with a web.config that installs the given SOAP extension types and
+		/// registers each HTTP handler class among the services at its path, and serves it.
 		/// </summary>
 		public static AsmxServer Start(string prefix, IDictionary<string, Type> services, params Type[] soapExtensions)
 		{
 			var folder = Path.Combine(Path.GetTempPath(), "asmx-" + Guid.NewGuid().ToString("N"));
 			var bin = Directory.CreateDirectory(Path.Combine(folder, "bin")).FullName;
 			var directories = new HashSet<string> { Path.GetDirectoryName(typeof(AsmxServer).Assembly.Location) };
+			var handlers = "";
 			foreach (var service in services)
 			{
+				directories.Add(Path.GetDirectoryName(service.Value.Assembly.Location));
+				if (typeof(IHttpHandler).IsAssignableFrom(service.Value))
+				{
+					handlers += "<add verb=\"*\" path=\"" + service.Key + "\" type=\"" + service.Value.FullName + ", " + service.Value.Assembly.GetName().Name + "\" />";
+					continue;
+				}
 				File.WriteAllText(Path.Combine(folder, service.Key),
 					"<%@ WebService Language=\"C#\" Class=\"" + service.Value.FullName + ", " + service.Value.Assembly.GetName().Name + "\" %>\n");
-				directories.Add(Path.GetDirectoryName(service.Value.Assembly.Location));
 			}
 			foreach (var directory in directories)
 			{
@@ -83,7 +90,7 @@ namespace AsmxHost
 				extensions += "<add type=\"" + extension.FullName + ", " + extension.Assembly.GetName().Name + "\" priority=\"1\" group=\"High\" />";
 			}
 			File.WriteAllText(Path.Combine(folder, "web.config"),
-				"<?xml version=\"1.0\"?>\n<configuration><system.web><webServices><soapExtensionTypes>" + extensions +
+				"<?xml version=\"1.0\"?>\n<configuration><system.web><httpHandlers>" + handlers + "</httpHandlers><webServices><soapExtensionTypes>" + extensions +
 				"</soapExtensionTypes></webServices></system.web></configuration>\n");
 			return new AsmxServer(folder, prefix) { _ownsFolder = true };
 		}

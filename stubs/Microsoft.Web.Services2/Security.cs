@@ -47,7 +47,7 @@ namespace Microsoft.Web.Services2.Security
 		}
 
 		/// <summary>
-		/// Reads a wsse:Security header element: the timestamp and the user name tokens.
+		/// Reads a wsse:Security header element: the timestamp, the user name tokens and the security context tokens.
 		/// </summary>
 		internal void Read(XmlElement security)
 		{
@@ -71,6 +71,10 @@ namespace Microsoft.Web.Services2.Security
 				else if (element.LocalName == "UsernameToken" && element.NamespaceURI == WSSecurity.NamespaceUri)
 				{
 					Tokens.Add(UsernameToken.Read(element));
+				}
+				else if (element.LocalName == "SecurityContextToken" && element.NamespaceURI == SecurityContextToken.NamespaceUri)
+				{
+					Tokens.Add(SecurityContextToken.Read(element));
 				}
 			}
 		}

@@ -35,6 +35,18 @@ namespace Microsoft.Web.Services2
 		internal const string NamespaceUri = "http://schemas.xmlsoap.org/soap/envelope/";
 
 		/// <summary>
+		/// A new envelope with an empty soap:Header and soap:Body.
+		/// </summary>
+		internal static SoapEnvelope Create()
+		{
+			var envelope = new SoapEnvelope();
+			var root = envelope.AppendChild(envelope.CreateElement("soap", "Envelope", NamespaceUri));
+			root.AppendChild(envelope.CreateElement("soap", "Header", NamespaceUri));
+			root.AppendChild(envelope.CreateElement("soap", "Body", NamespaceUri));
+			return envelope;
+		}
+
+		/// <summary>
 		/// The soap:Body element; null when the envelope has none.
 		/// </summary>
 		public XmlElement Body

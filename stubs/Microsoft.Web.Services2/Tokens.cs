@@ -2,6 +2,7 @@
 // 004_GarrirelIntegrationServerWebServ and 016_GarrirelIntegrationClientWebServ: the security tokens.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Xml;
 using Microsoft.Web.Services2.Security;
 
@@ -86,15 +87,58 @@ namespace Microsoft.Web.Services2.Security.Tokens
 	}
 
 	/// <summary>
-	/// A token issued by a security token service over a base token. Never read from the wire here.
+	/// A token issued by the security context token issuer (<see cref="SecurityContextTokenIssuer"/>) for a
+	/// user name token. On the wire only its identifier travels; the server finds the base token again
+	/// among the tokens issued in its application.
 	/// </summary>
 	public class SecurityContextToken : SecurityToken
 	{
+		internal const string NamespaceUri = "http://schemas.xmlsoap.org/ws/2004/04/sc";
+
+		/// <summary>
+		/// The tokens issued in this application, by identifier.
+		/// </summary>
+		static readonly Dictionary<string, SecurityContextToken> Issued = new Dictionary<string, SecurityContextToken>();
+
 		public SecurityToken BaseToken { get; set; }
+
+		internal string Identifier { get; set; }
+
+		/// <summary>
+		/// Issues a new token for a base token and keeps it for the requests that carry it.
+		/// </summary>
+		internal static SecurityContextToken Issue(SecurityToken baseToken)
+		{
+			var token = new SecurityContextToken { BaseToken = baseToken, Identifier = "uuid:" + Guid.NewGuid().ToString("D") };
+			lock (Issued)
+			{
+				Issued[token.Identifier] = token;
+			}
+			return token;
+		}
 
 		internal override void WriteTo(XmlElement security)
 		{
-			throw new NotSupportedException("Security context tokens are not written by this stand-in.");
+			var doc = security.OwnerDocument;
+			var token = security.AppendChild(doc.CreateElement("wsc", "SecurityContextToken", NamespaceUri));
+			token.AppendChild(doc.CreateElement("wsc", "Identifier", NamespaceUri)).InnerText = Identifier;
+		}
+
+		/// <summary>
+		/// Reads a wsc:SecurityContextToken element; one that this application did not issue has no base token.
+		/// </summary>
+		internal static SecurityContextToken Read(XmlElement element)
+		{
+			var identifier = element["Identifier", NamespaceUri];
+			SecurityContextToken token = null;
+			lock (Issued)
+			{
+				if (identifier != null)
+				{
+					Issued.TryGetValue(identifier.InnerText, out token);
+				}
+			}
+			return token ?? new SecurityContextToken { Identifier = identifier == null ? null : identifier.InnerText };
 		}
 	}
 

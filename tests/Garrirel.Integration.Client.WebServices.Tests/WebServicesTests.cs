@@ -18,7 +18,7 @@ using Xunit;
 
 /// <summary>
 /// Serves two tracker services on a free loopback port for all tests: Tracker.asmx lets guests in,
-/// Closed.asmx does not.
+/// Closed.asmx does not; security.ashx issues security context tokens.
 /// </summary>
 public class LoopbackHost : IDisposable
 {
@@ -31,7 +31,8 @@ public class LoopbackHost : IDisposable
 		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		listener.Stop();
 		Server = AsmxServer.Start("http://127.0.0.1:" + port + "/",
-			new Dictionary<string, Type> { { "Tracker.asmx", typeof(OpenTracker) }, { "Closed.asmx", typeof(ClosedTracker) } },
+			new Dictionary<string, Type> { { "Tracker.asmx", typeof(OpenTracker) }, { "Closed.asmx", typeof(ClosedTracker) },
+				{ "security.ashx", typeof(Microsoft.Web.Services2.Security.SecurityContextTokenIssuer) } },
 			typeof(WebServicesExtension));
 	}
 
@@ -89,6 +90,20 @@ public class WebServicesTests : IClassFixture<LoopbackHost>
 		var reply = _host.Manager(service, user, password).GetTasks(new TrackerMessage());
 		Assert.Equal(result, reply.Result);
 		Assert.Equal(resultData, reply.ResultData);
+		Assert.Equal(loggedOnAs, reply["LoggedOnAs"]);
+	}
+
+	// With the token-service option the user name and password go to security.ashx once, and the
+	// issued token stands for them in the call; the web method's log on still checks the password.
+	[Theory]
+	[InlineData("secret", MessageResult.Success, "alice")]
+	[InlineData("wrong", MessageResult.NotLoggedIn, null)]
+	public void TokenServiceOptionLogsOnWithTheIssuedToken(string password, MessageResult result, string loggedOnAs)
+	{
+		var manager = _host.Manager("Tracker", "alice", password);
+		manager.Encryption = EncryptionOption.TokenService;
+		var reply = manager.GetTasks(new TrackerMessage());
+		Assert.Equal(result, reply.Result);
 		Assert.Equal(loggedOnAs, reply["LoggedOnAs"]);
 	}
 
