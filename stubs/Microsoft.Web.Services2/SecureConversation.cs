@@ -25,16 +25,8 @@ namespace Microsoft.Web.Services2.Security
 
 		public void ProcessRequest(HttpContext context)
 		{
-			var request = new SoapEnvelope();
-			request.Load(context.Request.InputStream);
-			var security = new Security();
-			var header = request.Header == null ? null : request.Header["Security", WSSecurity.NamespaceUri];
-			if (header != null)
-			{
-				security.Read(header);
-			}
 			UsernameToken baseToken = null;
-			foreach (SecurityToken token in security.Tokens)
+			foreach (SecurityToken token in WebServicesExtension.Read(context.Request.InputStream).Security.Tokens)
 			{
 				baseToken = token as UsernameToken ?? baseToken;
 			}

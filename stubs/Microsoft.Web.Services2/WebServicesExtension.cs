@@ -60,7 +60,7 @@ namespace Microsoft.Web.Services2
 		/// <summary>
 		/// Reads an envelope and its WSE headers.
 		/// </summary>
-		static SoapContext Read(Stream stream)
+		internal static SoapContext Read(Stream stream)
 		{
 			var context = new SoapContext { Envelope = new SoapEnvelope() };
 			context.Envelope.Load(stream);
