@@ -195,7 +195,7 @@ namespace Garrirel.Integration.Common.AccountingData
 		{
 			lock (PADLOCK)
 			{
-				return this._list.GetEnumerator();
+				return new ArrayList(this._list).GetEnumerator();
 			}
 		}
 

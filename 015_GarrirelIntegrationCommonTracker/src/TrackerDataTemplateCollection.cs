@@ -300,7 +300,7 @@ namespace Garrirel.Integration.Common.TrackerData
 		{
 			lock(PADLOCK)
 			{ 
-				return _list.GetEnumerator(); 
+				return new ArrayList(_list).GetEnumerator(); 
 			}
 		}
 
