@@ -380,10 +380,12 @@ namespace Garrirel.Integration.Common.Messages
 			}
 
 			// Only entities queued by _ManageAdditionalEntity get resolutions here; every other
-			// change keeps the resolution it was given when added.
+			// change keeps the resolution it was given when added. OnMatchEntities handlers set
+			// CanManage and LocalEntities on the queued entities first.
 			if (this.MatchedEntities.ImportingEntities.Length > 0)
 			{
 				FindMatchingEntitiesEventArgs args = new FindMatchingEntitiesEventArgs(this.MatchedEntities);
+				if (OnMatchEntities != null) OnMatchEntities(this, args);
 				foreach(ImportingEntity entity in args.MatchedEntities.ImportingEntities)
 				{
 					// An entity that cannot be managed gets OK on all its changes and is

@@ -156,9 +156,12 @@ namespace Garrirel.Integration.Common.Messages
         /// </summary>
         public EntitySynchronizationMessage(EntitySynchronizationMessage message)
 		{
-			// Takes over the source message's stored values and version as they are; no copy of
-			// individual entries is made here.
-			this._values = message._values;
+			// Copies the source message's stored values into this message's own store, so a value
+			// set or defaulted later on either message stays in that message.
+			foreach (string key in message._values.Keys)
+			{
+				this._values[key] = message._values[key];
+			}
 			this._version = message._version;
 		}
 

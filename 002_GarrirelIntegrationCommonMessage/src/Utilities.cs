@@ -402,10 +402,10 @@ namespace Garrirel.Integration.Common.Messages {
 					//		the service-provider's modified date
 					// ---------------------------------------------------------------
 					if (related.LastModified == DateTime.MinValue) {
-						string.Format("Related entity SubjectItem type = '{0}', id = '{1}' has LastModified = DateTime.MinValue",
+						string msg = string.Format("Related entity SubjectItem type = '{0}', id = '{1}' has LastModified = DateTime.MinValue",
 							related.EntityType, related.EntityId);
 						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified,
-							UsageChangedState.NowUsed, SuccessState.Failed, "");
+							UsageChangedState.NowUsed, SuccessState.Failed, msg);
 						return;
 					}
 

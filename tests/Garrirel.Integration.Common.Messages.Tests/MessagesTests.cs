@@ -159,16 +159,36 @@ public class MessagesTests
 		dryRun.SubjectItem = new MetadataItem("L-C1", DomainEntityType.Company, "C1", EntityRelationship.None, DomainEntityType.Company, "C1", false, Synced, Synced, "subject", "", Relevance.Normal, Synced);
 		dryRun.SignificantRelationships.Add(new MetadataRelationship(DomainEntityType.Company, "C1", EntityRelationship.Officers));
 		dryRun.Items.Add(new MetadataItem("L-P1", DomainEntityType.Person, "P1", EntityRelationship.Officers, DomainEntityType.Company, "C1", false, new DateTime(2024, 5, 1), Synced, "officer"));
-		dryRun.Items.Add(new MetadataItem("", DomainEntityType.Person, "P3", EntityRelationship.Officers, DomainEntityType.Company, "C1", false, Synced, Synced, "new officer"));
+		dryRun.Items.Add(new MetadataItem("", DomainEntityType.Person, "P3", EntityRelationship.Officers, DomainEntityType.Company, "C1", true, Synced, Synced, "new officer"));
 		MetadataBundle bundle = new MetadataBundle();
 		bundle.SetSubjectEntity(dryRun.Serialize());
+		Meta officer = new Meta { ServiceProvider = "SP1" };
+		officer.SubjectItem = new MetadataItem("", DomainEntityType.Person, "P3", EntityRelationship.None, DomainEntityType.Person, "P3", false, Synced, Synced, "subject");
+		bundle.RelatedEntities.Add(officer);
+		// The shared officer, not yet imported here, is queued for matching; the handler can manage it.
+		sync.OnMatchEntities += delegate(object sender, IFindMatchingEntitiesEventArgs e) { e.MatchedEntities.ImportingEntities[0].CanManage = true; };
 
 		sync.ManageAdditionalEntities(bundle);
 
 		Assert.Equal(DataChangedState.Unchanged, sync.ChangeList.GetChanges(DomainEntityType.Company, "C1")[0].DataChange);
 		Assert.Equal(DataChangedState.Modified, sync.ChangeList.GetChanges(DomainEntityType.Person, "P1")[0].DataChange);
 		Assert.Equal(UsageChangedState.Removed, sync.ChangeList.GetChanges(DomainEntityType.Person, "P2")[0].UsageChange);
-		Assert.Equal(UsageChangedState.Added, sync.ChangeList.GetChanges(DomainEntityType.Person, "P3")[0].UsageChange);
+		IChangeListItem added = sync.ChangeList.GetChanges(DomainEntityType.Person, "P3")[0];
+		Assert.Equal(UsageChangedState.Added, added.UsageChange);
+		Assert.Equal(EntityResolution.Resolve, added.Resolution);
+		Assert.True(added.IsShared);
 		Assert.Same(bundle, sync.Get("DryRunMetadata"));
+	}
+
+	[Fact]
+	public void ACloneKeepsItsValuesApartFromTheOriginal()
+	{
+		EntitySynchronizationDataMessage sync = Sync(Synced, Synced, Synced, "L-C1");
+		EntitySynchronizationDataMessage clone = new EntitySynchronizationDataMessage(sync);
+		clone.ResultData = "clone";
+
+		Assert.Equal("C1", clone.SubjectEntity.EntityId);
+		Assert.Null(sync.ResultData);
+		Assert.NotSame(clone.ChangeList, sync.ChangeList);
 	}
 }

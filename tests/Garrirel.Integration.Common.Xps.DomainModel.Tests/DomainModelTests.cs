@@ -151,8 +151,11 @@ public class DomainModelTests
 
 		merged.Add(new EmailContact(domain) { Address = "bob@example.org" });
 		Assert.Equal(2, domain.EmailContacts.Count);
+		Assert.Equal(5, merged.Count);
 		merged.Clear();
 		Assert.Equal(0, ((ICollection)domain.Contacts).Count);
+		domain.CreateEmailContact("cat@example.org");
+		Assert.Equal(new[] { "cat@example.org" }, Names(merged));
 	}
 
 	[Fact]
@@ -171,6 +174,10 @@ public class DomainModelTests
 		address.AddressLabel = "Flat 2, high street";
 		Assert.Equal(new[] { "Flat 2", "high street" }, address.AddressLines);
 		Assert.Equal("CT1 1AA", address.PostCode);
+		address.AddressLabel = "Flat 2, High Street, Kent";
+		Assert.Equal(new[] { "Flat 2", "High Street", "Kent" }, address.AddressLines);
+		Assert.Equal("CT1 1AA", address.PostCode);
+		Assert.Equal(address, ((PostalContactDomainCollection)domain.PostalContacts).XQuery("PostalContact[PostCode='CT1 1AA']").Single());
 
 		address.AddressLabel = null;
 		Assert.Empty(address.AddressLines);
@@ -185,6 +192,7 @@ public class DomainModelTests
 		IPerson ann = domain.CreatePerson("Ann");
 		ICompany company = domain.CreateCompany();
 		company.ActivityName = "Acme";
+		Assert.Equal(new OfficerType(), new Officership(domain).OfficerType);
 
 		IPostalContact office = domain.CreatePostalContact("1 High St, CT1 1AA");
 		((ActivityActivityContactCollection)company.Contacts).Add(office, ContactType.Unknown, ann, "Director");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using Garrirel.Integration.Framework;
+using Garrirel.Integration.Framework.Base;
 using Garrirel.Integration.Framework.Base.Messages;
 using Garrirel.Integration.Framework.Functions;
 using Garrirel.Integration.Framework.Storage;
@@ -10,6 +11,28 @@ using Xunit;
 
 public class Message : MessageBase
 {
+}
+
+public class Service : ProviderServiceBase
+{
+	public Service() : base("d", "Tracker", "T1", IntegrationService.Tracker, Transport.WebService, "http://host/app/tracker.asmx") { }
+}
+
+public class Providers : ProviderListBase
+{
+	protected override ProviderBase Create(string instanceIdentifier, IntegrationService service) { return null; }
+}
+
+public class Services : ProviderServiceListBase
+{
+	protected override ProviderServiceBase Create(string targetApplicationDomain, string instanceIdentifier, string instanceName, IntegrationService service, Transport transport, string location) { return null; }
+}
+
+public class WebServiceProxies : WebServiceProxyManagerBase
+{
+	public WebServiceProxies() : base(new Service()) { }
+	protected override bool _configureProxy(ref MessageBase message) { return true; }
+	protected override object _createProxy() { return null; }
 }
 
 public class PropertyBagTests
@@ -110,6 +133,36 @@ public class PropertyBagTests
 		message.Set("A", "a");
 		message.Set("B", "b");
 		return message;
+	}
+
+	[Fact]
+	public void AnEqualCopyOfAProviderIsFoundAndRemoved()
+	{
+		Providers providers = new Providers();
+		providers.Add(new Service());
+		Services services = new Services();
+		services.Add(new Service());
+
+		Assert.Equal(0, providers.IndexOf(new Service()));
+		providers.Remove(new Service());
+		services.Remove(new Service());
+
+		Assert.Empty(providers);
+		Assert.Empty(services);
+	}
+
+	[Fact]
+	public void SecurityAddressFollowsTheServiceAddressUnlessSet()
+	{
+		WebServiceProxies proxies = new WebServiceProxies();
+		Assert.Equal(new Uri("http://host/app/security.ashx"), proxies.SecurityUri);
+
+		proxies.ServiceUri = new Uri("http://other/app/tracker.asmx");
+		Assert.Equal(new Uri("http://other/app/security.ashx"), proxies.SecurityUri);
+
+		proxies.SecurityUri = new Uri("http://tokens/security.ashx");
+		proxies.ServiceUri = new Uri("http://third/app/tracker.asmx");
+		Assert.Equal(new Uri("http://tokens/security.ashx"), proxies.SecurityUri);
 	}
 
 	[Fact]

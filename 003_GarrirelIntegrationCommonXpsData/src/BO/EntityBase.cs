@@ -47,7 +47,8 @@ namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
 
         public override int GetHashCode()
         {
-            return EntityRow.GetHashCode();
+            // Without a row, Equals falls back to reference equality, and so does the hash.
+            return EntityRow == null ? base.GetHashCode() : EntityRow.GetHashCode();
         }
 
         /// <summary>

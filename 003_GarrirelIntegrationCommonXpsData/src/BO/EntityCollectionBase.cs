@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Data;
 using System.Collections;
+using System.Runtime.CompilerServices;
 
 namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
 {
@@ -13,6 +14,11 @@ namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
     {
         private DataTable entityCollectionTable;
         private Type entityRowType;
+        /// <summary>
+        /// A DataSet can be bound to one XmlDataDocument only, so the document is made once per
+        /// DataSet and shared by every collection over it. It follows later changes to the rows.
+        /// </summary>
+        private static readonly ConditionalWeakTable<DataSet, XmlDataDocument> xmlDocuments = new ConditionalWeakTable<DataSet, XmlDataDocument>();
         protected internal abstract Type EntityType { get; }
 
         public EntityCollectionBase(DataTable entityCollectionTable)
@@ -51,14 +57,14 @@ namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
         }
 
         /// <summary>
-        /// Builds an XML view over the whole DataSet on each call and runs the XPath from the
-        /// document element. Only elements that map to rows of this collection's row type are kept,
-        /// so matches in other tables are dropped.
+        /// Uses the XML view over the whole DataSet, made on the first call for that DataSet, and
+        /// runs the XPath from the document element. Only elements that map to rows of this
+        /// collection's row type are kept, so matches in other tables are dropped.
         /// </summary>
         protected internal EntityBase[] XQuery(string xpathCondition)
         {
 
-            XmlDataDocument xmlDoc = new XmlDataDocument(this.EntityCollectionTable.DataSet);
+            XmlDataDocument xmlDoc = xmlDocuments.GetValue(this.EntityCollectionTable.DataSet, delegate(DataSet dataSet) { return new XmlDataDocument(dataSet); });
             XmlNamespaceManager xmlNs = new XmlNamespaceManager(new NameTable());
             xmlNs.AddNamespace(xmlDoc.Prefix, xmlDoc.DocumentElement.NamespaceURI);
             XmlNodeList nodes = xmlDoc.DocumentElement.SelectNodes(xpathCondition);

@@ -118,9 +118,12 @@ namespace Garrirel.Integration.Framework.Base
         /// <returns>index of the provider, or -1 if not found</returns>
         public virtual int IndexOf(ProviderBase primaryServiceProvider)
         {
-            // ArrayList.IndexOf matches by reference, because Equals(object) is not overridden
-            // here.
-            return InnerList.IndexOf(primaryServiceProvider);
+            // Matches by value, as Contains does, so an equal copy of an entry is found too.
+            for (int i = 0; i < InnerList.Count; i++)
+            {
+                if (((ProviderBase)InnerList[i]).Equals(primaryServiceProvider)) return i;
+            }
+            return -1;
         }
 
         /// <summary>

@@ -111,8 +111,12 @@ namespace Garrirel.Integration.Framework.Base
         /// <returns>index of the provider, or -1 if not found</returns>
         public virtual int IndexOf(ProviderServiceBase providerService)
         {
-            // Matches by reference, not by field values.
-            return InnerList.IndexOf(providerService);
+            // Matches by value, as Contains does, so an equal copy of an entry is found too.
+            for (int i = 0; i < InnerList.Count; i++)
+            {
+                if (((ProviderServiceBase)InnerList[i]).Equals(providerService)) return i;
+            }
+            return -1;
         }
 
         /// <summary>

@@ -87,10 +87,11 @@ namespace Garrirel.Integration.Framework.Base
             get 
             {
                 // Unless set explicitly, the security address sits beside the service address,
-                // with the last path segment replaced.
+                // with the last path segment replaced. It is derived on each read, so it follows
+                // a change of the service address.
                 if (_securityUri == null)
                 {
-                    _securityUri = _deriveUriFrom(ServiceUri, "security.ashx");
+                    return _deriveUriFrom(ServiceUri, "security.ashx");
                 }
                 return _securityUri; 
             }
@@ -134,12 +135,14 @@ namespace Garrirel.Integration.Framework.Base
         public override void ClearProxy()
         {
             // The proxy must implement IDisposable, or the cast throws. The field is nulled
-            // afterwards either way, so calling this twice is harmless.
+            // afterwards either way, so calling this twice is harmless. The token client is
+            // dropped too, so the next one is made for the current security address.
             if (_proxy != null)
             {
                 ((IDisposable)_proxy).Dispose();
             }
             _proxy = null;
+            _security = null;
         }
 
         protected Uri _deriveUriFrom(Uri fromUri, string alternativeFile)

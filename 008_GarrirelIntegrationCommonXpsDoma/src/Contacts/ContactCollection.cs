@@ -22,9 +22,9 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 		}		
 
         /// <summary>
-        /// Built once on first use in the order Postal, Telephone, Email, URI. Later adds to the
-        /// domain collections do not rebuild it, so Count and enumeration keep the contents from
-        /// that moment.
+        /// Built on first use in the order Postal, Telephone, Email, URI. Later adds to the domain
+        /// collections do not rebuild it, so Count and enumeration keep the contents from that
+        /// moment; Add and Clear here discard it, so it is built again on next use.
         /// </summary>
         private ArrayList contacts;
         private ArrayList Contacts
@@ -143,7 +143,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 		}
 
 		/// <summary>
-		/// The cached list is emptied, not discarded, so it stays empty after later adds.
+		/// The cached list is discarded, so contacts added later are listed.
 		/// </summary>
 		public void Clear()
 		{
@@ -151,7 +151,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 			domain.TelephoneContacts.Clear();
 			domain.EmailContacts.Clear();
 			domain.PostalContacts.Clear();
-            if (contacts != null) contacts.Clear();
+            contacts = null;
 		}
 
 		/// <summary>
@@ -180,6 +180,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 				domain.PostalContacts.Add((PostalContact)contact);
 			else
 				throw new ArgumentOutOfRangeException("contact", contact, "Unsupported contact type: " + contact.GetType());
+			contacts = null;
 		}
 
 	}

@@ -180,9 +180,9 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
                     {
                         string postCode = ((string)addressLines[addressLines.Count - 1]).Trim();
 
-                        // The pattern is not anchored, so any last part containing an upper-case
-                        // letter or digit counts as a post code. A lone "ABC" becomes the post
-                        // code and leaves no address lines.
+                        // The pattern is anchored, so the whole last part must have the post
+                        // code's form; a town such as "Canterbury" stays an address line. A lone
+                        // "ABC" becomes the post code and leaves no address lines.
                         if (postCodeRegex.IsMatch(postCode))
                         {
                             // Lines are trimmed by the AddressLines setter. Town, County and
@@ -256,7 +256,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
         /// the label.
         /// </summary>
         static Regex multiLineRegex = new Regex("^|,", RegexOptions.Compiled | RegexOptions.Multiline);
-        static Regex postCodeRegex = new Regex(@"(?<primary>[A-Z0-9]+)\s*(?<subsection>\d?)(?<subdigits>[A-Z]*)", RegexOptions.Compiled);
+        static Regex postCodeRegex = new Regex(@"^(?<primary>[A-Z0-9]+)\s*(?<subsection>\d?)(?<subdigits>[A-Z]*)$", RegexOptions.Compiled);
 
         #endregion
         

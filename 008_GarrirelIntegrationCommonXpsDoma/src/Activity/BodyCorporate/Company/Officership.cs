@@ -43,15 +43,14 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
         }
 
         /// <summary>
-        /// The `new` keyword hides an inherited OfficerType member. Unlike the other enum readers
-        /// there is no null fallback; OfficerType_ValueStatus reports Default when the column is
-        /// null.
+        /// The `new` keyword hides an inherited OfficerType member. A null column reads as the
+        /// enum's default value, and OfficerType_ValueStatus then reports Default.
         /// </summary>
         public new OfficerType OfficerType
         {
             get
             {
-                return (OfficerType)Enums.StringToEnum(typeof(OfficerType), this.EntityRow.OfficerType);
+                return this.EntityRow.IsOfficerTypeNull() ? new OfficerType() : (OfficerType)Enums.StringToEnum(typeof(OfficerType), this.EntityRow.OfficerType);
             }
             set
             {
