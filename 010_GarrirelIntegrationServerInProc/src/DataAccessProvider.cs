@@ -239,15 +239,21 @@ namespace Garrirel.Integration.Server.InProc
 		{
 			try
 			{
-				// Logout runs before the provider is disposed; any failure is logged and not
-				// passed on to the caller of Dispose.
-				if(_provider != null && _provider.AuthenticationProvider.IsLoggedIn)
+				// Logout runs before the provider is disposed, which happens even when logout
+				// fails; any failure is logged and not passed on to the caller of Dispose.
+				try
 				{
-					_provider.AuthenticationProvider.Logout();
+					if(_provider != null && _provider.AuthenticationProvider.IsLoggedIn)
+					{
+						_provider.AuthenticationProvider.Logout();
+					}
 				}
-				if(_provider != null)
+				finally
 				{
-					_provider.Dispose();
+					if(_provider != null)
+					{
+						_provider.Dispose();
+					}
 				}
 			}
 			catch(Exception ex)

@@ -107,6 +107,10 @@ namespace Garrirel.Integration.Framework.Localization
                 {
                     _messageLocalizationManager.ReleaseAllResources();
                 }
+                if (_stringLocalizationManager != null)
+                {
+                    _stringLocalizationManager.ReleaseAllResources();
+                }
             }
 		}
 

@@ -200,11 +200,12 @@ namespace Garrirel.Integration.Framework.Localization
 
             if (error)
             {
-                // The overlay is drawn pixel for pixel from the top-left corner at its own size.
+                // The overlay is drawn pixel for pixel from the top-left corner at its own size,
+                // clipped to the image.
                 Bitmap err = Resources.GetImage("Error 16");
-                for (int y = 0; y < err.Height; y++)
+                for (int y = 0; y < err.Height && y < bmp.Height; y++)
                 {
-                    for (int x = 0; x < err.Width; x++)
+                    for (int x = 0; x < err.Width && x < bmp.Width; x++)
                     {
                         Color c = err.GetPixel(x, y);
                         // Opaque white ("ffffffff") counts as background and is skipped. Other
@@ -213,6 +214,8 @@ namespace Garrirel.Integration.Framework.Localization
                             bmp.SetPixel(x, y, Color.FromArgb(200, c));
                     }
                 }
+                // GetImage loads a new overlay on every call.
+                err.Dispose();
             }
 
             return bmp;

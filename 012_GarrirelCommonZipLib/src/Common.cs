@@ -32,7 +32,7 @@ namespace Garrirel.Common.ZipLib
 
 		/// <summary>
 		/// Three zero bytes appended after the last zip byte. MergeFiles stops at the part that
-		/// ends with them.
+		/// ends with them when the zip's end record comes right before them or no part follows.
 		/// </summary>
 		internal static byte[] EndOfFileMarker = new Byte[3];
 
@@ -54,9 +54,12 @@ namespace Garrirel.Common.ZipLib
 		/// </summary>
 		public static bool SplitFile(CompressedFile compressedFile, UpdatePercentComplete percentComplete, UpdateDiskRequired diskRequired)
 		{
+			FileStream fsReadFrom = null;
+			FileStream fsWriteTo = null;
+
 			try
 			{
-				FileStream fsReadFrom = new FileStream(compressedFile.TempFilename, FileMode.Open, FileAccess.Read);
+				fsReadFrom = new FileStream(compressedFile.TempFilename, FileMode.Open, FileAccess.Read);
 
 				long currentPosition = 0;
 
@@ -155,7 +158,7 @@ namespace Garrirel.Common.ZipLib
 
 					}
 					
-					FileStream fsWriteTo = new FileStream(filename, FileMode.Create, FileAccess.Write);
+					fsWriteTo = new FileStream(filename, FileMode.Create, FileAccess.Write);
 
 					while((readLength = fsReadFrom.Read(data, 0, (int)bLength)) > 0)
 					{
@@ -196,6 +199,12 @@ namespace Garrirel.Common.ZipLib
 				Common.InnerMessage = e.Message;
 				return false;
 			}
+			finally
+			{
+				// Also reached by the early returns and failures; closing a closed stream does nothing.
+				if(fsWriteTo != null) fsWriteTo.Close();
+				if(fsReadFrom != null) fsReadFrom.Close();
+			}
 
 			return true;
 		}
@@ -206,11 +215,14 @@ namespace Garrirel.Common.ZipLib
 		/// </summary>
 		public static bool MergeFiles(CompressedFile compressedFile, UpdatePercentComplete percentComplete, UpdateDiskRequired diskRequired)
 		{
+			FileStream fsWriteTo = null;
+			FileStream fsReadFrom = null;
+
 			try
 			{
 				compressedFile.TempFilename = Path.GetTempFileName();
 
-				FileStream fsWriteTo = new FileStream(compressedFile.TempFilename, FileMode.Create, FileAccess.Write);
+				fsWriteTo = new FileStream(compressedFile.TempFilename, FileMode.Create, FileAccess.Write);
 
 				bool eofFlag = false;
 
@@ -248,16 +260,16 @@ namespace Garrirel.Common.ZipLib
 						}
 					}
 
-                    FileStream fsReadFrom = new FileStream(filename, FileMode.Open, FileAccess.Read);
+                    fsReadFrom = new FileStream(filename, FileMode.Open, FileAccess.Read);
 
-					byte[] data = new byte[blockSize + EndOfFileMarker.Length];
+					byte[] data = new byte[blockSize + EndOfFileMarker.Length + 22];
 
 					int readLength = 0;
 
 					long position = 0;
 
-					// A rest of up to blockSize plus the marker length is read as one block, so the
-					// final block of a part holds the whole marker.
+					// A rest of up to blockSize plus the marker and the zip's 22-byte end record is
+					// read as one block, so the final block of a part holds both whole.
 					while((readLength = fsReadFrom.Read(data, 0, (fsReadFrom.Length - position <= data.Length ? (int)(fsReadFrom.Length - position) : blockSize))) > 0)
 					{
 						position += readLength;
@@ -270,8 +282,13 @@ namespace Garrirel.Common.ZipLib
 							lastBytes.SetValue(data[readLength - (lastBytes.Length - i)], i);
 						}
 
+						// Three zero bytes may also end a part of the data. They are the marker when the
+						// zip's end record (Compression writes no comment) lies right before them, or
+						// when no further part follows.
+						bool endRecord = readLength >= EndOfFileMarker.Length + 22 && BitConverter.ToUInt32(data, readLength - EndOfFileMarker.Length - 22) == 0x06054b50;
+
 						// The marker is stripped only from the final block of a part.
-						if(position == fsReadFrom.Length && ByteArrayIsEqual(lastBytes, EndOfFileMarker))
+						if(position == fsReadFrom.Length && ByteArrayIsEqual(lastBytes, EndOfFileMarker) && (endRecord || !System.IO.File.Exists(Path.ChangeExtension(compressedFile.Filename, Options.CompressedExtension_FileParts + (partNumbers + 1)))))
 						{
 							fsWriteTo.Write(data, 0, readLength - EndOfFileMarker.Length);
 
@@ -295,6 +312,12 @@ namespace Garrirel.Common.ZipLib
 			{
 				Common.InnerMessage = e.Message;
 				return false;
+			}
+			finally
+			{
+				// Also reached by the early returns and failures; closing a closed stream does nothing.
+				if(fsReadFrom != null) fsReadFrom.Close();
+				if(fsWriteTo != null) fsWriteTo.Close();
 			}
 
 			return true;

@@ -29,11 +29,16 @@ namespace Garrirel.Common.ZipLib
 		/// </summary>
 		public static bool CreateFile(CompressedFile compressedFile, Common.UpdatePercentComplete percentComplete, Common.UpdateDiskRequired diskRequired)
 		{
+			FileStream zipStream = null;
+			FileStream fs1 = null;
+
 			try
 			{
 				compressedFile.TempFilename = Path.GetTempFileName();
 
-				ZipOutputStream s = new ZipOutputStream(System.IO.File.Create(compressedFile.TempFilename));
+				zipStream = System.IO.File.Create(compressedFile.TempFilename);
+
+				ZipOutputStream s = new ZipOutputStream(zipStream);
 
 				Crc32 crc = new Crc32();
 
@@ -66,8 +71,8 @@ namespace Garrirel.Common.ZipLib
 
 				string xmlString = sw.ToString();
 
-				// ASCII, matching the decoding in DeCompression.
-				byte[] headerData = System.Text.Encoding.ASCII.GetBytes(xmlString);
+				// UTF-8, matching the decoding in DeCompression.
+				byte[] headerData = System.Text.Encoding.UTF8.GetBytes(xmlString);
 
 				headerEntry.DateTime = DateTime.Now;
 
@@ -93,7 +98,7 @@ namespace Garrirel.Common.ZipLib
 				// file.
 				foreach(File file in compressedFile.Files)
 				{
-					FileStream fs1 = System.IO.File.OpenRead(file.Filename);
+					fs1 = System.IO.File.OpenRead(file.Filename);
 
 					completeSize += fs1.Length;
 
@@ -106,7 +111,7 @@ namespace Garrirel.Common.ZipLib
 					// one folder.
 					ZipEntry entry = new ZipEntry(Path.GetFileName(file.Filename));
 
-					FileStream fs1 = System.IO.File.OpenRead(file.Filename);
+					fs1 = System.IO.File.OpenRead(file.Filename);
 
 					entry.DateTime = DateTime.Now;
 				
@@ -152,6 +157,14 @@ namespace Garrirel.Common.ZipLib
 			catch(Exception e)
 			{
 				Common.InnerMessage = e.Message;
+				// The unfinished zip is closed under the ZipOutputStream, which would try to
+				// finish it, and removed.
+				if(fs1 != null) fs1.Close();
+				if(zipStream != null)
+				{
+					zipStream.Close();
+					System.IO.File.Delete(compressedFile.TempFilename);
+				}
 				return false;
 			}
 

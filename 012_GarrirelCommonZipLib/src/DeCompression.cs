@@ -33,9 +33,13 @@ namespace Garrirel.Common.ZipLib
 			// Merging sets TempFilename, which is the file opened below.
 			if(!Common.MergeFiles(compressedFile, percentComplete, diskRequired)) return false;
 
+			ZipFile file = null;
+			Stream s = null;
+			FileStream fs = null;
+
 			try
 			{
-				ZipFile file = new ZipFile(compressedFile.TempFilename);
+				file = new ZipFile(compressedFile.TempFilename);
 				
 				if(!Directory.Exists(compressedFile.Path))
 				{
@@ -70,14 +74,14 @@ namespace Garrirel.Common.ZipLib
 
 				foreach(ZipEntry entry in file)
 				{
-					// The header and .tmp entries are skipped, so i counts only extracted files,
-					// in the order Compression wrote them.
-					if(entry.Name != "header.xml" && !entry.Name.EndsWith(".tmp"))
+					// The header entry is skipped, so i counts only extracted files, in the order
+					// Compression wrote them.
+					if(entry.Name != "header.xml")
 					{
-						Stream s = file.GetInputStream(entry);
+						s = file.GetInputStream(entry);
 						// Only the file name is kept, so any folders in the entry name are
 						// dropped.
-						FileStream fs = System.IO.File.Create(Path.Combine(compressedFile.Path, Path.GetFileName(entry.Name)));
+						fs = System.IO.File.Create(Path.Combine(compressedFile.Path, Path.GetFileName(entry.Name)));
 
 						long size = entry.Size;
 
@@ -111,8 +115,15 @@ namespace Garrirel.Common.ZipLib
 				Common.InnerMessage = e.Message;
 				return false;
 			}
+			finally
+			{
+				// Also reached by the early return and failures; closing a closed stream does nothing.
+				if(fs != null) fs.Close();
+				if(s != null) s.Close();
+				if(file != null) file.Close();
 
-			System.IO.File.Delete(compressedFile.TempFilename);
+				System.IO.File.Delete(compressedFile.TempFilename);
+			}
 
 			return true;
 		}
@@ -122,9 +133,11 @@ namespace Garrirel.Common.ZipLib
 		/// </summary>
 		public static bool ReadHeader(CompressedFile compressedFile)
 		{
+			ZipFile file = null;
+
 			try
 			{
-				ZipFile file = new ZipFile(compressedFile.Filename);
+				file = new ZipFile(compressedFile.Filename);
 
 				ReadHeaderInformation(compressedFile, file);
 
@@ -133,6 +146,7 @@ namespace Garrirel.Common.ZipLib
 			catch(Exception e)
 			{
 				Common.InnerMessage = e.Message;
+				if(file != null) file.Close();
 				return false;
 			}
 
@@ -152,9 +166,11 @@ namespace Garrirel.Common.ZipLib
 				return null;
 			}
 
+			ZipInputStream compressedDataStream = null;
+
 			try
 			{
-                ZipInputStream compressedDataStream = new ZipInputStream(System.IO.File.OpenRead(compressedFile.Filename));
+                compressedDataStream = new ZipInputStream(System.IO.File.OpenRead(compressedFile.Filename));
 
 				// This consumes the first entry, so GetNextEntry below yields the first packed
 				// file. When that entry is not header.xml, the archive is opened again to keep it.
@@ -196,6 +212,11 @@ namespace Garrirel.Common.ZipLib
 				Common.InnerMessage = e.Message;
 				return null;
 			}
+			finally
+			{
+				// Also reached when nothing follows the header or reading fails.
+				if(compressedDataStream != null) compressedDataStream.Close();
+			}
 
 			return null;
 		}
@@ -214,10 +235,18 @@ namespace Garrirel.Common.ZipLib
 
                     Stream s = zipFile.GetInputStream(entry);
 
-                    s.Read(data, 0, data.Length);
+                    int offset = 0;
+                    int readSize;
 
-                    // ASCII matches the encoding Compression writes the header with.
-                    string xmlString = System.Text.Encoding.ASCII.GetString(data);
+                    // Read may return fewer bytes than asked for, so it is called until the whole
+                    // header is in or the entry ends.
+                    while (offset < data.Length && (readSize = s.Read(data, offset, data.Length - offset)) > 0)
+                    {
+                        offset += readSize;
+                    }
+
+                    // UTF-8 matches the encoding Compression writes the header with.
+                    string xmlString = System.Text.Encoding.UTF8.GetString(data);
 
                     System.IO.StringReader stream = new System.IO.StringReader(xmlString);
                     System.Xml.XmlTextReader xmlReader = new System.Xml.XmlTextReader(stream);
@@ -258,6 +287,10 @@ namespace Garrirel.Common.ZipLib
 
                 string xmlString = "";
 
+                // The decoder keeps a character split between two reads until the next one.
+                System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
+                char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(data.Length)];
+
                 int actualSize = data.Length;
 
                 // Stops when Read returns 0 at the end of this entry.
@@ -265,7 +298,7 @@ namespace Garrirel.Common.ZipLib
                 {
                     actualSize = compressedDataStream.Read(data, 0, data.Length);
 
-                    xmlString += System.Text.Encoding.ASCII.GetString(data, 0, actualSize);
+                    xmlString += new string(chars, 0, decoder.GetChars(data, 0, actualSize, chars, 0));
                 }
 
                 System.IO.StringReader stream = new System.IO.StringReader(xmlString);

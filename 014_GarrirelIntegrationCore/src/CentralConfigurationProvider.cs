@@ -151,8 +151,9 @@ namespace Garrirel.Integration.Core {
 
 		/// <summary>
 		/// Provider services can only be read from the central service. The base
-		/// SetProviderServices calls this only on a LocalConfigurationProvider, so this is reached
-		/// only by a direct call, and it always throws.
+		/// SetProviderServices calls this only on a LocalConfigurationProvider or on a provider
+		/// that wraps none, so this is reached when this provider wraps none or by a direct call,
+		/// and it always throws.
 		/// </summary>
 		protected override void _setProviderServices(ProviderServicesMessage providerServices) {
             Log.Warning(this, "_setProviderServices", EventType.Alarm, "Attempting to save provider services to the central service.");

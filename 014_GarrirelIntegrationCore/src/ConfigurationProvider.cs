@@ -150,10 +150,14 @@ namespace Garrirel.Integration.Core {
                 // without a copy.
                 if (systemConfiguration != null) {
                     _systemConfiguration = (SystemConfiguration)systemConfiguration;
-                    // Isolated is true only while the message is built and stored.
+                    // Isolated is true only while the message is built and stored, even when that
+                    // throws.
                     _systemConfiguration.Isolated = true;
-                    _setSystemConfiguration(Formatters.ToSystemConfigurationMessage(_systemConfiguration) as SystemConfigurationMessage);
-                    _systemConfiguration.Isolated = false;
+                    try {
+                        _setSystemConfiguration(Formatters.ToSystemConfigurationMessage(_systemConfiguration) as SystemConfigurationMessage);
+                    } finally {
+                        _systemConfiguration.Isolated = false;
+                    }
                 }
             }
         }
@@ -163,10 +167,10 @@ namespace Garrirel.Integration.Core {
         public override void SetProviderServices(ProviderServiceListBase providerServices) {
             lock (ACCESSLOCK) {
                 if (providerServices != null) {
-                    // This is an exact type match, so subclasses do not count. Every other
-                    // provider forwards the list to the one it wraps, so the list ends up with the
-                    // local provider in the chain.
-                    if (this.GetType() == typeof(LocalConfigurationProvider)) {
+                    // A local provider, or one that wraps none, keeps and stores the list itself.
+                    // Every other provider forwards the list to the one it wraps, so the list ends
+                    // up with the local provider in the chain.
+                    if (this is LocalConfigurationProvider || _wrappedConfigurationProvider == null) {
                         _providerServices = (ProviderServiceList)providerServices;
                         ProviderServicesMessage message = new ProviderServicesMessage();
                         message.Providers = _providerServices;

@@ -89,11 +89,15 @@ namespace Garrirel.Integration.Framework.Storage
                     // An empty path is stored as null, like an unset one.
                     if (value == String.Empty)
                         value = null;
-                    _filepath = value;
+                    // A relative path is stored in full, so a bare file name is in the current
+                    // folder.
+                    _filepath = value == null ? null : Path.GetFullPath(value);
                     // With no path the watcher stays disabled and the text cached from the
                     // previous file is kept.
                     if (_filepath != null)
                     {
+                        // The object built from the previous file's text is dropped.
+                        _constructed = null;
                         //Specify new file
                         _cacheFile();
                     }
@@ -237,6 +241,10 @@ namespace Garrirel.Integration.Framework.Storage
             {
                 // A missing file is created empty through Set(null) so the open below can succeed.
                 Set(null);
+                // When it cannot be created, for example without write access, there is nothing
+                // to read.
+                if (!this.Exists)
+                    return null;
             }
 
             //Handle file lock.
@@ -248,6 +256,12 @@ namespace Garrirel.Integration.Framework.Storage
                     {
                         return sr.ReadToEnd();
                     }
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    // An access refusal is not retried, and the content is taken as none.
+                    _lastError = "User does not have access to read this file";
+                    return null;
                 }
                 catch
                 {
@@ -298,9 +312,9 @@ namespace Garrirel.Integration.Framework.Storage
                     }
 
                 }
-                catch (SecurityException)
+                catch (Exception e) when (e is SecurityException || e is UnauthorizedAccessException)
                 {
-                    // A security refusal is not retried, and the method returns false.
+                    // A security or access refusal is not retried, and the method returns false.
                     _lastError = "User does not have access to write this file";
                     return false;
                 }

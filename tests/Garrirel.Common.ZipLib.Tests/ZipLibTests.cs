@@ -29,10 +29,11 @@ public class ZipLibTests : IDisposable
 		return cf;
 	}
 
+	// A name ending with .tmp is a file like any other.
 	[Fact]
 	public void PackUnpackRoundTripGivesEqualFiles()
 	{
-		string[] files = { Write("a.bin", 70000, 1), Write("b.txt", 0, 2), Write("c.bin", 1234, 3) };
+		string[] files = { Write("a.bin", 70000, 1), Write("b.txt", 0, 2), Write("c.bin", 1234, 3), Write("d.tmp", 500, 10) };
 		Pack(Path.Combine(dir, "set.zip"), 20000, files);
 		Assert.True(System.IO.File.Exists(Path.Combine(dir, "set.zp2")));
 
@@ -64,6 +65,18 @@ public class ZipLibTests : IDisposable
 
 		Assert.True(Common.MergeFiles(cf, null, null), Common.Message);
 		Assert.Equal(System.IO.File.ReadAllBytes(Path.Combine(dir, "src.bin")), System.IO.File.ReadAllBytes(cf.TempFilename));
+		System.IO.File.Delete(cf.TempFilename);
+	}
+
+	// Parts 1 to 3 end with three zero bytes of data, as the marker does.
+	[Fact]
+	public void PartsEndingWithZeroBytesAreNotTakenForTheLast()
+	{
+		CompressedFile cf = new CompressedFile(Path.Combine(dir, "z.zip")) { AllowSpanning = true, SpanningSize = 300, TempFilename = Path.Combine(dir, "zeros.bin") };
+		System.IO.File.WriteAllBytes(cf.TempFilename, new byte[1000]);
+		Assert.True(Common.SplitFile(cf, null, null), Common.Message);
+		Assert.True(Common.MergeFiles(cf, null, null), Common.Message);
+		Assert.Equal(new byte[1000], System.IO.File.ReadAllBytes(cf.TempFilename));
 		System.IO.File.Delete(cf.TempFilename);
 	}
 

@@ -177,6 +177,44 @@ public class IntegrationTests
 		Assert.Equal(expected, central.GetSystemConfiguration().Synchronization.Behaviour.LastKnownStateIdentifier);
 		central.Dispose();
 	}
+
+	// A subclass of the local provider keeps the list it is given, also over the central provider,
+	// and so does a provider that wraps none.
+	[Fact]
+	public void ProviderServicesAreKeptByALocalSubclassAndByAProviderThatWrapsNone()
+	{
+		Env.Start();
+		string common = StorageLocations.CommonApplicationData, user = StorageLocations.UserApplicationData;
+		ConfigurationProvider[] providers;
+		try
+		{
+			StorageLocations.CommonApplicationData = Env.NewFolder();
+			StorageLocations.UserApplicationData = Env.NewFolder();
+			providers = new ConfigurationProvider[] { new OwnLocal(new CentralConfigurationProvider()), new OwnApplication() };
+		}
+		finally
+		{
+			StorageLocations.CommonApplicationData = common;
+			StorageLocations.UserApplicationData = user;
+		}
+		ProviderServiceList services = new ProviderServiceList();
+		services.Add(Env.Service("Own", IntegrationService.Tracker, typeof(TrackerServer)));
+		foreach (ConfigurationProvider provider in providers)
+		{
+			provider.SetProviderServices(services);
+			Assert.Contains(provider.GetProviderServices().Cast<ProviderServiceBase>(), p => p.InstanceIdentifier == "Own");
+			provider.Dispose();
+		}
+	}
+}
+
+public class OwnLocal : LocalConfigurationProvider { public OwnLocal(ConfigurationProvider wrapped) : base(wrapped) { } }
+
+public class OwnApplication : ApplicationConfigurationProvider
+{
+	protected override ProviderServicesMessage _getProviderServices() { return null; }
+	protected override SystemConfigurationMessage _getSystemConfiguration() { return null; }
+	protected override void _setSystemConfiguration(SystemConfigurationMessage systemConfiguration) { }
 }
 
 /// <summary>

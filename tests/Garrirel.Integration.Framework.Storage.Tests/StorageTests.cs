@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Garrirel.Integration.Framework.Storage;
 using Xunit;
 
@@ -52,6 +53,40 @@ public class StorageTests
 			Assert.False(file.Set(null));
 			Assert.Equal("", File.ReadAllText(path));
 		}
+	}
+
+	// A bare file name is a file in the current folder, and a new path gives the new file's data.
+	[Fact]
+	public void BareNameAndChangedPathGiveTheFilesOwnData()
+	{
+		string folder = Directory.CreateDirectory(Path.GetDirectoryName(TempFile())).FullName, cwd = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(folder);
+		try
+		{
+			using(StorageFile other = new StorageFile("b.xml", typeof(string[])))
+				other.Set(new[] { "b" });
+			using(StorageFile file = new StorageFile(Path.Combine(folder, "a.xml"), typeof(string[])))
+			{
+				Assert.Empty((string[])file.Get());
+				file.FilePath = "b.xml";
+				Assert.Equal(new[] { "b" }, (string[])file.Get());
+			}
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(cwd);
+		}
+	}
+
+	// Access to a path that names a folder is denied; that is not retried under the shared lock.
+	[Fact]
+	public void AccessDeniedIsNotRetried()
+	{
+		string folder = Directory.CreateDirectory(Path.GetDirectoryName(TempFile())).FullName;
+		StorageFile file = null;
+		Assert.True(Task.Run(() => file = new StorageFile(folder, typeof(string[]))).Wait(5000));
+		Assert.Equal("User does not have access to write this file", file.LastError);
+		file.Dispose();
 	}
 
 }

@@ -275,9 +275,8 @@ namespace Garrirel.Integration.Core.ServiceManagers
             {
                 using (SelectAccountingPeriod accountingperiod = new SelectAccountingPeriod(IntegrationManager.Instance, message as AccountsDataMessageBase))
                 {
-                    // The chooser is shown without the owner window. The owner parameter is used
-                    // only by the other branch.
-                    accountingperiod.ShowDialog();
+                    // The chooser is shown over the owner window, when one is given.
+                    accountingperiod.ShowDialog(owner);
                     // The caller's reference is replaced with the response the user picked.
                     message = accountingperiod.AccountsMessage;
 
