@@ -1,4 +1,4 @@
-// Stand-in for the maintenance host's database (DBMaintain), written from the calls of 006_CoTaxProMaintain.
+// Stand-in for the maintenance host's database (DBMaintain), written from the calls of CoTaxProMaintain.
 // It runs the SQL for real on SQLite through Mono.Data.Sqlite.
 using System;
 using System.Data;

@@ -1,5 +1,5 @@
 // Stand-in for the maintenance host's engine (DBMaintain, not served by any registry), written from the
-// calls of 006_CoTaxProMaintain: Engine, Server, Version and Log.
+// calls of CoTaxProMaintain: Engine, Server, Version and Log.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for the maintenance host's step contract (DBMaintain), written from the calls of 006_CoTaxProMaintain:
+// Stand-in for the maintenance host's step contract (DBMaintain), written from the calls of CoTaxProMaintain:
 // IProductEngine, IProductInfo, IStep and the Step base class that runs its own scripts.
 using System;
 using System.Data;

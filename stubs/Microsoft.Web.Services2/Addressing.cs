@@ -1,5 +1,5 @@
 // Stand-in for WSE 2.0 (Microsoft.Web.Services2, served by no registry), written from the calls of
-// 004_GarrirelIntegrationServerWebServ and 016_GarrirelIntegrationClientWebServ: the WS-Addressing headers.
+// Garrirel.Integration.Server.WebServices and Garrirel.Integration.Client.WebServices: the WS-Addressing headers.
 using System.Xml;
 
 namespace Microsoft.Web.Services2.Addressing

@@ -1,5 +1,5 @@
 // Stand-in for WSE 2.0 (Microsoft.Web.Services2, served by no registry), written from the calls of
-// 004_GarrirelIntegrationServerWebServ and 016_GarrirelIntegrationClientWebServ: the wsse:Security header.
+// Garrirel.Integration.Server.WebServices and Garrirel.Integration.Client.WebServices: the wsse:Security header.
 using System;
 using System.Collections;
 using System.Xml;

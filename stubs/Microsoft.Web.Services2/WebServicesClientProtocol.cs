@@ -1,5 +1,5 @@
 // Stand-in for WSE 2.0 (Microsoft.Web.Services2, served by no registry), written from the calls of
-// 016_GarrirelIntegrationClientWebServ: the client proxy base that sends the WSE headers.
+// Garrirel.Integration.Client.WebServices: the client proxy base that sends the WSE headers.
 using System;
 using System.Web.Services.Protocols;
 using System.Xml;

@@ -1,5 +1,5 @@
 // Stand-in for WSE 2.0 (Microsoft.Web.Services2, served by no registry), written from the calls of
-// 004_GarrirelIntegrationServerWebServ: the server filter that reads the WSE headers of a request.
+// Garrirel.Integration.Server.WebServices: the server filter that reads the WSE headers of a request.
 using System.IO;
 using System.Web;
 using System.Web.Services.Protocols;
