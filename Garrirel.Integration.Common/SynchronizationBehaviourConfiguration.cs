@@ -25,7 +25,7 @@ namespace Garrirel.Integration.Common
         public SynchronizationBehaviourConfiguration(SystemConfigurationBase systemConfiguration)
             : base(systemConfiguration)
         {
-            _systemConfiguration = (SystemConfigurationBase)systemConfiguration;
+            _systemConfiguration = systemConfiguration;
             _synchronizationEvents = new SynchronizationEventList();
         }
 

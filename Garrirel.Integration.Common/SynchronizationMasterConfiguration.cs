@@ -25,7 +25,7 @@ namespace Garrirel.Integration.Common
             : base(systemConfiguration)
         {
             _primaryProviderList = new ProviderList();
-            _systemConfiguration = (SystemConfigurationBase)systemConfiguration;
+            _systemConfiguration = systemConfiguration;
         }
 
         #endregion
