@@ -54,9 +54,8 @@ namespace Garrirel.Integration.Framework.Base
                 _userSettings = new SerializableDictionary();
             }
 
-            // Registered so the storage file is disposed along with the other shared objects. The
-            // cast throws if the storage type is not IDisposable.
-            DisposableObjects.Add((IDisposable)_userSettingsFile);
+            // Registered so the storage file is disposed along with the other shared objects.
+            DisposableObjects.Add(_userSettingsFile);
         }
 
         /// <summary>
