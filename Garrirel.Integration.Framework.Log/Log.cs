@@ -175,9 +175,9 @@ namespace Garrirel.Integration.Framework
 			if(arguments != null)
 			{
 				// Example: arguments { 5, null } become "System.Int32 [5];null".
-				List<string> arguments2 = arguments.Select(arg => arg != null ? string.Format("{0} [{1}]", arg.GetType().FullName, arg) : "null").ToList();
+				List<string> argumentTexts = arguments.Select(arg => arg != null ? string.Format("{0} [{1}]", arg.GetType().FullName, arg) : "null").ToList();
 
-				log4net.LogicalThreadContext.Properties["arguments"] = string.Join(";", arguments2);
+				log4net.LogicalThreadContext.Properties["arguments"] = string.Join(";", argumentTexts);
 			}
 
 			addToLog();
