@@ -476,11 +476,11 @@ namespace Garrirel.Integration.Framework.Storage
             lock (ACCESSLOCK)
             {
                 //First check that the content is correct
-                string serialize = content != null ? _serialize(content) : null;
-                if (serialize != null)
+                string serialized = content != null ? _serialize(content) : null;
+                if (serialized != null)
                 {
                     _constructed = content;
-                    SerializedContent = serialize;
+                    SerializedContent = serialized;
                     return true;
                 }
                 else
