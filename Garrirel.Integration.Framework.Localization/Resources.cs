@@ -52,9 +52,7 @@ namespace Garrirel.Integration.Framework.Localization
                 }
             }
 
-            #region Misplaced Comments
             // check the file system files. --this overrides any other files.
-            #endregion
             if (Directory.Exists(Resources.ResourcePath))
             {
                 // There is no break here. Every existing file is tried, and the last one in
@@ -125,9 +123,7 @@ namespace Garrirel.Integration.Framework.Localization
                 }
             }
 
-            #region Misplaced Comments
             // check the file system files. --this overrides any other files.
-            #endregion
             if (Directory.Exists(Resources.ResourcePath))
             {
                 foreach (string extension in Resources.ImageFileExtensions)
