@@ -3,14 +3,12 @@ using System.Collections;
 using Garrirel.Integration.Common.Xps.DomainModel;
 using Garrirel.Integration.Common.Xps.DataSets;
 
-using IMatchedOrgEntity = Garrirel.Integration.Common.Metadata.IMatchedEntities;
-
 namespace Garrirel.Integration.Common.Metadata
 {
 	/// <summary>
 	/// This is a transport class, not an xml schema class.
 	/// </summary>
-	public class MatchedEntities: IMatchedOrgEntity
+	public class MatchedEntities: IMatchedEntities
 	{
 		/// <summary>
 		/// Starts with an empty domain so XpsDataSet can be read before anything is assigned.
@@ -34,7 +32,7 @@ namespace Garrirel.Integration.Common.Metadata
 			set {_practiceDomain = value;}
 		}
 
-		IPracticeDomain IMatchedOrgEntity.PracticeDomain 
+		IPracticeDomain IMatchedEntities.PracticeDomain 
 		{ 
 			get {return _practiceDomain;} 
 			set {_practiceDomain = value;} 
@@ -54,7 +52,7 @@ namespace Garrirel.Integration.Common.Metadata
 		}
 
 		[ System.Xml.Serialization.XmlIgnore ]
-		IImportingEntity[] IMatchedOrgEntity.ImportingEntities 
+		IImportingEntity[] IMatchedEntities.ImportingEntities 
 		{ 
 			get {return _importingEntities;} 
 			set {_importingEntities = value;} 
