@@ -298,11 +298,11 @@ namespace Garrirel.Integration.Common.Metadata
 
 				return true;
 			}
-			catch (Exception xyz)
+			catch (Exception ex)
 			{
 				String emessage = "An exception occurred in SetSubjectEntity";
-				Log.Exception(this, String.Empty, EventType.Warning, emessage, xyz);
-				throw new InvalidOperationException(emessage, xyz);
+				Log.Exception(this, String.Empty, EventType.Warning, emessage, ex);
+				throw new InvalidOperationException(emessage, ex);
 			}
 		}
 
@@ -387,9 +387,9 @@ namespace Garrirel.Integration.Common.Metadata
 				// Done
 				return true;
 			}
-			catch (Exception xyz)
+			catch (Exception ex)
 			{
-				Log.Exception(this, String.Empty, EventType.Error, "Exception occurred in SetRelatedEntitiesInternal", xyz);
+				Log.Exception(this, String.Empty, EventType.Error, "Exception occurred in SetRelatedEntitiesInternal", ex);
 				return false;
 			}
 		}
