@@ -15,14 +15,12 @@ namespace Garrirel.Integration.Common.Metadata
 		/// </summary>
 		public ImportingEntity()
 		{
-			LocalEntity[] itemArray = new LocalEntity[] {};	
-			_localEntities = itemArray;
+			_localEntities = new LocalEntity[] {};
 		}
 
 		public ImportingEntity( string entityId, DomainEntityType entityType) 
 		{
-			LocalEntity[] itemArray = new LocalEntity[] {};	
-			_localEntities = itemArray;
+			_localEntities = new LocalEntity[] {};
 			// With None, both fields stay unset, so the id stays null and the type stays None.
 			if ( entityType != DomainEntityType.None ) 
 			{

@@ -18,8 +18,7 @@ namespace Garrirel.Integration.Common.Metadata
 
 		public MatchedEntities()
 		{
-			ImportingEntity[] itemArray = new ImportingEntity[] {};	 	
-			_importingEntities = itemArray;
+			_importingEntities = new ImportingEntity[] {};
 		}
 		/// <summary>
 		/// The domain is not serialised itself. It travels as XpsDataSet, whose setter wraps the

@@ -230,11 +230,8 @@ namespace Garrirel.Integration.Common.Metadata
         /// </summary>
         public IMetadataItem GetMetadataItem(IMetadataItem metadataitem)
         {
-            IMetadataItem item;
-
-            foreach (IMetadataItem m in this.AllItems)
+            foreach (IMetadataItem item in this.AllItems)
             {
-                item = m;
                 if (metadataitem.Equals(item))
                 {
                     return item;
@@ -366,13 +363,13 @@ namespace Garrirel.Integration.Common.Metadata
             this.Items.Clear();
             foreach (IMetadataItem item in metadata.Items)
             {
-                this.Items.Add((IMetadataItem)item);
+                this.Items.Add(item);
             }
 
             this.SignificantRelationships.Clear();
             foreach (IMetadataRelationship relationship in metadata.SignificantRelationships)
             {
-                this.SignificantRelationships.Add((IMetadataRelationship)relationship);
+                this.SignificantRelationships.Add(relationship);
             }
         }
 

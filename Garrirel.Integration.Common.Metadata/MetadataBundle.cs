@@ -221,8 +221,7 @@ namespace Garrirel.Integration.Common.Metadata
 
         /// <summary>
         /// Maps an item to the subject item of the entity it names, which is either this bundle's
-        /// subject or a loaded related entity. Returns null when neither matches. The item must
-        /// also be an IEntityIdentifier for the cast to succeed.
+        /// subject or a loaded related entity. Returns null when neither matches.
         /// </summary>
         public IMetadataItem GetRelatedEntitySubjectItem(IMetadataItem item)
         {
@@ -230,7 +229,7 @@ namespace Garrirel.Integration.Common.Metadata
             {
                 return SubjectEntity.SubjectItem;
             }
-            IMetadata metadata = this.RelatedEntities[(IEntityIdentifier)item];
+            IMetadata metadata = this.RelatedEntities[item];
             if (metadata != null)
             {
                 return metadata.SubjectItem;
