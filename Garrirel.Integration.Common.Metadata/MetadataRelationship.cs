@@ -234,7 +234,7 @@
       /// </summary>
       /// <remarks>
       /// <para>
-      /// The loading method in <see cref="Garrirel.Integration.Framework.Functions.SerialiseFunction"/> 
+      /// The loading method in <see cref="Garrirel.Integration.Framework.Functions.Serialization"/> 
       /// uses <see cref="System.Xml.Serialization.XmlSerializer.Deserialize(System.IO.Stream)"/> 
       /// which requires default constructors for all classes that are loadable from XML. In so 
       /// doing it deserializes to properties and not fields so as to set the interface member. The 
@@ -304,8 +304,8 @@
           // placed in the switch.
           default:
             {
-              const string message0 = "Unknown entity type";
-              Garrirel.Integration.Framework.Log.Exception(null, string.Empty, Garrirel.Integration.Framework.EventType.Error, message0);
+              const string unknownTypeMessage = "Unknown entity type";
+              Garrirel.Integration.Framework.Log.Exception(null, string.Empty, Garrirel.Integration.Framework.EventType.Error, unknownTypeMessage);
             }
             break;
           // PracticeClient is the only entity type here that rejects Advisors, TradeAddress and
