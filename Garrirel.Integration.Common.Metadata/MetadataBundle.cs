@@ -221,8 +221,7 @@ namespace Garrirel.Integration.Common.Metadata
 
         /// <summary>
         /// Maps an item to the subject item of the entity it names, which is either this bundle's
-        /// subject or a loaded related entity. Returns null when neither matches. The item must
-        /// also be an IEntityIdentifier for the cast to succeed.
+        /// subject or a loaded related entity. Returns null when neither matches.
         /// </summary>
         public IMetadataItem GetRelatedEntitySubjectItem(IMetadataItem item)
         {
@@ -230,7 +229,7 @@ namespace Garrirel.Integration.Common.Metadata
             {
                 return SubjectEntity.SubjectItem;
             }
-            IMetadata metadata = this.RelatedEntities[(IEntityIdentifier)item];
+            IMetadata metadata = this.RelatedEntities[item];
             if (metadata != null)
             {
                 return metadata.SubjectItem;
@@ -298,11 +297,11 @@ namespace Garrirel.Integration.Common.Metadata
 
 				return true;
 			}
-			catch (Exception xyz)
+			catch (Exception ex)
 			{
 				String emessage = "An exception occurred in SetSubjectEntity";
-				Log.Exception(this, String.Empty, EventType.Warning, emessage, xyz);
-				throw new InvalidOperationException(emessage, xyz);
+				Log.Exception(this, String.Empty, EventType.Warning, emessage, ex);
+				throw new InvalidOperationException(emessage, ex);
 			}
 		}
 
@@ -387,9 +386,9 @@ namespace Garrirel.Integration.Common.Metadata
 				// Done
 				return true;
 			}
-			catch (Exception xyz)
+			catch (Exception ex)
 			{
-				Log.Exception(this, String.Empty, EventType.Error, "Exception occurred in SetRelatedEntitiesInternal", xyz);
+				Log.Exception(this, String.Empty, EventType.Error, "Exception occurred in SetRelatedEntitiesInternal", ex);
 				return false;
 			}
 		}
