@@ -850,7 +850,7 @@ namespace Garrirel.Integration.Common.Messages {
 			// Creates a new company in the MatchedEntities practice domain, keeping the EntityID
 			// so it still matches the service provider's record. StartDate is copied only when
 			// set, so an unset source leaves the new entity's own default.
-			ICompany company = (ICompany)message.MatchedEntities.PracticeDomain.CreateCompany();
+			ICompany company = message.MatchedEntities.PracticeDomain.CreateCompany();
 			company.EntityID = entity.EntityID;
 			company.ActivityName = entity.ActivityName;
 			company.BusinessSize = entity.BusinessSize;
@@ -878,7 +878,7 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="entity"></param>
 		internal static void CreateMatchedEntitiesDomainEntity(ref EntitySynchronizationDataMessage message, IPerson entity) {
 			// DateOfBirth is copied only when it is not DateTime.MinValue.
-			IPerson person = (IPerson)message.MatchedEntities.PracticeDomain.CreatePerson();
+			IPerson person = message.MatchedEntities.PracticeDomain.CreatePerson();
 			person.EntityID = entity.EntityID;
 			person.GivenNames = entity.GivenNames;
 			person.FamilyName = entity.FamilyName;
@@ -931,7 +931,7 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="entity"></param>
 		internal static void CreateMatchedEntitiesDomainEntity(ref EntitySynchronizationDataMessage message, ISoleTrade entity) {
 			// Proprietor is assigned from the source entity as it stands.
-			ISoleTrade nSole = (ISoleTrade)message.MatchedEntities.PracticeDomain.CreateSoleTrade();
+			ISoleTrade nSole = message.MatchedEntities.PracticeDomain.CreateSoleTrade();
 			nSole.EntityID = entity.EntityID;
 			nSole.ActivityName = entity.ActivityName;
 			nSole.DUNSNumber = entity.DUNSNumber;
@@ -959,7 +959,7 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="message"></param>
 		/// <param name="entity"></param>
 		internal static void CreateMatchedEntitiesDomainEntity(ref EntitySynchronizationDataMessage message, IPartnership entity) {
-			IPartnership nPartnership = (IPartnership)message.MatchedEntities.PracticeDomain.CreatePartnership();
+			IPartnership nPartnership = message.MatchedEntities.PracticeDomain.CreatePartnership();
 			nPartnership.EntityID = entity.EntityID;
 			nPartnership.ActivityName = entity.ActivityName;
 			nPartnership.CharityNumber = entity.CharityNumber;
@@ -981,7 +981,7 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="message"></param>
 		/// <param name="entity"></param>
 		internal static void CreateMatchedEntitiesDomainEntity(ref EntitySynchronizationDataMessage message, ITrust entity) {
-			ITrust nTrust = (ITrust)message.MatchedEntities.PracticeDomain.CreateTrust();
+			ITrust nTrust = message.MatchedEntities.PracticeDomain.CreateTrust();
 			nTrust.EntityID = entity.EntityID;
 			nTrust.ActivityName = entity.ActivityName;
 			if (entity.StartDate != DateTime.MinValue) nTrust.StartDate = entity.StartDate;
@@ -997,7 +997,7 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="message"></param>
 		/// <param name="entity"></param>
 		internal static void CreateMatchedEntitiesDomainEntity(ref EntitySynchronizationDataMessage message, IEstate entity) {
-			IEstate nTrust = (IEstate)message.MatchedEntities.PracticeDomain.CreateEstate();
+			IEstate nTrust = message.MatchedEntities.PracticeDomain.CreateEstate();
 			nTrust.EntityID = entity.EntityID;
 			nTrust.ActivityName = entity.ActivityName;
 			if (entity.StartDate != DateTime.MinValue) nTrust.StartDate = entity.StartDate;
