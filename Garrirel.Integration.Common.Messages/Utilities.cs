@@ -997,13 +997,13 @@ namespace Garrirel.Integration.Common.Messages {
 		/// <param name="message"></param>
 		/// <param name="entity"></param>
 		internal static void CreateMatchedEntitiesDomainEntity(ref EntitySynchronizationDataMessage message, IEstate entity) {
-			IEstate nTrust = message.MatchedEntities.PracticeDomain.CreateEstate();
-			nTrust.EntityID = entity.EntityID;
-			nTrust.ActivityName = entity.ActivityName;
-			if (entity.StartDate != DateTime.MinValue) nTrust.StartDate = entity.StartDate;
-			nTrust.UniqueTaxReference = entity.UniqueTaxReference;
-			nTrust.ClientCode = entity.ClientCode;
-			nTrust.DateModified = entity.DateModified;
+			IEstate nEstate = message.MatchedEntities.PracticeDomain.CreateEstate();
+			nEstate.EntityID = entity.EntityID;
+			nEstate.ActivityName = entity.ActivityName;
+			if (entity.StartDate != DateTime.MinValue) nEstate.StartDate = entity.StartDate;
+			nEstate.UniqueTaxReference = entity.UniqueTaxReference;
+			nEstate.ClientCode = entity.ClientCode;
+			nEstate.DateModified = entity.DateModified;
 		}
 
 		#endregion
