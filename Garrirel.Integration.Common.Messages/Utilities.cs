@@ -313,7 +313,7 @@ namespace Garrirel.Integration.Common.Messages {
 				// ---------------------------------------------------------------
 
 
-				IDomainEntity columbo = domainEntities[0];
+				IDomainEntity domainEntity = domainEntities[0];
 
 				// ---------------------------------------------------------------
 				// 3. Only check relations if not a new relation
@@ -330,7 +330,7 @@ namespace Garrirel.Integration.Common.Messages {
 					// If the matched entity is not related to the remote context entity under this
 					// relationship type, the item is reported as Modified/Added. The date checks are
 					// then skipped.
-					if (IsRelation(remoteContextEntity, columbo, item.RelationshipType) == false) {
+					if (IsRelation(remoteContextEntity, domainEntity, item.RelationshipType) == false) {
 						syncMessage.ChangeList.Add(item, DataChangedState.Modified, UsageChangedState.Added);
 						return;
 					}
@@ -365,7 +365,7 @@ namespace Garrirel.Integration.Common.Messages {
 						// dataset. It is then reported as New with the service provider's
 						// DateModified, and no date comparison is made.
 						syncMessage.MatchedEntities.Add(new ImportingEntity(item.EntityId, item.EntityType));
-						CreateMatchedEntitiesDomainEntity(ref syncMessage, columbo);
+						CreateMatchedEntitiesDomainEntity(ref syncMessage, domainEntity);
 
 						// the subject entity response
 						// if code reaches this point (since nothing existed) we need
@@ -375,7 +375,7 @@ namespace Garrirel.Integration.Common.Messages {
 							// the change list already carries the flag.
 							item.IsShared = true;
 						}
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.New,
+						syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.New,
 							UsageChangedState.NoChange, SuccessState.Success, "");
 
 						return;
@@ -390,7 +390,7 @@ namespace Garrirel.Integration.Common.Messages {
 					// as Failed and no dates are compared.
 					if (null == related) {
 						string msg = String.Format("Could not find related entity metadata for entity type = '{0}', id = '{1}' in the metadata bundle", item.EntityType, item.EntityId);
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified, UsageChangedState.NowUsed, SuccessState.Failed, msg);
+						syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Modified, UsageChangedState.NowUsed, SuccessState.Failed, msg);
 						return;
 					}
 
@@ -404,7 +404,7 @@ namespace Garrirel.Integration.Common.Messages {
 					if (related.LastModified == DateTime.MinValue) {
 						string msg = string.Format("Related entity SubjectItem type = '{0}', id = '{1}' has LastModified = DateTime.MinValue",
 							related.EntityType, related.EntityId);
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified,
+						syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Modified,
 							UsageChangedState.NowUsed, SuccessState.Failed, msg);
 						return;
 					}
@@ -421,7 +421,7 @@ namespace Garrirel.Integration.Common.Messages {
 				else if (item.LastModified == DateTime.MinValue) {
 					// A non-shared item with no LastModified has never been stored locally for
 					// this client. It is reported as New and the date checks are skipped.
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.New,
+					syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.New,
 						UsageChangedState.NoChange, SuccessState.Success, String.Empty);
 					return;
 				}
@@ -437,24 +437,24 @@ namespace Garrirel.Integration.Common.Messages {
 				// this check is skipped.
 				if (LK != DateTime.MinValue && LK < LMCR) {
 					string msg = String.Format("Invalid state: IMetadataItem.LastKnown = {0} is earlier than IMetadataItem.LastModified = {1}", LK, LMCR);
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged, UsageChangedState.NowUsed, SuccessState.Failed, msg);
+					syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Unchanged, UsageChangedState.NowUsed, SuccessState.Failed, msg);
 					return;
 				}
 
 				#endregion
 
 
-				#region if (LK > columbo.DateModified)
+				#region if (LK > domainEntity.DateModified)
 
 
 				// LK may not be later than the service provider's DateModified. For example, LK
 				// 12:00 against DateModified 11:00 is Failed. Together with the previous check,
 				// every set LK that passes lies between LMCR and DateModified.
-				if (LK > columbo.DateModified) {
+				if (LK > domainEntity.DateModified) {
 					string msg = String.Format(
 						"IMetadataItem.LastKnown = {0} is later than the service provider's date in IDomainEntity.DateModified = {1}",
-						LK, columbo.DateModified);
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged, UsageChangedState.NowUsed, SuccessState.Failed, msg);
+						LK, domainEntity.DateModified);
+					syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Unchanged, UsageChangedState.NowUsed, SuccessState.Failed, msg);
 					return;
 				}
 
@@ -465,21 +465,21 @@ namespace Garrirel.Integration.Common.Messages {
 				// ------------------------
 
 
-				#region if (columbo.DateModified > LMCR)
+				#region if (domainEntity.DateModified > LMCR)
 
 
-				if (columbo.DateModified > LMCR) {
+				if (domainEntity.DateModified > LMCR) {
 
 					// Here the service provider changed the entity after the local modification.
 					// If LK is unset, or LK equals the provider's date, the change is reported as
 					// PreviouslyModified (not yet accepted). An older LK reports it as Modified. For example, with LMCR 09:00
 					// and DateModified 12:00, an LK of MinValue or 12:00 gives PreviouslyModified and an
 					// LK of 10:00 gives Modified.
-					if (LK == DateTime.MinValue || columbo.DateModified == LK)
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.PreviouslyModified,
+					if (LK == DateTime.MinValue || domainEntity.DateModified == LK)
+						syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.PreviouslyModified,
 							UsageChangedState.NowUsed, SuccessState.Success, String.Empty);
 					else
-						syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Modified,
+						syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Modified,
 							UsageChangedState.NowUsed, SuccessState.Success, String.Empty);
 					return;
 				}
@@ -487,13 +487,13 @@ namespace Garrirel.Integration.Common.Messages {
 				#endregion
 
 
-				#region if (columbo.DateModified == LMCR)
+				#region if (domainEntity.DateModified == LMCR)
 
 
 				// Equal dates mean neither side has changed the data since the local modification.
 				// The entry is Success with DataChangedState.Unchanged.
-				if (columbo.DateModified == LMCR) {
-					syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged,
+				if (domainEntity.DateModified == LMCR) {
+					syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Unchanged,
 						UsageChangedState.NowUsed, SuccessState.Success, String.Empty);
 					return;
 				}
@@ -507,8 +507,8 @@ namespace Garrirel.Integration.Common.Messages {
 				string msg1 =
 					String.Format(
 						"Modified date in service provider IDomainEntity.DateModified = {0} is earlier local modified date IMetadataItem.LastModified = {1}",
-						columbo.DateModified, LMCR);
-				syncMessage.ChangeList.Add(item, columbo.DateModified, DataChangedState.Unchanged,
+						domainEntity.DateModified, LMCR);
+				syncMessage.ChangeList.Add(item, domainEntity.DateModified, DataChangedState.Unchanged,
 					UsageChangedState.NowUsed, SuccessState.Failed, msg1);
 				return;
 			} else {
