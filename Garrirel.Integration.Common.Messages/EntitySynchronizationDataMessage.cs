@@ -270,13 +270,13 @@ namespace Garrirel.Integration.Common.Messages
 			{
 				// The dry run is kept in the message before any item is compared.
 				this.Set("DryRunMetadata", dryrun);
-				foreach (MetadataItem items in MetadataBundle.AllItems)
+				foreach (MetadataItem item in MetadataBundle.AllItems)
 				{
 					//look for existing items.
 					IMetadataItem tmpDryRunItem = null;
 					// Items present in both bundles are compared. Items missing from the dry run
 					// are recorded as Removed.
-					if ((tmpDryRunItem = dryrun.GetMetadataItem(items)) != null)
+					if ((tmpDryRunItem = dryrun.GetMetadataItem(item)) != null)
 					{
 						DataChangedState tmpDataResolution = DataChangedState.Unchecked;
 						UsageChangedState tmpUsageResolution = UsageChangedState.NoChange;
@@ -284,14 +284,14 @@ namespace Garrirel.Integration.Common.Messages
 						// item in the same bundle before comparing. This changes the bundle's
 						// items in place. If no subject item is found, the error is only logged
 						// and the item's own times are used.
-						if (items.IsShared)
+						if (item.IsShared)
 						{
-							IMetadataItem tmpSubjectItem = MetadataBundle.GetRelatedEntitySubjectItem(items);
+							IMetadataItem tmpSubjectItem = MetadataBundle.GetRelatedEntitySubjectItem(item);
 							if (tmpSubjectItem != null)
 							{
-								items.LastModified			= tmpSubjectItem.LastModified;
-								items.LastModifiedAsSubject	= tmpSubjectItem.LastModifiedAsSubject;
-								items.LastKnown				= tmpSubjectItem.LastKnown;
+								item.LastModified			= tmpSubjectItem.LastModified;
+								item.LastModifiedAsSubject	= tmpSubjectItem.LastModifiedAsSubject;
+								item.LastKnown				= tmpSubjectItem.LastKnown;
 							}
 							else
 							{
@@ -319,15 +319,15 @@ namespace Garrirel.Integration.Common.Messages
 					
 						// Only the subject item is compared against LastModifiedAsSubject; all
 						// other items are compared against LastModified.
-						tmpDataResolution = _GetDataState(tmpDryRunItem, items, items == MetadataBundle.SubjectItem);
+						tmpDataResolution = _GetDataState(tmpDryRunItem, item, item == MetadataBundle.SubjectItem);
 						// Same relevance on both sides means no usage change. Locally None
 						// but Normal on the server means NowUsed. Any other
 						// difference is NoLongerUsed.
-						if (items.Relevance == tmpDryRunItem.Relevance)
+						if (item.Relevance == tmpDryRunItem.Relevance)
 						{
 							tmpUsageResolution = UsageChangedState.NoChange;
 						}																  
-						else if (items.Relevance == Relevance.None 
+						else if (item.Relevance == Relevance.None 
 							&& tmpDryRunItem.Relevance == Relevance.Normal)
 						{
 							tmpUsageResolution = UsageChangedState.NowUsed;
@@ -338,7 +338,7 @@ namespace Garrirel.Integration.Common.Messages
 						}							
 						// The change is recorded with the dry run's LastModified, not the local
 						// one.
-						ChangeList.Add(items, tmpDryRunItem.LastModified, 
+						ChangeList.Add(item, tmpDryRunItem.LastModified, 
 							tmpDataResolution, 
 							tmpUsageResolution,
 							SuccessState.Success,
@@ -346,7 +346,7 @@ namespace Garrirel.Integration.Common.Messages
 					}
 					else
 					{
-						ChangeList.Add(items, items.LastModified, 
+						ChangeList.Add(item, item.LastModified, 
 							DataChangedState.Unchecked, 
 							UsageChangedState.Removed,
 							SuccessState.Success,
@@ -358,18 +358,18 @@ namespace Garrirel.Integration.Common.Messages
 				this.MatchedEntities = new MatchedEntities();
 				// Items found only in the dry run are new to this client. Shared ones are resolved
 				// against the dry run; the rest are recorded as locally added.
-				foreach (MetadataItem items in dryrun.AllItems)
+				foreach (MetadataItem item in dryrun.AllItems)
 				{
-					if (this.MetadataBundle.GetMetadataItem(items) == null)
+					if (this.MetadataBundle.GetMetadataItem(item) == null)
 					{
 					
-						if (items.IsShared)
+						if (item.IsShared)
 						{
-							this._ManageAdditionalEntity(items, dryrun);
+							this._ManageAdditionalEntity(item, dryrun);
 						}
 						else
 						{
-							ChangeList.Add(items, items.LastModified, 
+							ChangeList.Add(item, item.LastModified, 
 								DataChangedState.New, 
 								UsageChangedState.Added,
 								SuccessState.Success,
