@@ -5,8 +5,7 @@ using CoTaxProMaintain.My.Resources;
 namespace CoTaxProMaintain
 {
     /// <summary>
-    /// Moves 22.0.0 build 3046 to 22.2.0? No: to 22.1.0 build 3153; no pre script, main and post
-    /// scripts run.
+    /// Moves 22.0.0 build 3046 to 22.1.0 build 3153; no pre script, main and post scripts run.
     /// </summary>
     public class V2200Build3046ToV2210Build3153: Step
     {
