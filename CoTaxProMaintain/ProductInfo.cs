@@ -26,9 +26,7 @@ namespace CoTaxProMaintain
         /// </summary>
         public short MinimumSQLServerVersion()
         {
-            short i;
-            i = 7;
-            return i;
+            return 7;
         }
 
         public DBMaintain.Version Version(DBMaintain.Database oDatabase)

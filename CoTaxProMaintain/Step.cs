@@ -88,20 +88,17 @@ namespace CoTaxProMaintain
         /// </summary>
         private bool Execute(Database database, Log log, string method, byte[] resource)
         {
-            bool localExecute;
             // Null means this phase has no work; it is not treated as a failure.
             if (resource == null)
             {
                 log.Log(Log.ELevel.Debug, method, "Nothing to do");
-                localExecute = true;
+                return true;
             }
             else
             {
                 log.Log(Log.ELevel.Debug, method, "Running script from resource");
-                localExecute = UpgradeSupport.ExecuteSql(resource, database);
+                return UpgradeSupport.ExecuteSql(resource, database);
             }
-
-            return localExecute;
         }
     }
 }
