@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 
 namespace Garrirel.Common.ZipLib
 {
@@ -64,9 +63,7 @@ namespace Garrirel.Common.ZipLib
 				driveLetter = driveLetter + @":\";
 			}
 
-			DriveType driveType = (DriveType)GetDriveType(driveLetter);
-
-			return driveType;
+			return (DriveType)GetDriveType(driveLetter);
 		}
 
 
