@@ -262,7 +262,7 @@ namespace Garrirel.Common.ZipLib
 
                     fsReadFrom = new FileStream(filename, FileMode.Open, FileAccess.Read);
 
-					byte[] data = new byte[blockSize + EndOfFileMarker.Length + 22];
+					byte[] data = new byte[blockSize + EndOfFileMarker.Length + ZipConstants.EndOfCentralRecordBaseSize];
 
 					int readLength = 0;
 
@@ -285,7 +285,7 @@ namespace Garrirel.Common.ZipLib
 						// Three zero bytes may also end a part of the data. They are the marker when the
 						// zip's end record (Compression writes no comment) lies right before them, or
 						// when no further part follows.
-						bool endRecord = readLength >= EndOfFileMarker.Length + 22 && BitConverter.ToUInt32(data, readLength - EndOfFileMarker.Length - 22) == 0x06054b50;
+						bool endRecord = readLength >= EndOfFileMarker.Length + ZipConstants.EndOfCentralRecordBaseSize && BitConverter.ToUInt32(data, readLength - EndOfFileMarker.Length - ZipConstants.EndOfCentralRecordBaseSize) == ZipConstants.EndOfCentralDirectorySignature;
 
 						// The marker is stripped only from the final block of a part.
 						if(position == fsReadFrom.Length && ByteArrayIsEqual(lastBytes, EndOfFileMarker) && (endRecord || !System.IO.File.Exists(Path.ChangeExtension(compressedFile.Filename, Options.CompressedExtension_FileParts + (partNumbers + 1)))))
