@@ -190,9 +190,9 @@ namespace Garrirel.Integration.Core {
 			if (!_disposing) {
 				_disposing = true;
 				// The storage files are released before the wrapped provider is disposed.
-				if (_providers != null) ((IDisposable)_providers).Dispose();
-				if (_configuration != null) ((IDisposable)_configuration).Dispose();
-				if (_centralservices != null) ((IDisposable)_centralservices).Dispose();
+				if (_providers != null) _providers.Dispose();
+				if (_configuration != null) _configuration.Dispose();
+				if (_centralservices != null) _centralservices.Dispose();
 				GC.SuppressFinalize(this);
 				if (_wrappedConfigurationProvider != null) _wrappedConfigurationProvider.Dispose();
 			}

@@ -220,8 +220,7 @@ namespace Garrirel.Integration.Core
             _configurationProvider.GetProviderServices().CopyTo(providers, 0);
             // Array covariance: the result is really a ProviderService[], so storing any other
             // ProviderServiceBase subtype into it throws ArrayTypeMismatchException.
-            ProviderServiceBase[] ret = providers;
-            return ret;
+            return providers;
         }
 
         /// <summary>
@@ -240,9 +239,7 @@ namespace Garrirel.Integration.Core
 
             // ToArray throws InvalidCastException if any match is not a ProviderService. No match
             // gives an empty array, never null.
-            ProviderServiceBase[] ret = (ProviderService[])found.ToArray(typeof(ProviderService));
-            return ret;
-            
+            return (ProviderService[])found.ToArray(typeof(ProviderService));
         }
 
         /// <summary>
@@ -298,7 +295,7 @@ namespace Garrirel.Integration.Core
 
             // The "Service" entry is unboxed as IntegrationService, so a value of any other type
             // throws InvalidCastException.
-            ProviderServiceBase ps = GetProviderService((IntegrationService)message.Get("Service"), (string)message.ServiceProviderId);
+            ProviderServiceBase ps = GetProviderService((IntegrationService)message.Get("Service"), message.ServiceProviderId);
             if (ps == null)
             {
                 // Logged through Log.Exception with no exception object, but the method still

@@ -80,8 +80,8 @@ namespace Garrirel.Integration.Core {
         public override void Dispose() {
             if (!_disposing) {
                 _disposing = true;
-                if (_providers != null) ((IDisposable)_providers).Dispose();
-                if (_configuration != null) ((IDisposable)_configuration).Dispose();
+                if (_providers != null) _providers.Dispose();
+                if (_configuration != null) _configuration.Dispose();
                 GC.SuppressFinalize(this);
                 if (_wrappedConfigurationProvider != null) _wrappedConfigurationProvider.Dispose();
             }

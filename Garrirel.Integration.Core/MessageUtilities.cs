@@ -72,7 +72,7 @@ namespace Garrirel.Integration.Core
 
                     // A null ResultData matches no case and falls to the generic authentication
                     // failure.
-                    switch ((string)message.ResultData)
+                    switch (message.ResultData)
                     {
                         case "Authentication":
                             MoreDetailsMessageBox.Show(owner, MessageBoxText.CanNotAuthenticateWithMasterService, MessageBoxExpandedText.CanNotAuthenticateWithMasterService, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
@@ -117,13 +117,13 @@ namespace Garrirel.Integration.Core
 
                 case MessageResult.LookupInOwner:
                 case MessageResult.LookupAndInOwner:
-                    if (((string)message.ResultData) == "EntityId")
+                    if (message.ResultData == "EntityId")
                     {
                         MoreDetailsMessageBox.Show(owner, MessageBoxText.EntityNotImported, MessageBoxExpandedText.EntityNotImported, MessageBoxIcon.Warning, MessageBoxButtons.OK, message, null);
                         return DialogResult.Abort;
                     }
                     else
-                        if (((string)message.ResultData) == "File")
+                        if (message.ResultData == "File")
                         {
                             // The not-found warning appears only when the message already names a
                             // file. The chooser then starts from that name.
@@ -153,7 +153,7 @@ namespace Garrirel.Integration.Core
 
                 case MessageResult.Failure:
                     // for display, primarily due to incompatibility
-                    if (((string)message.ResultData) == "Incompatible")
+                    if (message.ResultData == "Incompatible")
                     {
                         MoreDetailsMessageBox.Show(owner, MessageBoxText.CouldNotPerformRequest, MessageBoxExpandedText.CouldNotPerformRequest, MessageBoxIcon.Error, MessageBoxButtons.OK, message, null);
                         return DialogResult.OK;

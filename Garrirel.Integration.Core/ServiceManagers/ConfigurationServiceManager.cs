@@ -49,7 +49,7 @@ namespace Garrirel.Integration.Core.ServiceManagers
             // The dialog needs the current provider to be a ConfigurationProvider. If a different
             // ConfigurationProviderBase is installed, this cast throws InvalidCastException.
             using (OptionsDialog options = new OptionsDialog(
-                IntegrationManager.Instance, (ConfigurationProvider)(object)GetConfigurationProvider())) 
+                IntegrationManager.Instance, (ConfigurationProvider)GetConfigurationProvider())) 
             {
                 options.UserContextProvider = IntegrationManager.Instance.GetUserContextProvider();
                 options.Icon = IntegrationManager.Instance.GetUserContextProvider().ProductIcon;
