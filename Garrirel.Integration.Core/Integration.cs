@@ -193,9 +193,9 @@ namespace Garrirel.Integration.Core {
         //  Methods.
         //
 
-        public MessageBase CreateMessage(IntegrationService serviceMessage) {
+        public MessageBase CreateMessage(IntegrationService service) {
             // An unknown service is logged at Emergency level and gives null, not an exception.
-            switch (serviceMessage) {
+            switch (service) {
                 case IntegrationService.Tracker:
                     return new TrackerMessage();
                 case IntegrationService.AccountsData:
@@ -207,7 +207,7 @@ namespace Garrirel.Integration.Core {
                 case IntegrationService.SystemConfiguration:
                     return new SystemConfigurationMessage();
             }
-            Log.Warning(this, "CreateMessage", EventType.Emergency, "Attempting to create message for an unknown service '" + serviceMessage.ToString() + "'.", serviceMessage);
+            Log.Warning(this, "CreateMessage", EventType.Emergency, "Attempting to create message for an unknown service '" + service.ToString() + "'.", service);
             return null;
         }
 
