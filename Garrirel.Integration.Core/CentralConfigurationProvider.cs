@@ -47,7 +47,7 @@ namespace Garrirel.Integration.Core {
             _centralservices.DataModified += new StorageEvent(_centralservices_DataModified);
         }
 
-		#region Framework rebuild
+		#region Provider services and system configuration
 
         /// <summary>
         /// Returns true only when the stored central list has a Configuration entry. A missing

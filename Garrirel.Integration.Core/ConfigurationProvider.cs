@@ -54,7 +54,7 @@ namespace Garrirel.Integration.Core {
 			set { _wrappedConfigurationProvider = (ConfigurationProvider)value; }
 		}
 
-        #region Framework rebuild
+        #region Provider services and system configuration
 
         public override ProviderServiceListBase GetProviderServices(bool force) {
             lock (ACCESSLOCK) {

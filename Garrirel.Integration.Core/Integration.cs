@@ -187,7 +187,7 @@ namespace Garrirel.Integration.Core {
 
         #endregion
 
-        #region Framework rebuild
+        #region Messages
 
         //
         //  Methods.

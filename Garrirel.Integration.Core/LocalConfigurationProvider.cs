@@ -40,7 +40,7 @@ namespace Garrirel.Integration.Core {
             _configuration.DataModified += new StorageEvent(_configuration_DataModified);
         }
 
-        #region Framework rebuild
+        #region Provider services and system configuration
 
         protected override ProviderServicesMessage _getProviderServices() {
             return _providers.Get() as ProviderServicesMessage;
