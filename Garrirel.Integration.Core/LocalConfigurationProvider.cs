@@ -40,7 +40,7 @@ namespace Garrirel.Integration.Core {
             _configuration.DataModified += new StorageEvent(_configuration_DataModified);
         }
 
-        #region Framework rebuild
+        #region Provider services and system configuration
 
         protected override ProviderServicesMessage _getProviderServices() {
             return _providers.Get() as ProviderServicesMessage;
@@ -80,8 +80,8 @@ namespace Garrirel.Integration.Core {
         public override void Dispose() {
             if (!_disposing) {
                 _disposing = true;
-                if (_providers != null) ((IDisposable)_providers).Dispose();
-                if (_configuration != null) ((IDisposable)_configuration).Dispose();
+                if (_providers != null) _providers.Dispose();
+                if (_configuration != null) _configuration.Dispose();
                 GC.SuppressFinalize(this);
                 if (_wrappedConfigurationProvider != null) _wrappedConfigurationProvider.Dispose();
             }
