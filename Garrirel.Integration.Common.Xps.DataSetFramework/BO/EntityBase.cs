@@ -96,10 +96,9 @@ namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
         public bool CanParse<T>(string input)
         {
             Type t = typeof(T);
-            T returnParm;
             if (t.GetMethod("TryParse", new Type[] { typeof(string), t.MakeByRefType() }) != null)
             {
-                object[] parms = { input, returnParm = default(T) };
+                object[] parms = { input, default(T) };
                 return (bool)t.GetMethod("TryParse", new Type[] { typeof(string), t.MakeByRefType() }).Invoke(null, parms);
             }
             else
@@ -134,7 +133,6 @@ namespace Garrirel.Integration.Common.Xps.DataSetFramework.BO
             }
             else
             {
-                TypeConverter tc = TypeDescriptor.GetConverter(typeof(T));
                 return CanParse<T>(obj.ToString());
             }
         }
