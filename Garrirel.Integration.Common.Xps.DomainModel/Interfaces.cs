@@ -159,12 +159,3 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Tax
 		string UniqueTaxReference { get; set; }
 	}
 }
-
-// Namespaces that files of this assembly import but that hold no types.
-namespace Garrirel.Integration.Common.Xps.DataSetFramework.Data { }
-namespace Garrirel.Integration.Common.Xps.DataSetFramework.SQL { }
-namespace Garrirel.Integration.Common.Xps.DataSetFramework.Xml { }
-namespace Garrirel.Integration.Common.Xps.DomainModel.Assets { }
-namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.LegalDocument { }
-namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BankAndBuildingSociety { }
-namespace Garrirel.Integration.Common.Xps.DomainModel.People.GroupExecutiveBoard { }

@@ -3,7 +3,6 @@ using System.Data;
 using Garrirel.Integration.Common.Xps.DataSetFramework.BO;
 using Garrirel.Integration.Common.Xps.DataSets;
 using Garrirel.Integration.Common.Xps.DomainModel.People;
-using Garrirel.Integration.Common.Xps.DomainModel.People.GroupExecutiveBoard;
 
 namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 {

@@ -1,6 +1,5 @@
 using System;
 using Garrirel.Integration.Common.Xps.DataSets;
-using Garrirel.Integration.Common.Xps.DomainModel.Activity.BankAndBuildingSociety;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Partnership;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.SoleTrade;

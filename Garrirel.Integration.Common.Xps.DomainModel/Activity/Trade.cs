@@ -1,8 +1,6 @@
 using System;
 using Garrirel.Integration.Common.Xps.DataSetFramework.BO;
 using Garrirel.Integration.Common.Xps.DataSets;
-using Garrirel.Integration.Common.Xps.DataSetFramework.Xml;
-using Garrirel.Integration.Common.Xps.DomainModel.Activity.BankAndBuildingSociety;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Partnership;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.SoleTrade;

@@ -2,7 +2,6 @@ using System;
 using Garrirel.Integration.Common.Xps.DomainModel;
 using Garrirel.Integration.Common.Xps.DataSetFramework.BO;
 using Garrirel.Integration.Common.Xps.DataSets;
-using LD = Garrirel.Integration.Common.Xps.DomainModel.Activity.LegalDocument;
 using ACT = Garrirel.Integration.Common.Xps.DomainModel.Activity;
 
 namespace Garrirel.Integration.Common.Xps.DomainModel.People

@@ -4,7 +4,6 @@ using Garrirel.Integration.Common.Xps.DomainModel;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company;
-using Garrirel.Integration.Common.Xps.DomainModel.Assets;
 using Garrirel.Integration.Common.Xps.DataSets;
 using Garrirel.Integration.Common.Xps.DomainModel.People;
 

@@ -6,7 +6,6 @@ using Garrirel.Integration.Common.Xps.DomainModel.Activity;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company;
 using Garrirel.Integration.Common.Xps.DomainModel.People;
 using Garrirel.Integration.Common.Xps.DataSets;
-using Garrirel.Integration.Common.Xps.DomainModel.Assets;
 
 namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Estate
 {

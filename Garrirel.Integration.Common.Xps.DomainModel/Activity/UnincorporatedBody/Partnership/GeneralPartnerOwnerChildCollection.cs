@@ -7,7 +7,6 @@ using Garrirel.Integration.Common.Xps.DomainModel.Activity;
 using Garrirel.Integration.Common.Xps.DomainModel.People;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company;
-using Garrirel.Integration.Common.Xps.DomainModel.Assets;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Trust;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Company.FinancialInstitution;
 using Garrirel.Integration.Common.Xps.DataSets;

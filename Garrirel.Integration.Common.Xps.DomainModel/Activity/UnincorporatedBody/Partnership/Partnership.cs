@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using Garrirel.Integration.Common.Xps.DataSetFramework.BO;
-using Garrirel.Integration.Common.Xps.DataSetFramework.Data;
-using Garrirel.Integration.Common.Xps.DataSetFramework.SQL;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody;

@@ -1,7 +1,5 @@
 using System;
 using Garrirel.Integration.Common.Xps.DataSetFramework.BO;
-using Garrirel.Integration.Common.Xps.DataSetFramework.Data;
-using Garrirel.Integration.Common.Xps.DataSetFramework.SQL;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody;
