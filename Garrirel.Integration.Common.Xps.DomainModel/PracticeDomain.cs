@@ -517,9 +517,9 @@ namespace Garrirel.Integration.Common.Xps.DomainModel
 
         public IGarrirelAccountingPeriod CreateGarrirelAccountingPeriod()
         {
-            GarrirelAccountingPeriod blah = new GarrirelAccountingPeriod( this );
-            this.GarrirelAccountingPeriods.Add( blah );
-            return blah;
+            GarrirelAccountingPeriod garrirelAccountingPeriod = new GarrirelAccountingPeriod( this );
+            this.GarrirelAccountingPeriods.Add( garrirelAccountingPeriod );
+            return garrirelAccountingPeriod;
         }
 
 		/// <summary>
