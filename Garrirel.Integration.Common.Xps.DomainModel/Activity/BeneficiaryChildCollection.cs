@@ -12,12 +12,12 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 		/// The parent must be an EntityBase whose row sits in a PracticeDataSet; otherwise the
 		/// casts throw InvalidCastException before the base constructor runs.
 		/// </summary>
-		public BeneficiaryChildCollection( IPerson parentActivity, string childEntityTableRelationName )
-			: this( parentActivity, childEntityTableRelationName, ((PracticeDataSet)((EntityBase)parentActivity).EntityRow.Table.DataSet).Beneficiary )
+		public BeneficiaryChildCollection( IPerson parentPerson, string childEntityTableRelationName )
+			: this( parentPerson, childEntityTableRelationName, ((PracticeDataSet)((EntityBase)parentPerson).EntityRow.Table.DataSet).Beneficiary )
 		{
 		}
-		public BeneficiaryChildCollection( IPerson parentActivity, string childEntityTableRelationName, PracticeDataSet.BeneficiaryDataTable beneficiaryDataTable )
-			: base( (EntityBase)parentActivity, beneficiaryDataTable, childEntityTableRelationName ) { }
+		public BeneficiaryChildCollection( IPerson parentPerson, string childEntityTableRelationName, PracticeDataSet.BeneficiaryDataTable beneficiaryDataTable )
+			: base( (EntityBase)parentPerson, beneficiaryDataTable, childEntityTableRelationName ) { }
 
 		/// <summary>
 		/// Children are wrapped as Beneficiary although the parent is typed only as IPerson.
