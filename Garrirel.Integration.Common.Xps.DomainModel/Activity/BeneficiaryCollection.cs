@@ -68,7 +68,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 		public void Add(IBeneficiary beneficiary)
 		{
 			// here we set the parent entity as the activity attribute
-			beneficiary.Activity = (IActivity)((IActivity)(base.ParentEntity));
+			beneficiary.Activity = (IActivity)base.ParentEntity;
 		}
 		
 		#endregion
@@ -82,7 +82,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity
 			// create a new beneficiary
 			IBeneficiary tmpBeneficiary = domain.CreateBeneficiary();
 			// set the parent activity
-			tmpBeneficiary.Activity = (IActivity)((IActivity)(base.ParentEntity));
+			tmpBeneficiary.Activity = (IActivity)base.ParentEntity;
 			// return the created Beneficiary
 			return tmpBeneficiary;
 		}

@@ -91,7 +91,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 			contacts.AddRange(domain.TelephoneContacts);
 			contacts.AddRange(domain.EmailContacts);
 			contacts.AddRange(domain.PostalContacts);
-			return (object[])contacts.ToArray();
+			return contacts.ToArray();
 		}
 
 		/// <summary>
@@ -101,11 +101,11 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 		public object[] Select(string whereClause)
 		{
 			ArrayList contacts = new ArrayList();
-			contacts.AddRange((System.Collections.ICollection)domain.URIContacts.Select(whereClause));
-			contacts.AddRange((System.Collections.ICollection)domain.TelephoneContacts.Select(whereClause));
-			contacts.AddRange((System.Collections.ICollection)domain.EmailContacts.Select(whereClause));
-			contacts.AddRange((System.Collections.ICollection)domain.PostalContacts.Select(whereClause));
-			return (object[])contacts.ToArray();
+			contacts.AddRange(domain.URIContacts.Select(whereClause));
+			contacts.AddRange(domain.TelephoneContacts.Select(whereClause));
+			contacts.AddRange(domain.EmailContacts.Select(whereClause));
+			contacts.AddRange(domain.PostalContacts.Select(whereClause));
+			return contacts.ToArray();
 		}
 
 		/// <summary>
@@ -115,11 +115,11 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
 		public object[] Select(string whereClause, string orderBy)
 		{
 			ArrayList contacts = new ArrayList();
-			contacts.AddRange((System.Collections.ICollection)domain.URIContacts.Select(whereClause ,orderBy));
-			contacts.AddRange((System.Collections.ICollection)domain.TelephoneContacts.Select(whereClause, orderBy));
-			contacts.AddRange((System.Collections.ICollection)domain.EmailContacts.Select(whereClause, orderBy));
-			contacts.AddRange((System.Collections.ICollection)domain.PostalContacts.Select(whereClause, orderBy));
-			return (object[])contacts.ToArray();
+			contacts.AddRange(domain.URIContacts.Select(whereClause ,orderBy));
+			contacts.AddRange(domain.TelephoneContacts.Select(whereClause, orderBy));
+			contacts.AddRange(domain.EmailContacts.Select(whereClause, orderBy));
+			contacts.AddRange(domain.PostalContacts.Select(whereClause, orderBy));
+			return contacts.ToArray();
 		}
 
 		#endregion

@@ -25,7 +25,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
         /// </summary>
         /// <param name="practiceDomain">the domain to create the Estate in</param>
         public Estate(PracticeDomain practiceDomain) 
-            : this((PracticeDataSet.EstateRow) practiceDomain.DomainDataSet.Estate.NewEstateRow())
+            : this(practiceDomain.DomainDataSet.Estate.NewEstateRow())
         {
             // Each new estate gets a fresh GUID string as its DataSetID. Other rows refer to the
             // estate by this value (an executor's Activity column, a partner's NonLegalEntity

@@ -13,12 +13,12 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
         /// with no rows and is not tied to any domain.
         /// </summary>
         public EstateDomainCollection() 
-            : this((PracticeDataSet.EstateDataTable) new PracticeDataSet().Estate)
+            : this(new PracticeDataSet().Estate)
 		{
 		}
 
         public EstateDomainCollection(PracticeDataSet.EstateDataTable estateDataTable)
-            : base((DataTable)estateDataTable)
+            : base(estateDataTable)
 		{}
 
 

@@ -19,7 +19,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
         /// </summary>
         /// <param name="practiceDomain">the domain to create the executor in</param>
         public Executor(PracticeDomain practiceDomain) 
-            : this((PracticeDataSet.ExecutorRow)practiceDomain.DomainDataSet.Executor.NewExecutorRow())
+            : this(practiceDomain.DomainDataSet.Executor.NewExecutorRow())
         {
         }
         /// <summary>
@@ -91,12 +91,11 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
             }
             set 
             {
-                // The value must implement IDataSetEntity or the cast throws. Only its id is
-                // stored.
+                // Only the owner's id is stored.
                 if (value == null)
                     EntityRow.SetOwnerNull();
                 else
-                    EntityRow.Owner = ((IDataSetEntity)value).DataSetID;
+                    EntityRow.Owner = value.DataSetID;
             }
         }
 
@@ -119,7 +118,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
                 if (value == null)
                     EntityRow.SetActivityNull();
                 else
-                    EntityRow.Activity = ((IDataSetEntity)value).DataSetID;
+                    EntityRow.Activity = value.DataSetID;
             }
         }
 

@@ -21,7 +21,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
         /// Builds the entity over a new GeneralPartner row from the domain's dataset.
         /// </summary>
         public GeneralPartner(PracticeDomain practiceDomain) 
-            : this((PracticeDataSet.GeneralPartnerRow) practiceDomain.DomainDataSet.GeneralPartner.NewGeneralPartnerRow())
+            : this(practiceDomain.DomainDataSet.GeneralPartner.NewGeneralPartnerRow())
         {
             
         }
@@ -66,12 +66,11 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
             }
             set 
             {
-                // Null clears the column. Otherwise the value must implement IDataSetEntity, and
-                // only its id is stored.
+                // Null clears the column. Otherwise only the owner's id is stored.
                 if (value == null)
                     EntityRow.SetLegalEntityNull();
                 else
-                    EntityRow.LegalEntity = ((IDataSetEntity)value).DataSetID;
+                    EntityRow.LegalEntity = value.DataSetID;
             }
         }
 
@@ -98,7 +97,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
                 if (value == null)
                     EntityRow.SetNonLegalEntityNull();
                 else
-                    EntityRow.NonLegalEntity = ((IDataSetEntity)value).DataSetID;
+                    EntityRow.NonLegalEntity = value.DataSetID;
             }
         }
 
@@ -197,7 +196,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
                 if (value == null)
                     EntityRow.SetActivityNull();
                 else
-                    EntityRow.Activity = ((IDataSetEntity) value).DataSetID;
+                    EntityRow.Activity = value.DataSetID;
             }
         }
 

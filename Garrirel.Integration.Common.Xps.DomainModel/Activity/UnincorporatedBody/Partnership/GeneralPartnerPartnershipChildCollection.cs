@@ -104,7 +104,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 		public void Add(IGeneralPartner generalPartner)
 		{
 			// set the parent entity as the partnership attribute
-			generalPartner.Partnership = (IPartnership)((Partnership)(base.ParentEntity));
+			generalPartner.Partnership = (Partnership)base.ParentEntity;
 		}
 		#endregion
 		
@@ -128,7 +128,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 				tmpGeneralPartner.PercentageOwned = percentageOwned;
 			}
 			// set the partnership as the parent partnership
-			tmpGeneralPartner.Partnership = (IPartnership)((Partnership)(base.ParentEntity));
+			tmpGeneralPartner.Partnership = (Partnership)base.ParentEntity;
 			// return the created IGeneralPartner
 			return tmpGeneralPartner;
 		}

@@ -305,7 +305,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			get
 			{
 				// The relation name must match PracticeDataSet exactly.
-				return new BankAccountChildCollection((IDomainEntity)this, "UnincorporatedPartnership_BankAccount");
+				return new BankAccountChildCollection(this, "UnincorporatedPartnership_BankAccount");
 			}
 		}
 
@@ -633,7 +633,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 		{
 			get
 			{
-				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.ActivityActivityContactCollection((Garrirel.Integration.Common.Xps.DomainModel.Activity.IActivity)this);
+				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.ActivityActivityContactCollection(this);
 			}
 		}
 		#endregion
@@ -651,7 +651,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 				// These are the partnerships in which this partnership is itself a partner. The
 				// relation name differs from the one used by Partners above, which lists this
 				// partnership's own partners.
-				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Partnership.GeneralPartnerOwnerChildCollection((INonLegalEntity)this, "UnincorporatedPartnershipIsPartner_GeneralPartner");
+				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody.Partnership.GeneralPartnerOwnerChildCollection(this, "UnincorporatedPartnershipIsPartner_GeneralPartner");
 			}
 		}
 		#endregion

@@ -373,7 +373,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			get
 			{
 				// The relation name must match PracticeDataSet exactly.
-				return new BankAccountChildCollection((IDomainEntity)this, "SoleTrade_BankAccount");
+				return new BankAccountChildCollection(this, "SoleTrade_BankAccount");
 			}
 		}
 
@@ -673,7 +673,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			{
 				// Returns the same kind of collection as the public Contacts property, typed as
 				// IContactableEntity requires.
-				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.ActivityActivityContactCollection((Garrirel.Integration.Common.Xps.DomainModel.Activity.IActivity)this);
+				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.ActivityActivityContactCollection(this);
 			}
 		}
 		#endregion

@@ -73,7 +73,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 		{
 			// Only the Activity column is rewritten. A settlor already on another trust is moved
 			// here, and one already on this trust is unchanged.
-			settlor.Trust = (ITrust)(Trust)this.ParentEntity;
+			settlor.Trust = (Trust)this.ParentEntity;
 		}
 
 		private ISettlor CreateNewSettlor()
@@ -82,8 +82,8 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			// PracticeDataSet as the trust, which the Trust and Owner lookups rely on.
 			PracticeDomain pd = new PracticeDomain((PracticeDataSet) this.EntityCollectionTable.DataSet );
 			ISettlor _settlor = pd.CreateSettlor();
-			// The double cast throws InvalidCastException if the parent entity is not a Trust.
-			_settlor.Trust = (ITrust)(Trust)this.ParentEntity;
+			// The cast throws InvalidCastException if the parent entity is not a Trust.
+			_settlor.Trust = (Trust)this.ParentEntity;
 
 			return _settlor;
 		}

@@ -72,7 +72,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 		{
 			// Rewrites only Activity. A trustee of another trust is moved to this one, and a
 			// trustee already here stays as it is.
-			trustee.Trust = (ITrust)(Trust)this.ParentEntity;
+			trustee.Trust = (Trust)this.ParentEntity;
 		}
 
 		private ITrustee CreateNewTrustee()
@@ -82,7 +82,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			PracticeDomain pd = new PracticeDomain((PracticeDataSet) this.EntityCollectionTable.DataSet );
 			ITrustee _trustee = pd.CreateTrustee();
 			// Throws InvalidCastException when the parent entity is not a Trust.
-			_trustee.Trust = (ITrust)(Trust)this.ParentEntity;
+			_trustee.Trust = (Trust)this.ParentEntity;
 
 			return _trustee;
 		}
