@@ -43,10 +43,10 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
         }
 
         /// <summary>
-        /// The `new` keyword hides an inherited OfficerType member. A null column reads as the
-        /// enum's default value, and OfficerType_ValueStatus then reports Default.
+        /// A null column reads as the enum's default value, and OfficerType_ValueStatus then
+        /// reports Default.
         /// </summary>
-        public new OfficerType OfficerType
+        public OfficerType OfficerType
         {
             get
             {
