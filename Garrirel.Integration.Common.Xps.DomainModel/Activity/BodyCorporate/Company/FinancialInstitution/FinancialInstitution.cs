@@ -711,7 +711,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.BodyCorporate.Com
             get
             {
                 // Unlike the other properties there is no null fallback here. The constructor that
-                // takes a practice domain is the only shown code that sets it.
+                // takes a practice domain sets it to a new GUID.
                 return this.EntityRow.DataSetID;
             }
             set
