@@ -147,7 +147,6 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Contacts
         /// </summary>
         public static IPostalContact GetNormalizedPostalContact(IPostalContact postalContact)        
         {
-            PracticeDomain domain = new PracticeDomain();
             return postalContact;
         }
 
