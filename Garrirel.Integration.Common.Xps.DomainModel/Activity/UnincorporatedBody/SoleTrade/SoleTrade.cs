@@ -1,7 +1,5 @@
 using System;
 using Garrirel.Integration.Common.Xps.DataSetFramework.BO;
-using Garrirel.Integration.Common.Xps.DataSetFramework.Data;
-using Garrirel.Integration.Common.Xps.DataSetFramework.SQL;
 using Garrirel.Integration.Common.Xps.DomainModel.Contacts;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity;
 using Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBody;
@@ -375,7 +373,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			get
 			{
 				// The relation name must match PracticeDataSet exactly.
-				return new BankAccountChildCollection((IDomainEntity)this, "SoleTrade_BankAccount");
+				return new BankAccountChildCollection(this, "SoleTrade_BankAccount");
 			}
 		}
 
@@ -675,7 +673,7 @@ namespace Garrirel.Integration.Common.Xps.DomainModel.Activity.UnincorporatedBod
 			{
 				// Returns the same kind of collection as the public Contacts property, typed as
 				// IContactableEntity requires.
-				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.ActivityActivityContactCollection((Garrirel.Integration.Common.Xps.DomainModel.Activity.IActivity)this);
+				return new Garrirel.Integration.Common.Xps.DomainModel.Activity.ActivityActivityContactCollection(this);
 			}
 		}
 		#endregion
